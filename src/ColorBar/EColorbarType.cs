@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+
+namespace ColorBar
+{
+   public enum EColorbarType
+   {
+      SolidBar,
+      NormalBar,
+      /// <summary>
+      /// Count sentinel, not a real colorbar type.
+      /// </summary>
+      ColorbarTypeMax
+   }
+}

@@ -1,0 +1,5 @@
+namespace Handheld
+{
+   // handheld events w/ measurements
+   public delegate bool HandheldDelegate(EventHandheld e);
+}
