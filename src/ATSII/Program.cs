@@ -1,0 +1,22 @@
+using System;
+using System.Windows.Forms;
+using ATSIICore;
+
+[assembly: ApplicationType(EApplicationType.INTELLITRAX)]
+
+namespace ATSII
+{
+    /// <summary>
+    /// The start of the press-side program: sets up what the jobs need and runs the main window.
+    /// </summary>
+    public static class Program
+    {
+        [STAThread]
+        public static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new FrmMain());
+        }
+    }
+}

@@ -1,0 +1,16 @@
+#!/bin/bash
+# Builds everything and runs all tests (the first commit's fixtures in ATSIICore.dll and the new
+# tests in ATSIITests.dll) with nunit3-console under Mono and Xvfb. Exits non-zero when a test fails.
+set -e
+cd "$(dirname "$0")"
+dotnet build ATSII.slnx -clp:ErrorsOnly -v q
+export MONO_IOMAP=all
+set +e
+xvfb-run -a mono ~/.nuget/packages/nunit.consolerunner/3.16.3/tools/nunit3-console.exe \
+    src/bin/Debug/net48/ATSIICore.dll tests/bin/Debug/net48/ATSIITests.dll \
+    --skipnontestassemblies --result=tests/bin/TestResult.xml | tee tests/bin/nunit.out
+status=${PIPESTATUS[0]}
+set -e
+# The plain closing line: N passed, N failed.
+sed -n 's/^ *Test Count: [0-9]*, Passed: \([0-9]*\), Failed: \([0-9]*\).*/\1 passed, \2 failed/p' tests/bin/nunit.out
+exit $status
