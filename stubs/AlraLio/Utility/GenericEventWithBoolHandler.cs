@@ -1,0 +1,9 @@
+// Stand-in for the maker's utility library AlraLio.Utility, which can't be had; written from this
+// project's calls.
+namespace AlraLio.Utility
+{
+    /// <summary>
+    /// An event with one bool argument.
+    /// </summary>
+    public delegate void GenericEventWithBoolHandler(bool value);
+}
