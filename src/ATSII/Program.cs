@@ -1,6 +1,10 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using ATSIICore;
+using ATSIICore.Util;
+using AlraLio.Localization;
+using AlraLio.Utility.IniFile;
 
 [assembly: ApplicationType(EApplicationType.INTELLITRAX)]
 
@@ -11,12 +15,41 @@ namespace ATSII
     /// </summary>
     public static class Program
     {
+        /// <summary>
+        /// ATSII.ini, PressTool.ini and ATSIIInst.ini, opened by ReadSettings.
+        /// </summary>
+        public static ATS2IniFile ATS2IniFile { get; private set; }
+        public static PressToolOptionsFromIniFile PressToolOptions { get; private set; }
+        public static InstrumentOptions InstrumentOptions { get; private set; }
+
         [STAThread]
         public static void Main(string[] args)
         {
+            ReadSettings(args);
+            CultureManager.SetCurrentCulture(ATS2IniFile.GetCultureInfo());
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new FrmMain());
+        }
+
+        /// <summary>
+        /// Opens the settings files in the folder given as the first argument, else in the settings
+        /// folder of the nearest folder above the program that has one (the repository root).
+        /// </summary>
+        public static void ReadSettings(string[] args)
+        {
+            string directory = args.Length > 0 ? args[0] : null;
+            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); directory == null && dir != null; dir = dir.Parent)
+            {
+                if (File.Exists(Path.Combine(Path.Combine(dir.FullName, "settings"), "ATSII.ini")))
+                {
+                    directory = Path.Combine(dir.FullName, "settings");
+                }
+            }
+            INIFileFactory iniFileFactory = new INIFileFactory(directory ?? "settings");
+            ATS2IniFile = new ATS2IniFile(iniFileFactory);
+            PressToolOptions = new PressToolOptionsFromIniFile(iniFileFactory);
+            InstrumentOptions = new InstrumentOptions(iniFileFactory);
         }
     }
 }

@@ -599,20 +599,17 @@ namespace ATSIICore.Util
             return iCalInterval;
         }
 
-        /// <summary>
-        /// The parameter is treated as hours despite the method name: 2 is stored as 120 minutes.
-        /// </summary>
         public void SetCalIntervalMinutes(int iCalInterval)
         {
-            INI.SetValue(PressToolOptionsFromIniFile.Sections.CALIBRATION, PressToolOptionsFromIniFile.Keys.CALIBRATION_INTERVAL, iCalInterval*60);
+            INI.SetValue(PressToolOptionsFromIniFile.Sections.CALIBRATION, PressToolOptionsFromIniFile.Keys.CALIBRATION_INTERVAL, iCalInterval);
         }
 
         /// <summary>
-        /// Stores the value as given, so callers must pass minutes here despite the method name.
+        /// Stored in minutes: 2 is stored as 120.
         /// </summary>
         public void SetCalIntervalHours(int iCalInterval)
         {
-            INI.SetValue(PressToolOptionsFromIniFile.Sections.CALIBRATION, PressToolOptionsFromIniFile.Keys.CALIBRATION_INTERVAL, iCalInterval);
+            INI.SetValue(PressToolOptionsFromIniFile.Sections.CALIBRATION, PressToolOptionsFromIniFile.Keys.CALIBRATION_INTERVAL, iCalInterval*60);
         }
 
         public int GetCalSnooze()
