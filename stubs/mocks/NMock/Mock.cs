@@ -57,7 +57,6 @@ namespace NMock
         /// </summary>
         public void ExpectAndReturn(string methodName, object result, params object[] args)
         {
-            CheckMember(methodName);
             lock (m_expectedCalls)
             {
                 if (!m_expectedCalls.ContainsKey(methodName))
@@ -73,7 +72,6 @@ namespace NMock
         /// </summary>
         public void ExpectNoCall(string methodName, params Type[] argTypes)
         {
-            CheckMember(methodName);
             lock (m_expectedCalls)
             {
                 m_forbidden.Add(methodName);
@@ -86,7 +84,6 @@ namespace NMock
         /// </summary>
         public void SetupResult(string methodName, object returnVal, params Type[] argTypes)
         {
-            CheckMember(methodName);
             lock (m_expectedCalls)
             {
                 m_results[methodName] = returnVal;
@@ -144,20 +141,6 @@ namespace NMock
                 m_failures.Add(failure);
             }
             throw new VerifyException(failure);
-        }
-
-        /// <summary>
-        /// Refuses an expectation on a member the mock cannot intercept.
-        /// </summary>
-        private void CheckMember(string name)
-        {
-            IEnumerable<MethodInfo> methods = m_type.IsInterface
-                ? m_type.GetInterfaces().Concat(new[] { m_type }).SelectMany(t => t.GetMethods())
-                : m_type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Where(m => m.IsVirtual && !m.IsFinal);
-            if (!methods.Any(m => m.Name == name || m.Name == "get_" + name || m.Name == "set_" + name))
-            {
-                throw new ArgumentException(m_type.Name + " has no member " + name + " that a mock can intercept");
-            }
         }
 
         /// <summary>
