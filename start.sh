@@ -4,6 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build src/ATSII/ATSII.csproj -clp:ErrorsOnly -v q
+bash stubs/SqlServer/start.sh
 export MONO_IOMAP=all
 if [ -z "$DISPLAY" ]; then
     exec xvfb-run -a mono src/ATSII/bin/Debug/net48/ATSII.exe "$@"

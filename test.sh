@@ -4,6 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build ATSII.slnx -clp:ErrorsOnly -v q
+bash stubs/SqlServer/start.sh
 export MONO_IOMAP=all
 set +e
 xvfb-run -a mono ~/.nuget/packages/nunit.consolerunner/3.16.3/tools/nunit3-console.exe \

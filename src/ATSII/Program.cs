@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using ATSIICore;
+using AlraLio.Utility.DB;
 
 [assembly: ApplicationType(EApplicationType.INTELLITRAX)]
 
@@ -16,6 +17,8 @@ namespace ATSII
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // The database classes share this connection and expect it open.
+            DataBaseConnectionSingleton.GetSqlConnection().Open();
             Application.Run(new FrmMain());
         }
     }
