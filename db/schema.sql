@@ -2,5 +2,6 @@
 -- and one function per stored procedure that the code calls, named like the procedure in lower case, with the
 -- procedure's parameters (without @) as its parameters. stubs/SqlServer/start.sh loads every db/*.sql at each
 -- start, so each statement must be able to run again (CREATE TABLE IF NOT EXISTS, CREATE OR REPLACE FUNCTION).
--- A function returning integer gives the procedure's return value; one returning refcursors gives one result set
--- per cursor; otherwise its rows are the result set.
+-- RETURNS integer gives the procedure's return value (@RetVal); RETURNS SETOF refcursor gives one result set per
+-- cursor; RETURNS TABLE/SETOF gives its rows as the result set (also for ExecuteScalar); an output parameter is an
+-- INOUT parameter.

@@ -8,7 +8,7 @@ RUN=$PWD/.run
 PGBIN=$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)
 PORT=$(sed -n 's/.*Data Source=127\.0\.0\.1,\([0-9]*\).*/\1/p' src/ATSII/App.config)
 AS=()
-if [ "$(id -u)" = 0 ]; then AS=(runuser -u postgres --); fi
+if [ "$(id -u)" = 0 ]; then AS=(runuser -u postgres -- env -C /); fi
 mkdir -p "$RUN"
 PGDATA=$RUN/pg
 if ! "${AS[@]}" test -x "$RUN"; then PGDATA=/tmp/atsii-pg-$(echo "$PWD" | md5sum | cut -c1-8); fi
