@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ATSIICore;
 using ATSIICore.Util;
 using AlraLio.Localization;
+using AlraLio.Utility.DB;
 using AlraLio.Utility.IniFile;
 
 [assembly: ApplicationType(EApplicationType.INTELLITRAX)]
@@ -29,6 +30,8 @@ namespace ATSII
             CultureManager.SetCurrentCulture(ATS2IniFile.GetCultureInfo());
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // The database classes share this connection and expect it open.
+            DataBaseConnectionSingleton.GetSqlConnection().Open();
             Application.Run(new FrmMain());
         }
 
