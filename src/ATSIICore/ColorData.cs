@@ -426,19 +426,19 @@ namespace ATSIICore
                 case EDensityResponse.EDensityResponse_Cyan:
                     if (IsDensityNull())
                     {
-                        throw new ExceptionColorDataNotFound(ResourceBundleColorLibIIIEx.GetResourceBundleColorLibIIIEx().GetString("ColorData does not contain Visual Density data for this ColorData instance"));
+                        throw new ExceptionColorDataNotFound(ResourceBundleColorLibIIIEx.GetResourceBundleColorLibIIIEx().GetString("ColorData does not contain Cyan Density data for this ColorData instance"));
                     }
                     return (m_densityC);
                 case EDensityResponse.EDensityResponse_Magenta:
                     if (IsDensityNull())
                     {
-                        throw new ExceptionColorDataNotFound(ResourceBundleColorLibIIIEx.GetResourceBundleColorLibIIIEx().GetString("ColorData does not contain Visual Density data for this ColorData instance"));
+                        throw new ExceptionColorDataNotFound(ResourceBundleColorLibIIIEx.GetResourceBundleColorLibIIIEx().GetString("ColorData does not contain Magenta Density data for this ColorData instance"));
                     }
                     return (m_densityM);
                 case EDensityResponse.EDensityResponse_Yellow:
                     if (IsDensityNull())
                     {
-                        throw new ExceptionColorDataNotFound(ResourceBundleColorLibIIIEx.GetResourceBundleColorLibIIIEx().GetString("ColorData does not contain Visual Density data for this ColorData instance"));
+                        throw new ExceptionColorDataNotFound(ResourceBundleColorLibIIIEx.GetResourceBundleColorLibIIIEx().GetString("ColorData does not contain Yellow Density data for this ColorData instance"));
                     }
                     return (m_densityY);
                 default:
