@@ -477,7 +477,8 @@ namespace AlraLio.ColorMath
                 double[] ink = LabToRelativeXYZ(labs[iInk]);
                 for (int c = 0; c < 3; c++)
                 {
-                    result[c] *= 1 - dCoverage + dCoverage * ink[c] / paper[c];
+                    double dTransmittance = paper[c] > 0 ? ink[c] / paper[c] : 0;
+                    result[c] *= 1 - dCoverage + dCoverage * dTransmittance;
                 }
             }
             return XYZToLab(result, new double[] { 1, 1, 1 });
