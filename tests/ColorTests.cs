@@ -42,6 +42,21 @@ namespace ATSIITests
         }
 
         /// <summary>
+        /// A colour given as Lab alone gets the densities of the smoothest spectrum with that
+        /// colour. For a neutral that is the flat spectrum at the colour's Y (L* 50: Y 18.419 %),
+        /// so every density is -log10(0.18419) = 0.7347.
+        /// </summary>
+        [Test]
+        public void LabAloneGetsDensitiesOfItsSmoothestSpectrum()
+        {
+            ColorData cd = new ColorData(new CIELABCOORD(50, 0, 0), EIllumObs.D65_10, EDensityStatus.STATUS_E);
+
+            Assert.AreEqual(0.7347, cd.GetDensity(EDensityResponse.DENSITY_RESPONSE_VISUAL), 0.0005);
+            Assert.AreEqual(0.7347, cd.GetDensity(EDensityResponse.DENSITY_RESPONSE_ANSI_T), 0.0005);
+            Assert.AreEqual(0.7347, cd.GetDensity(EDensityResponse.DENSITY_RESPONSE_ANSI_A), 0.0005);
+        }
+
+        /// <summary>
         /// The published reference values: Sharma, Wu and Dalal's test data for CIEDE2000, and
         /// for the pair (0.9, 16.3, -2.22) / (0.7, 14.2, -1.80) CIE76 2.151, CIE94 (graphic arts)
         /// 1.249, CMC(1:1) 1.482 and CMC(2:1) 1.443.
