@@ -19,8 +19,22 @@ namespace ATSII
             Height = 600;
             ToolStripMenuItem file = AddMenu("&File");
             AddItem(file, "E&xit", delegate { Close(); });
+            ToolStripMenuItem help = AddMenu("&Help");
+            AddItem(help, "&About", delegate { ShowAbout(); });
             MainMenuStrip = m_menu;
             Controls.Add(m_menu);
+        }
+
+        /// <summary>
+        /// Help > About: CopyriteController tells the dialog whether to show the maker's copyright.
+        /// </summary>
+        private void ShowAbout()
+        {
+            using (DlgAbout dlgAbout = new DlgAbout())
+            {
+                new CopyriteController(dlgAbout);
+                dlgAbout.ShowDialog(this);
+            }
         }
 
         /// <summary>

@@ -32,6 +32,11 @@ namespace ATSII
             Application.SetCompatibleTextRenderingDefault(false);
             // The database classes share this connection and expect it open.
             DataBaseConnectionSingleton.GetSqlConnection().Open();
+            // The edition's mode and features come from its licence, through the configuration settings.
+            EApplicationType applicationType = new ApplicationTypeModel().ApplicationType;
+            IConfigurationSettings configurationSettings = ConfigurationSettingsFactory.GetConfigurationSettings(applicationType);
+            ApplicationOptions.SetApplicationMode(configurationSettings.GetApplicationMode(),
+                configurationSettings.IsBelreroApplication(), applicationType, configurationSettings.IsCapricornDevice());
             Application.Run(new FrmMain());
         }
 

@@ -1,3 +1,4 @@
+using AlraLio.Utility.Application;
 using Microsoft.Win32;
 
 namespace ATSIICore
@@ -5,7 +6,7 @@ namespace ATSIICore
 	/// <summary>
 	/// This returns the appropriate application level for this user.
 	/// </summary>
-	public class BelreroApplicationLevel
+	public class BelreroApplicationLevel : ApplicationLevel
 	{
         private const string BELRERO_KEY = @"Software\Microsoft\Display";
 		private const string BELRERO_APPLICATION_LEVEL_VALUE = "K";
