@@ -32,11 +32,12 @@ namespace ATSII
             Application.SetCompatibleTextRenderingDefault(false);
             // The database classes share this connection and expect it open.
             DataBaseConnectionSingleton.GetSqlConnection().Open();
-            // The edition's mode and features come from its licence, through the configuration settings.
+            // The edition's mode comes from its licence, through the configuration settings; the
+            // Capricorn instrument from the instrument settings.
             EApplicationType applicationType = new ApplicationTypeModel().ApplicationType;
             IConfigurationSettings configurationSettings = ConfigurationSettingsFactory.GetConfigurationSettings(applicationType);
             ApplicationOptions.SetApplicationMode(configurationSettings.GetApplicationMode(),
-                configurationSettings.IsBelreroApplication(), applicationType, configurationSettings.IsCapricornDevice());
+                configurationSettings.IsBelreroApplication(), applicationType, InstrumentOptions.GetIsCapricornMode());
             Application.Run(new FrmMain());
         }
 

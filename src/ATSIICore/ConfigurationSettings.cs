@@ -52,7 +52,8 @@ namespace ATSIICore
         }
 
         /// <summary>
-        /// No level bit selects the Capricorn instrument.
+        /// No level bit selects the Capricorn instrument: the instrument settings do
+        /// (InstrumentOptions.GetIsCapricornMode).
         /// </summary>
         public bool IsCapricornDevice()
         {
