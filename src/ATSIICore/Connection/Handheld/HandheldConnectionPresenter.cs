@@ -4,7 +4,7 @@ using GenericGUI;
 using Handheld;
 using AlraLio.Localization;
 using AlraLio.Utility;
-using ATSIICore.Handheld;
+using ATSIICore.Connection.Handheld;
 
 namespace ATSIICore.Connection.Handheld
 {
