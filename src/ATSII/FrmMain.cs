@@ -1,6 +1,11 @@
 using System;
 using System.Windows.Forms;
 using ATSIICore;
+using ATSIICore.Connection.Handheld;
+using ATSIICore.Util;
+using AlraLio.Utility;
+using GenericGUI;
+using Handheld;
 
 namespace ATSII
 {
@@ -19,6 +24,11 @@ namespace ATSII
             Height = 600;
             ToolStripMenuItem file = AddMenu("&File");
             AddItem(file, "E&xit", delegate { Close(); });
+            ToolStripMenuItem instrument = AddMenu("&Instrument");
+            AddItem(instrument, "&Handheld connection", delegate
+            {
+                CreateHandheldConnectionLauncher(Program.InstrumentOptions, new ShowerWaitDialog(this)).Launch(this);
+            });
             ToolStripMenuItem help = AddMenu("&Help");
             AddItem(help, "&About", delegate { ShowAbout(); });
             MainMenuStrip = m_menu;
@@ -35,6 +45,18 @@ namespace ATSII
                 new CopyriteController(dlgAbout);
                 dlgAbout.ShowDialog(this);
             }
+        }
+
+        /// <summary>
+        /// Instrument > Handheld connection: the dialog over the handheld device manager, with this
+        /// computer's serial ports and the instrument named in the instrument settings.
+        /// </summary>
+        public static IHandheldConnectionLauncher CreateHandheldConnectionLauncher(InstrumentOptions instrumentOptions, ShowerWaitDialog shower)
+        {
+            HandheldDeviceManager manager = HandheldDeviceManager.GetInstance();
+            HandheldConnectionModel model = new HandheldConnectionModel(new SerialPortSystemInfo(), manager,
+                instrumentOptions.GetInstrumentName(), manager, new SerialPortCommunicationHandler());
+            return new HandheldConnectionLauncher(new HandheldConnectionConstructor(model, manager, shower), shower);
         }
 
         /// <summary>

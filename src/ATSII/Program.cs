@@ -6,6 +6,7 @@ using ATSIICore.Util;
 using AlraLio.Localization;
 using AlraLio.Utility.DB;
 using AlraLio.Utility.IniFile;
+using Handheld;
 
 [assembly: ApplicationType(EApplicationType.INTELLITRAX)]
 
@@ -38,6 +39,9 @@ namespace ATSII
             IConfigurationSettings configurationSettings = ConfigurationSettingsFactory.GetConfigurationSettings(applicationType);
             ApplicationOptions.SetApplicationMode(configurationSettings.GetApplicationMode(),
                 configurationSettings.IsBelreroApplication(), applicationType, InstrumentOptions.GetIsCapricornMode());
+            // The handheld named in the instrument settings (by default the VIRTUAL replay device).
+            HandheldDeviceManager.GetInstance().SetInstrumentOptions(InstrumentOptions);
+            HandheldDeviceManager.GetInstance().Initialize();
             Application.Run(new FrmMain());
         }
 
