@@ -7,8 +7,10 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using AlraLio.Utility;
+using AlraLio.UI.Scalable.Form;
 using AlraLio.Utility.IniFile;
 using ATSII;
+using ATSIICore;
 using ATSIICore.Connection.Handheld.UI;
 using ATSIICore.Util;
 using GenericGUI;
@@ -52,18 +54,19 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// The device stand-in: a SpectroEye or a 5XX on a pseudo-terminal linked at a /dev/ttyUSB
-        /// name, which Mono lists among the serial ports.
+        /// The device stand-in: a SpectroEye or a 5XX on a pseudo-terminal linked at a /dev/ttyACM
+        /// name, which Mono lists among the serial ports (first, before /dev/ttyS*).
         /// </summary>
         private class StandIn : IDisposable
         {
+            private static int s_iStandIns;
             public readonly string Port;
             private readonly Process m_process;
             private readonly List<string> m_output = new List<string>();
 
             public StandIn(string strReadings, string strMode)
             {
-                Port = "/dev/ttyUSBhh" + strMode + Process.GetCurrentProcess().Id;
+                Port = String.Format("/dev/ttyACMhh{0}x{1}", Process.GetCurrentProcess().Id, ++s_iStandIns);
                 string exe = Path.GetFullPath(Path.Combine(TestContext.CurrentContext.TestDirectory,
                     "../../../../stubs/Hosts/Handheld/bin/Debug/net48/HandheldDevice.exe"));
                 m_process = Process.Start(new ProcessStartInfo("mono", String.Format("\"{0}\" {1} \"{2}\" {3}", exe, Port, strReadings, strMode))
@@ -151,11 +154,11 @@ namespace ATSIITests
         /// Instrument settings naming the port and the kind of handheld, given to the manager as the
         /// start gives them.
         /// </summary>
-        private InstrumentOptions Options(string strPort, bool bSpectroEye)
+        private InstrumentOptions Options(string strPort, bool bSpectroEye, bool bThroughSerial = true)
         {
             File.WriteAllText(Path.Combine(m_strDirectory, "ATSIIInst.ini"), String.Format(
-                "[instrument]\ninstrumentname=127.0.0.1\n[handhelddevice]\nenabled=1\nport={0}\nIsThroughPCSerial=True\nIsHandheldSpectroEye={1}\n",
-                strPort, bSpectroEye));
+                "[instrument]\ninstrumentname=127.0.0.1\n[handhelddevice]\nenabled=1\nport={0}\nIsThroughPCSerial={2}\nIsHandheldSpectroEye={1}\n",
+                strPort, bSpectroEye, bThroughSerial));
             InstrumentOptions options = new InstrumentOptions(new INIFileFactory(m_strDirectory));
             m_manager.SetInstrumentOptions(options);
             return options;
@@ -247,6 +250,8 @@ namespace ATSIITests
                 // The file gives no densities: every density is the "none" value.
                 Assert.AreEqual(-1d, reading.MeasuredDensity.v);
                 Assert.AreEqual(-1d, reading.MeasuredDensity.c);
+                // Disconnected while the SpectroEye still answers the driver's polling.
+                m_manager.RemoveDevice();
             }
         }
 
@@ -276,9 +281,16 @@ namespace ATSIITests
         {
             using (StandIn handheld5XX = new StandIn(m_strReadings, "5xx"))
             {
-                InstrumentOptions options = Options(handheld5XX.Port, false);
+                // Last connected through the instrument: choosing the serial port way selects the
+                // first port, the stand-in's.
+                InstrumentOptions options = Options("127.0.0.1", false, false);
                 RecordingShower shower = new RecordingShower();
-                InDialog(options, shower, dialog => Click(dialog, "m_btnConnect"));
+                InDialog(options, shower, dialog =>
+                {
+                    Click(dialog, "m_btnConnectionSerial");
+                    Click(dialog, "m_btnConnect");
+                });
+                CollectionAssert.IsEmpty(shower.Messages);
                 Assert.IsTrue(m_manager.IsDeviceConnected);
 
                 handheld5XX.PressButton();
@@ -301,14 +313,26 @@ namespace ATSIITests
             }
         }
 
+        /// <summary>
+        /// J18's live readings: a target editor takes the handheld's readings through the
+        /// HandheldEventHelper while it is open; at the first use the helper connects the handheld
+        /// the settings name, here the VIRTUAL replay device, whose bytes Ctrl+T broadcasts.
+        /// </summary>
         [Test]
-        public void VirtualDeviceBroadcastsTheBytesItIsGiven()
+        public void EditorGetsTheVirtualDevicesReadingsUntilItRemovesItsListener()
         {
-            Options("virtual", false);
-            m_manager.ConfigureDevice("virtual", true);
-            Assert.IsTrue(m_manager.IsVirtualMode());
+            InstrumentOptions options = Options("VIRTUAL", false, false);
+            m_manager.RemoveHandheldListener(OnReading);
+            HandheldEventHelper helper = new HandheldEventHelper();
+            using (DlgTemplate editor = new DlgTemplate())
+            {
+                helper.ConfigureHandheldListener(false, OnReading, editor, editor, options, new ATS2IniFile(new INIFileFactory(m_strDirectory)));
+                Assert.IsTrue(m_manager.IsVirtualMode());
 
-            m_manager.BroadcastBytes(System.Text.Encoding.ASCII.GetBytes(NO_FILTER), null, null);
+                m_manager.BroadcastBytes(System.Text.Encoding.ASCII.GetBytes(NO_FILTER), null, null);
+                helper.RemoveHandheldListener(OnReading);
+                m_manager.BroadcastBytes(System.Text.Encoding.ASCII.GetBytes(POLARIZED), null, null);
+            }
 
             HandheldData reading = WaitForReading();
             AssertValues(NO_FILTER, reading.GetReflectanceArray());

@@ -13,7 +13,7 @@ namespace HandheldDevice
 	/// <summary>
 	/// mono HandheldDevice.exe PORT READINGS [spectroeye|5xx]
 	///
-	/// socat makes a pseudo-terminal and links it at PORT (e.g. /dev/ttyUSBhh0, which Mono lists among
+	/// socat makes a pseudo-terminal and links it at PORT (e.g. /dev/ttyACMhh0, which Mono lists among
 	/// the serial ports); the handheld port setting names it. Each line on standard input presses the
 	/// instrument's button: it measures the sample in READINGS, a file of lines of 31 reflectances in
 	/// percent (400 to 700 nm), the first without filter, the second polarized, the third D65 (a
@@ -70,7 +70,9 @@ namespace HandheldDevice
 				PressButton();
 			}
 			hold.Dispose();
-			if (!socat.HasExited)
+			// The end of its input ends socat, which then removes the link.
+			socat.StandardInput.Close();
+			if (!socat.WaitForExit(3000))
 			{
 				socat.Kill();
 			}
@@ -196,8 +198,15 @@ namespace HandheldDevice
 		private static void Send(string strText)
 		{
 			byte[] data = Encoding.ASCII.GetBytes(strText);
-			s_toHost.Write(data, 0, data.Length);
-			s_toHost.Flush();
+			try
+			{
+				s_toHost.Write(data, 0, data.Length);
+				s_toHost.Flush();
+			}
+			catch (Exception)
+			{
+				// socat has ended: the program is ending.
+			}
 		}
 	}
 }

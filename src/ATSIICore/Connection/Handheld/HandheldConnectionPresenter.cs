@@ -233,8 +233,8 @@ namespace ATSIICore.Connection.Handheld
                 UpdateThroughInstrumentEnabledState(m_model.GetConnectedThroughInstrument());
                 var port = m_model.GetSelectedPort();
 
-                // Here only the view is updated, not the model. The default of index 0 is never
-                // written back to the model until the combo raises a change.
+                // The model's port is shown; with none, the first port is chosen in the view and
+                // the model, as UpdateComPorts does.
                 if (port > -1)
                 {
                     m_view.SetSelectedComPortIndex(port);
@@ -244,6 +244,7 @@ namespace ATSIICore.Connection.Handheld
                     if (m_iComPortCount > 0)
                     {
                         m_view.SetSelectedComPortIndex(0);
+                        OnComPortChanged();
                     }
                 }
             }
