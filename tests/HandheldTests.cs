@@ -338,5 +338,27 @@ namespace ATSIITests
             AssertValues(NO_FILTER, reading.GetReflectanceArray());
             Assert.IsNull(reading.GetPolarizedRefls());
         }
+
+        /// <summary>
+        /// The VIRTUAL SpectroEye, as Ctrl+T replays a file to it: it announces the measurement's
+        /// start, then broadcasts the reflectances without filter and polarized.
+        /// </summary>
+        [Test]
+        public void VirtualSpectroEyeAnnouncesTheStartThenBroadcastsBothFilters()
+        {
+            Options("VIRTUAL", true);
+            m_manager.ConfigureDevice("VIRTUAL", true);
+            int iStarts = 0;
+            m_manager.AddHandheldMeasurementStartListener(() => iStarts++);
+            Assert.IsTrue(m_manager.HandheldMeasurementStartNotificationSupported);
+
+            m_manager.BroadcastHandheldMeasurementStart();
+            m_manager.BroadcastBytes(System.Text.Encoding.ASCII.GetBytes(NO_FILTER), System.Text.Encoding.ASCII.GetBytes(POLARIZED), null);
+
+            Assert.AreEqual(1, iStarts);
+            HandheldData reading = WaitForReading();
+            AssertValues(NO_FILTER, reading.GetReflectanceArray());
+            AssertValues(POLARIZED, reading.GetPolarizedRefls());
+        }
     }
 }

@@ -29,12 +29,13 @@ namespace Handheld
 		}
 
 		/// <summary>
-		/// Leaves the driver, connection and start helper null. Used by
-		/// HandheldDeviceVirtualSpectroEye, which overrides the driver-dependent members.
+		/// Leaves the driver and connection null. Used by HandheldDeviceVirtualSpectroEye, which
+		/// overrides the driver-dependent members and announces measurement starts as this does.
 		/// </summary>
 		protected HandheldDeviceSpectroEye()
 			: base(null)
 		{
+			m_handheldStartHelper = new HandheldDeviceStartHelper();
 		}
 
 		public override void SetMeasureD65FilterRefls(bool bMeasureD65Values)

@@ -166,7 +166,7 @@ namespace HandheldDevice
 				case "184":
 					// Four parameters, 31 reflectances (fractions), the filter and three parameters;
 					// filter 0 before any measurement.
-					return ": 185 9 0 0 0 " + Format(s_darrMeasurement ?? new double[31], 0.01) + " " + s_iMeasurementFilter + " 0 0 0";
+					return ": 185 9 0 0 0 " + Format(s_darrMeasurement ?? new double[31], 100.0) + " " + s_iMeasurementFilter + " 0 0 0";
 				default:
 					return null;
 			}
@@ -190,9 +190,9 @@ namespace HandheldDevice
 			return Array.ConvertAll(values, v => Double.Parse(v, CultureInfo.InvariantCulture));
 		}
 
-		private static string Format(double[] values, double dScale)
+		private static string Format(double[] values, double dDivisor)
 		{
-			return String.Join(" ", Array.ConvertAll(values, v => (v * dScale).ToString("R", CultureInfo.InvariantCulture)));
+			return String.Join(" ", Array.ConvertAll(values, v => (v / dDivisor).ToString("R", CultureInfo.InvariantCulture)));
 		}
 
 		private static void Send(string strText)
