@@ -7,12 +7,12 @@ using System.IO.Ports;
 namespace AlraLio.Utility
 {
 	/// <summary>
-	/// Opens one serial port for reading and writing, on System.IO.Ports. A port that another holder
-	/// in this program has open counts as busy.
+	/// Opens one serial port for reading and writing, on System.IO.Ports.
 	///
 	/// Mono's SerialPort can't open a pseudo-terminal (it sets the DTR line, which a pseudo-terminal
 	/// lacks): such a port is then opened as its device file, with the line settings its maker gave
-	/// it; a read returns when the terminal's read timer (VMIN 0, VTIME) runs out.
+	/// it, and held without sharing, so that a second open of it in this program finds it busy; a
+	/// read returns when the terminal's read timer (VMIN 0, VTIME) runs out.
 	/// </summary>
 	public class SerialPortCommunicationHandler
 	{
@@ -45,11 +45,6 @@ namespace AlraLio.Utility
 			m_iDataBits = iDataBits;
 			m_stopBits = stopBits;
 			m_handshake = handshake;
-		}
-
-		public virtual bool IsOpen
-		{
-			get { return m_stream != null; }
 		}
 
 		/// <summary>

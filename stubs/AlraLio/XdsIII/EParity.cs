@@ -7,8 +7,6 @@ namespace AlraLio.XdsIII
 	/// </summary>
 	public enum EParity
 	{
-		NONE = 0,
-		ODD = 1,
-		EVEN = 2
+		NONE = 0
 	}
 }

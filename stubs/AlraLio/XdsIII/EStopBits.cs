@@ -7,7 +7,6 @@ namespace AlraLio.XdsIII
 	/// </summary>
 	public enum EStopBits
 	{
-		ONE = 1,
-		TWO = 2
+		ONE = 1
 	}
 }

@@ -69,11 +69,6 @@ namespace AlraLio.XdsIII
 			m_messageReceivedListeners += listener;
 		}
 
-		public virtual void RemoveMessageReceivedListener(MessageReceivedEventHandler listener)
-		{
-			m_messageReceivedListeners -= listener;
-		}
-
 		/// <summary>
 		/// Whether a line answers a command (rather than being a reading).
 		/// </summary>
