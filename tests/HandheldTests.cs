@@ -108,6 +108,8 @@ namespace ATSIITests
                 {
                     m_process.Kill();
                 }
+                m_process.WaitForExit();
+                m_process.Dispose();
             }
         }
 
