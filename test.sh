@@ -9,10 +9,12 @@ export MONO_IOMAP=all
 # Two first-commit tests pin densities computed from a Lab value alone by the maker's own Lab-to-
 # density conversion, which no standard method reproduces (README, "Not run").
 SKIPPED="test != ATSIICore.ColorDataTest.TestGetDensityLabSet and test != ATSIICore.ColorDataTest.test_EqualsFunction"
+# --inprocess: under Mono the runner's separate agent process now and then drops its connection
+# as it ends, after the tests have passed.
 set +e
 xvfb-run -a mono ~/.nuget/packages/nunit.consolerunner/3.16.3/tools/nunit3-console.exe \
     src/bin/Debug/net48/ATSIICore.dll tests/bin/Debug/net48/ATSIITests.dll \
-    --skipnontestassemblies --where "$SKIPPED" --result=tests/bin/TestResult.xml | tee tests/bin/nunit.out
+    --skipnontestassemblies --inprocess --where "$SKIPPED" --result=tests/bin/TestResult.xml | tee tests/bin/nunit.out
 status=${PIPESTATUS[0]}
 set -e
 # The plain closing line: N passed, N failed.
