@@ -138,9 +138,8 @@ namespace ATSIICore
 
         public virtual void SetAllInksEnabled(int iKey, bool bEnabled)
         {
-            // Loops over wells 1 to Length-2, so with 16 wells this touches wells 1 to 14 and
-            // skips wells 15 and 16.
-            for (int i = 1; i < m_barrInkKeyStatus.Length - 1; i++)
+            // Ink well numbers are one-based: wells 1 to Length.
+            for (int i = 1; i <= m_barrInkKeyStatus.Length; i++)
             {
                 SetEnabled(i, iKey, bEnabled);
             }

@@ -1,0 +1,10 @@
+namespace ATSIICore.Jobs
+{
+    /// <summary>
+    /// The identity of a job. It is an IJobInfoDB, as the job locker takes any job info.
+    /// </summary>
+    public interface IJobInfo : IJobInfoDB
+    {
+        int GetJobID();
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace PressInterface
+{
+    /// <summary>
+    /// A perfecting press, straight or with reversing; its units split as a PressSuperPerfected's do.
+    /// </summary>
+    [Serializable]
+    public class PressPerfected : PressSuperPerfected
+    {
+        public PressPerfected(string strName, string strComments, EPressType ePressType, int iZoneCount,
+            double dZoneWidth, double dAlleyZoneWidth, int iInkUnits, bool bTopZoneAscending,
+            bool bBottomZoneAscending, int iPerfectingUnit)
+            : base(strName, strComments, ePressType, iZoneCount, dZoneWidth, dAlleyZoneWidth, iInkUnits,
+            bTopZoneAscending, bBottomZoneAscending, iPerfectingUnit)
+        {
+        }
+    }
+}
