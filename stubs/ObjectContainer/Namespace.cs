@@ -1,0 +1,4 @@
+// Stand-in for an outside library: the namespace ObjectContainer, which JobUploaderToDB imports.
+namespace ObjectContainer
+{
+}
