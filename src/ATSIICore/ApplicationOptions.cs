@@ -3,43 +3,47 @@ using PressInterface;
 namespace ATSIICore
 {
     /// <summary>
-    /// The mode and kind of the running application, set once at start from the configuration
-    /// settings and read wherever the code depends on them.
+    /// The running program's edition and mode, for code that is handed no configuration settings.
+    /// The start sets them from the configuration settings; until then they hold the lowest mode,
+    /// density only, without Belrero or Capricorn.
     /// </summary>
     public static class ApplicationOptions
     {
-        private static EApplicationMode s_eApplicationMode = EApplicationMode.SPECTRAL_MODE;
-        private static bool s_bIsBelrero;
-        private static EApplicationType s_eApplicationType = EApplicationType.INTELLITRAX;
-        private static bool s_bIsCapricorn;
-
-        public static void SetApplicationMode(EApplicationMode eApplicationMode, bool bIsBelrero,
-            EApplicationType eApplicationType, bool bIsCapricorn)
-        {
-            s_eApplicationMode = eApplicationMode;
-            s_bIsBelrero = bIsBelrero;
-            s_eApplicationType = eApplicationType;
-            s_bIsCapricorn = bIsCapricorn;
-        }
+        private static EApplicationMode s_applicationMode = EApplicationMode.DENSITY_MODE;
+        private static bool s_bBelrero;
+        private static EApplicationType s_applicationType = EApplicationType.NOT_SET;
+        private static bool s_bCapricorn;
 
         public static EApplicationType ApplicationType
         {
-            get { return s_eApplicationType; }
+            get
+            {
+                return s_applicationType;
+            }
         }
 
-        public static bool IsDensityOnly()
+        public static void SetApplicationMode(EApplicationMode applicationMode, bool bBelrero,
+            EApplicationType applicationType, bool bCapricorn)
         {
-            return s_eApplicationMode == EApplicationMode.DENSITY_MODE;
+            s_applicationMode = applicationMode;
+            s_bBelrero = bBelrero;
+            s_applicationType = applicationType;
+            s_bCapricorn = bCapricorn;
         }
 
         public static bool IsBelrero()
         {
-            return s_bIsBelrero;
+            return s_bBelrero;
         }
 
         public static bool IsCapricorn()
         {
-            return s_bIsCapricorn;
+            return s_bCapricorn;
+        }
+
+        public static bool IsDensityOnly()
+        {
+            return s_applicationMode == EApplicationMode.DENSITY_MODE;
         }
 
         /// <summary>
