@@ -3,6 +3,7 @@ using System.Data.SqlClient;
 using System.Data;
 using JobData;
 using ATSIICore;
+using Jobs = ATSIICore.Jobs;
 using ATSIICore.Util;
 using ATSIICore.Profiling;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using ATSIICore;
+using Jobs = ATSIICore.Jobs;
 using JobData;
 using ATSIICore.Profiling;
 using ATSIICore.Util;

@@ -9,22 +9,22 @@ namespace ATSIICore.OutputGenerator
     /// </summary>
     public class PatchMeasuredCollector
     {
-        private readonly AlraLio.ColorBar.MeasuredColorBarSegment[] _measuredIn;
-        private readonly AlraLio.ColorBar.MeasuredColorBarSegment[] _measuredOut;
+        private readonly ColorBar.MeasuredColorBarSegment[] _measuredIn;
+        private readonly ColorBar.MeasuredColorBarSegment[] _measuredOut;
         private readonly List<int> _collectedPatchNumbers;
 
         public PatchMeasuredCollector()
         {
             // Two entries, so tier must be 0 or 1; any other value makes AddPatch throw
             // IndexOutOfRangeException.
-            _measuredIn = new AlraLio.ColorBar.MeasuredColorBarSegment[2];     //TICKET# 1508386
-            _measuredOut = new AlraLio.ColorBar.MeasuredColorBarSegment[2];   //TICKET# 1508386
+            _measuredIn = new ColorBar.MeasuredColorBarSegment[2];     //TICKET# 1508386
+            _measuredOut = new ColorBar.MeasuredColorBarSegment[2];   //TICKET# 1508386
             _collectedPatchNumbers = new List<int>();
 
             for (int i = 0; i < _measuredIn.Length; ++i) //TICKET# 1508386
             {
-                _measuredIn[i] = new AlraLio.ColorBar.MeasuredColorBarSegment();
-                _measuredOut[i] = new AlraLio.ColorBar.MeasuredColorBarSegment();
+                _measuredIn[i] = new ColorBar.MeasuredColorBarSegment();
+                _measuredOut[i] = new ColorBar.MeasuredColorBarSegment();
             }
         }
 
@@ -45,7 +45,7 @@ namespace ATSIICore.OutputGenerator
             _collectedPatchNumbers.Clear();
         }
 
-        public virtual void AddPatch(AlraLio.ColorBar.PatchMeasured patch, int tier, bool managedOut)
+        public virtual void AddPatch(ColorBar.PatchMeasured patch, int tier, bool managedOut)
         {
             if (managedOut)
             {
@@ -64,7 +64,7 @@ namespace ATSIICore.OutputGenerator
         /// Returns the internal array itself, so callers share and can change the collector's
         /// state.
         /// </summary>
-        public virtual AlraLio.ColorBar.MeasuredColorBarSegment[] GetMeasuredColorBarSegment(bool managedOut)//TICKET# 1508386
+        public virtual ColorBar.MeasuredColorBarSegment[] GetMeasuredColorBarSegment(bool managedOut)//TICKET# 1508386
         {
             if (managedOut)
             {
