@@ -176,5 +176,22 @@ namespace ATSIICore.Targets
 			}
 			throw new ArgumentException(string.Format("The ink has no tint of [{0}] percent.", iTint), "iTint");
 		}
+
+		/// <summary>
+		/// Test doubles that the target editor's tests (TargetShowerTest) build inks with.
+		/// </summary>
+		public class TargetInkTest
+		{
+			/// <summary>
+			/// Counts only the 75 percent tint as a print contrast tint.
+			/// </summary>
+			public class ValidPrintContrastMock : IValidPrintContrast
+			{
+				public bool IsValidPrintContrast(int iTint)
+				{
+					return iTint == 75;
+				}
+			}
+		}
 	}
 }
