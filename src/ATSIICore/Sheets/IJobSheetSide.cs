@@ -1,12 +1,12 @@
 namespace ATSIICore.Sheets
 {
-	/// <summary>
-	/// The side of the sheet a job is on, and whether the job prints both sides.
-	/// </summary>
-	public interface IJobSheetSide
-	{
-		bool IsSheetFront();
-		bool IsPerfecting();
-		void ToggleSheetFrontBack();
-	}
+    /// <summary>
+    /// The sheet side a job is working on: perfecting jobs print both sides and can be turned.
+    /// </summary>
+    public interface IJobSheetSide
+    {
+        bool IsPerfecting();
+        bool IsSheetFront();
+        void ToggleSheetFrontBack();
+    }
 }
