@@ -18,6 +18,14 @@ namespace ATSIICore.Inks
         private ColorData m_cdInkColor;
         private EStandardType m_eStandardType;
 
+        /// <summary>
+        /// The ink of a solid target colour.
+        /// </summary>
+        public Ink(TargetColor tc)
+            : this(tc.ColorName, tc.ColorGroupName, tc.DensityResponse, tc.ColorData, tc.StandardType)
+        {
+        }
+
         public Ink(string strColorName, string strColorLibraryName, EDensityResponse eDensityResponse,
             ColorData cdInkColor, EStandardType eStandardType)
         {
