@@ -19,8 +19,7 @@ namespace ATSIICore.Jobs
     /// A Job prints one side of the sheet, the front; a JobPerfecting prints both. Getters
     /// without a side give the front.
     /// </summary>
-    [Serializable]
-    public class Job : IJobInfo, IJobSheetSide, IJobColorSettings, IPaperRefls
+    public class Job : IJobInfo, IJobSheetSide, IJobColorSettings, IPaperRefls, IDeltaEParameters
     {
         private int m_iJobID;
         private string m_strProjectName;
@@ -31,19 +30,13 @@ namespace ATSIICore.Jobs
         private double m_dSheetLength;
         protected EDensityStatus m_densityStatus;
         private EIllumObs m_eIllumObs;
-        private EDeltaECalculation m_eDeltaECalculation;
         private bool m_bUseDensityOnlyWhenOKSheetNotSet;
         private bool m_bReStateAllSheetOnOK;
         protected bool m_bMinusPaper;
         private ColorBarDefinition[] m_colorBarDefinitions;
         private InkWellKeyStatusTracker m_inkWellKeyStatusTracker;
         private TargetColor m_tcPaper;
-        private double m_dLDeltaECMC;
-        private double m_dCDeltaECMC;
-        private double m_dLDeltaECIE94;
-        private double m_dCDeltaECIE94;
-        private double m_dLDeltaECIE2000;
-        private double m_dCDeltaECIE2000;
+        private DeltaEParameters m_deltaEParameters;
         private EVerbalColorType m_eVerbalColorType;
         private double m_dCompensationFactorForDotGain;
         private PressSheet m_pressSheet;
@@ -58,7 +51,6 @@ namespace ATSIICore.Jobs
         private EStandardType m_eStandardType;
         private bool m_bVerifyColorbarAlignmentInProductionMode;
         private bool m_bVerifyColorbarAlignmentInMakeReadyMode;
-        [NonSerialized]
         private ATS2IniFile m_ats2IniFile;
         protected EAttributeType m_homeViewAttributeType = EAttributeType.ATTRIBUTE_DENSITY;
         private EColorbarLocation m_eColorbarLocation = EColorbarLocation.COLORBAR_GRIPPER;
@@ -92,19 +84,14 @@ namespace ATSIICore.Jobs
             m_dSheetLength = dSheetLength;
             m_densityStatus = eDensityStatus;
             m_eIllumObs = eIllumObs;
-            m_eDeltaECalculation = eDeltaECalculation;
             m_bUseDensityOnlyWhenOKSheetNotSet = bUseDensityOnlyWhenOKSheetNotSet;
             m_bReStateAllSheetOnOK = bReStateAllSheetOnOK;
             m_bMinusPaper = bMinusPaper;
             m_colorBarDefinitions = new ColorBarDefinition[] { colorBarBottom, colorBarTop };
             m_inkWellKeyStatusTracker = inkWellKeyStatusTracker;
             m_tcPaper = tcPaper;
-            m_dLDeltaECMC = dLDeltaECMC;
-            m_dCDeltaECMC = dCDeltaECMC;
-            m_dLDeltaECIE94 = dLDeltaECIE94;
-            m_dCDeltaECIE94 = dCDeltaECIE94;
-            m_dLDeltaECIE2000 = dLDeltaECIE2000;
-            m_dCDeltaECIE2000 = dCDeltaECIE2000;
+            m_deltaEParameters = new DeltaEParameters(eDeltaECalculation, dLDeltaECMC, dCDeltaECMC, dLDeltaECIE94,
+                dCDeltaECIE94, dLDeltaECIE2000, dCDeltaECIE2000);
             m_eVerbalColorType = eVerbalColorType;
             m_dCompensationFactorForDotGain = dCompensationFactorForDotGain;
             m_pressSheet = pressSheet;
@@ -222,37 +209,37 @@ namespace ATSIICore.Jobs
 
         public EDeltaECalculation GetDefaultDeltaECalculation()
         {
-            return m_eDeltaECalculation;
+            return m_deltaEParameters.GetDefaultDeltaECalculation();
         }
 
         public double GetLDeltaECMC()
         {
-            return m_dLDeltaECMC;
+            return m_deltaEParameters.GetLDeltaECMC();
         }
 
         public double GetCDeltaECMC()
         {
-            return m_dCDeltaECMC;
+            return m_deltaEParameters.GetCDeltaECMC();
         }
 
         public double GetLDeltaECIE94()
         {
-            return m_dLDeltaECIE94;
+            return m_deltaEParameters.GetLDeltaECIE94();
         }
 
         public double GetCDeltaECIE94()
         {
-            return m_dCDeltaECIE94;
+            return m_deltaEParameters.GetCDeltaECIE94();
         }
 
         public double GetLDeltaECIE2000()
         {
-            return m_dLDeltaECIE2000;
+            return m_deltaEParameters.GetLDeltaECIE2000();
         }
 
         public double GetCDeltaECIE2000()
         {
-            return m_dCDeltaECIE2000;
+            return m_deltaEParameters.GetCDeltaECIE2000();
         }
 
         public EVerbalColorType GetVerbalColorType()

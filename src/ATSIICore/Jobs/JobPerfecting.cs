@@ -17,7 +17,6 @@ namespace ATSIICore.Jobs
     /// tolerance factor, standard, sheet side ID and recognition scan) and the side being worked
     /// on, which starts at the front.
     /// </summary>
-    [Serializable]
     public class JobPerfecting : Job
     {
         private InkWellsInterface m_inkWellsBack;
