@@ -62,7 +62,7 @@ namespace ATSIITests
             bottom.Name = "Bar A";
             ColorBarDefinition top = new ColorBarDefinition();
             top.Name = "Bar B";
-            Press press = PressFactory.Create("Press 1", "", EPressType.PRESS_NONPERFECTED, 24, 32.5, 32.5, 4, true, false, -1);
+            Press press = PressFactory.Create("Press 1", "", EPressType.PRESS_NONPERFECTED, 4, 32.5, 32.5, 24, true, false, -1);
             Job job = new Job(7, "Project 1", new AttributeTracker(), inkWells, press, 700, EDensityStatus.STATUS_T,
                 EIllumObs.D50_2, EDeltaECalculation.CMC, true, false, true, bottom, top,
                 new InkWellKeyStatusTracker(24, inkWells),

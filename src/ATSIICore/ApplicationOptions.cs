@@ -47,8 +47,8 @@ namespace ATSIICore
         }
 
         /// <summary>
-        /// How many ink wells a job on this kind of press can use in all: 16 on one side, 16 a
-        /// side on perfecting presses, 12 in all on a perfecting press with reversing.
+        /// How many ink wells a job on this kind of press can use in all: 16 on a press that prints
+        /// one side, 16 a side on the presses that print both.
         /// </summary>
         public static int MaximumNumberOfSupportedInkwells(EPressType ePressType)
         {
@@ -56,9 +56,8 @@ namespace ATSIICore
             {
                 case EPressType.PRESS_PERFECTING:
                 case EPressType.PRESS_SUPER_PERFECTING:
-                    return 32;
                 case EPressType.PRESS_PERFECTING_REVERSE:
-                    return 12;
+                    return 32;
                 default:
                     return 16;
             }

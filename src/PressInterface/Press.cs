@@ -26,8 +26,8 @@ namespace PressInterface
         {
         }
 
-        public Press(string strName, string strComments, EPressType ePressType, int iZoneCount, double dZoneWidth,
-            double dAlleyZoneWidth, int iInkUnits, bool bTopZoneAscending)
+        public Press(string strName, string strComments, EPressType ePressType, int iInkUnits, double dZoneWidth,
+            double dAlleyZoneWidth, int iZoneCount, bool bTopZoneAscending)
         {
             m_strName = strName;
             m_strComments = strComments;

@@ -8,10 +8,10 @@ namespace PressInterface
     [Serializable]
     public class PressPerfected : PressSuperPerfected
     {
-        public PressPerfected(string strName, string strComments, EPressType ePressType, int iZoneCount,
-            double dZoneWidth, double dAlleyZoneWidth, int iInkUnits, bool bTopZoneAscending,
+        public PressPerfected(string strName, string strComments, EPressType ePressType, int iInkUnits,
+            double dZoneWidth, double dAlleyZoneWidth, int iZoneCount, bool bTopZoneAscending,
             bool bBottomZoneAscending, int iPerfectingUnit)
-            : base(strName, strComments, ePressType, iZoneCount, dZoneWidth, dAlleyZoneWidth, iInkUnits,
+            : base(strName, strComments, ePressType, iInkUnits, dZoneWidth, dAlleyZoneWidth, iZoneCount,
             bTopZoneAscending, bBottomZoneAscending, iPerfectingUnit)
         {
         }

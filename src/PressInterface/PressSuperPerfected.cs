@@ -12,10 +12,10 @@ namespace PressInterface
         private bool m_bBottomZoneAscending;
         private int m_iPerfectingUnit;
 
-        public PressSuperPerfected(string strName, string strComments, EPressType ePressType, int iZoneCount,
-            double dZoneWidth, double dAlleyZoneWidth, int iInkUnits, bool bTopZoneAscending,
+        public PressSuperPerfected(string strName, string strComments, EPressType ePressType, int iInkUnits,
+            double dZoneWidth, double dAlleyZoneWidth, int iZoneCount, bool bTopZoneAscending,
             bool bBottomZoneAscending, int iPerfectingUnit)
-            : base(strName, strComments, ePressType, iZoneCount, dZoneWidth, dAlleyZoneWidth, iInkUnits, bTopZoneAscending)
+            : base(strName, strComments, ePressType, iInkUnits, dZoneWidth, dAlleyZoneWidth, iZoneCount, bTopZoneAscending)
         {
             m_bBottomZoneAscending = bBottomZoneAscending;
             m_iPerfectingUnit = iPerfectingUnit;
