@@ -198,16 +198,17 @@ namespace JobData
 					inkInkA = inkWells.GetInk(inkWells.StartLocation + tps.IInkWell1 - 1);
 					inkInkB = inkWells.GetInk(inkWells.StartLocation + tps.IInkWell2 - 1);
 					Ink inkInkD = inkWells.GetInk(inkWells.StartLocation + tps.IInkWell3 - 1);
-					// A grey tint pairs each of the three inks with its own tint percentage, in
-					// well order: ink 1 with ITintPercent1, and so on.
+					// A grey tint pairs each of the three inks with its own tint percentage and
+					// density response, in well order: ink 1 with ITintPercent1, and so on; the grey
+					// takes the first ink's response.
 					tc = TargetColor.CreateGrayBalance(
-						inkInkA.ColorLibraryName,
+						inkInkA.ColorLibraryName, inkInkA.DensityResponse,
 						inkInkA.InkUniqueName, inkInkA.ColorLibraryName, inkInkA.GetInkColor(),
-						tps.ITintPercent1,
+						tps.ITintPercent1, inkInkA.DensityResponse,
 						inkInkB.InkUniqueName, inkInkB.ColorLibraryName, inkInkB.GetInkColor(),
-						tps.ITintPercent2,
+						tps.ITintPercent2, inkInkB.DensityResponse,
 						inkInkD.InkUniqueName, inkInkD.ColorLibraryName, inkInkD.GetInkColor(),
-						tps.ITintPercent3);
+						tps.ITintPercent3, inkInkD.DensityResponse);
 					break;
 
 				// Reached for SOLID, PAPER and any other type; the caller's patch loop hands
