@@ -16,7 +16,6 @@ namespace PressInterface
         private readonly bool m_bIsPerfecting;
         private readonly int m_iNumTopInkWells;
         private readonly int m_iNumBottomInkWells;
-        private readonly TestableApplicationOptions m_applicationOptions;
 
         public PressUtility(Press press, int iMaxInkWells, bool bIsAppDensityOnlyMode,
             TestableApplicationOptions applicationOptions)
@@ -26,7 +25,6 @@ namespace PressInterface
                 throw new ArgumentNullException("press");
             }
             m_press = press;
-            m_applicationOptions = applicationOptions;
             m_bIsPerfecting = press.GetPressType() != EPressType.PRESS_NONPERFECTED;
             if (m_bIsPerfecting && bIsAppDensityOnlyMode)
             {
