@@ -59,6 +59,13 @@ namespace ATSIICore.Jobs
         private List<Note> m_jobNotes = new List<Note>();
 
         /// <summary>
+        /// For mocks; leaves everything unset.
+        /// </summary>
+        protected Job()
+        {
+        }
+
+        /// <summary>
         /// A job on the front side only. strProjectName is the name of the job's project; the
         /// job's own name is set with SetJobName.
         /// </summary>

@@ -32,6 +32,13 @@ namespace ATSIICore.Jobs
         private RecognitionScanHolder m_recognitionScanHolderBack = new RecognitionScanHolder();
         private bool m_bSheetFront = true;
 
+        /// <summary>
+        /// For mocks; leaves everything unset.
+        /// </summary>
+        protected JobPerfecting()
+        {
+        }
+
         public JobPerfecting(int iJobID, string strProjectName, AttributeTracker attributeTracker,
             InkWellsInterface inkWellsFront, InkWellsInterface inkWellsBack, PressSuperPerfected press,
             double dSheetLength, EDensityStatus eDensityStatus, EIllumObs eIllumObs,
