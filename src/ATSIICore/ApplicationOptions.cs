@@ -1,3 +1,5 @@
+using PressInterface;
+
 namespace ATSIICore
 {
     /// <summary>
@@ -42,6 +44,23 @@ namespace ATSIICore
         public static bool IsDensityOnly()
         {
             return s_applicationMode == EApplicationMode.DENSITY_MODE;
+        }
+
+        /// <summary>
+        /// How many ink wells a job on this kind of press can use in all: 16 on a press that prints
+        /// one side, 16 a side on the presses that print both.
+        /// </summary>
+        public static int MaximumNumberOfSupportedInkwells(EPressType ePressType)
+        {
+            switch (ePressType)
+            {
+                case EPressType.PRESS_PERFECTING:
+                case EPressType.PRESS_SUPER_PERFECTING:
+                case EPressType.PRESS_PERFECTING_REVERSE:
+                    return 32;
+                default:
+                    return 16;
+            }
         }
     }
 }
