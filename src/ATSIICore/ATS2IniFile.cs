@@ -6,13 +6,14 @@ using ProxyPort.Localization;
 using AlraLio.ATSII.Common;
 using AlraLio.Utility.IniFile;
 using AlraLio.UI.VirtualKeyboard;
+using ATSII.ContinuousMeasurement;
 
 namespace ATSIICore
 {
 	/// <summary>
 	/// Typed access to ATSII.ini; each getter supplies its own default when the key is absent.
 	/// </summary>
-	public class ATS2IniFile : IATS2IniFile, IPostScanOptions
+	public class ATS2IniFile : IATS2IniFile, IPostScanOptions, ICMModeState
 	{
         public class Section
 	    {
@@ -454,6 +455,11 @@ namespace ATSIICore
 		public bool IsContinuousMeasurementModeOn()
 		{
             return iniFileReader.GetBool(Section.DEFAULT, Key.IS_CONTINUOUS_MEASUREMENT_ON, DEFAULT_IS_CONTINUOUS_MEASUREMENT_ON);
+		}
+
+		public bool CMModeEnabled
+		{
+			get { return IsContinuousMeasurementModeOn(); }
 		}
 
 		public void SetContinuousMeasurementModeOn(bool value)

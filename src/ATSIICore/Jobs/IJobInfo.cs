@@ -6,5 +6,10 @@ namespace ATSIICore.Jobs
     public interface IJobInfo : IJobInfoDB
     {
         int GetJobID();
+
+        /// <summary>
+        /// The database IDs of the job's sheet sides: front, then back on a perfecting job.
+        /// </summary>
+        int[] GetSheetSideIDs();
     }
 }

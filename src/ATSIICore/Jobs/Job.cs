@@ -57,6 +57,8 @@ namespace ATSIICore.Jobs
         private bool m_bPaperPatchExistsInColorBars;
         private RecognitionScanHolder m_recognitionScanHolder = new RecognitionScanHolder();
         private List<Note> m_jobNotes = new List<Note>();
+        private SheetsModel m_sheetsModel;
+        protected SheetStateMode m_sheetStateMode;
 
         /// <summary>
         /// For mocks; leaves everything unset.
@@ -114,6 +116,8 @@ namespace ATSIICore.Jobs
             m_bVerifyColorbarAlignmentInProductionMode = bVerifyColorbarAlignmentInProductionMode;
             m_bVerifyColorbarAlignmentInMakeReadyMode = bVerifyColorbarAlignmentInMakeReadyMode;
             m_ats2IniFile = ats2IniFile;
+            m_sheetsModel = new SheetsModel(this, ats2IniFile);
+            m_sheetStateMode = new SheetStateMode(this);
         }
 
         public int JobID
@@ -427,6 +431,22 @@ namespace ATSIICore.Jobs
         public ProfilingOptionsItem ProfilingOptions
         {
             get { return m_profilingOptions; }
+        }
+
+        /// <summary>
+        /// The job's measured sheets, of both sides.
+        /// </summary>
+        public virtual SheetsModel GetSheetsModelVisitor()
+        {
+            return m_sheetsModel;
+        }
+
+        /// <summary>
+        /// Sets the state new sheets of the current side get.
+        /// </summary>
+        public void SetCurrentMode(ESheetState eSheetState)
+        {
+            m_sheetStateMode.SetCurrentMode(eSheetState);
         }
 
         public void AddJobNote(Note note)

@@ -87,6 +87,14 @@ namespace ATSIICore.Jobs
             return m_bSheetFront;
         }
 
+        /// <summary>
+        /// Sets the state new sheets of the given side get.
+        /// </summary>
+        public void SetCurrentMode(ESheetState eSheetState, bool bFront)
+        {
+            m_sheetStateMode.SetCurrentMode(eSheetState, bFront);
+        }
+
         public override void ToggleSheetFrontBack()
         {
             m_bSheetFront = !m_bSheetFront;

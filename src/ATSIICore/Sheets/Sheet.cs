@@ -2,12 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using ATSIICore.Color;
 using ATSIICore.DataBase;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using ATSIICore;
-using ATSIICore.ColorBar;
+using ColorBar;
 using AlraLio.Utility.DB;
 using AlraLio.ColorEnumerations;
 using ATSIICore.Inks;
@@ -193,7 +192,7 @@ namespace ATSIICore.Sheets
             // Only the first segment's first patch of the lowest printed zone is checked. The
             // answer holds for the whole sheet only if all patches share that property.
             ColorBar.MeasuredColorBarSegment[] segs = (ColorBar.MeasuredColorBarSegment[])m_colorBarSegmentsPerZone.Find(GetFirstPrintedZone());
-            return ((segs != null) && (segs.Length > 0) && (segs[0] != null) && (segs[0].Count > 0) && segs[0][0].IsReflsAvailable());
+            return ((segs != null) && (segs.Length > 0) && (segs[0] != null) && (segs[0].Count > 0) && segs[0][0].MeasuredColorData.IsReflsAvailable());
         }
 
         /// <summary>

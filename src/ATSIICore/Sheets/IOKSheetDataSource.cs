@@ -1,0 +1,9 @@
+namespace ATSIICore.Sheets
+{
+    /// <summary>
+    /// Where OK sheets are stored.
+    /// </summary>
+    public interface IOKSheetDataSource
+    {
+    }
+}

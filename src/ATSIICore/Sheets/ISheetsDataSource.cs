@@ -1,0 +1,9 @@
+namespace ATSIICore.Sheets
+{
+    /// <summary>
+    /// Where sheets are stored.
+    /// </summary>
+    public interface ISheetsDataSource
+    {
+    }
+}
