@@ -442,6 +442,14 @@ namespace ATSIICore.Jobs
         }
 
         /// <summary>
+        /// The state new sheets of each side get, which the job's SheetStateController keeps.
+        /// </summary>
+        public SheetStateMode GetSheetStateMode()
+        {
+            return m_sheetStateMode;
+        }
+
+        /// <summary>
         /// Sets the state new sheets of the current side get.
         /// </summary>
         public void SetCurrentMode(ESheetState eSheetState)
