@@ -169,6 +169,39 @@ namespace ATSIITests
             Assert.AreEqual(ESheetState.EMakeReady, controller.GetCurrentMode());
         }
 
+        /// <summary>
+        /// A job run again carries its OK sheet in as imported (index -1); without restating all
+        /// sheets, a new OK sheet only turns the previous one back to production.
+        /// </summary>
+        [Test]
+        public void ImportedOKSheet_ComesFirstAndAnOKSheetOnlyRestatesThePreviousOne()
+        {
+            Job job = CreateJob();
+            job.SetCurrentMode(ESheetState.EProduction);
+            SheetsModel model = job.GetSheetsModelVisitor();
+            Sheet imported = new Sheet(ESheetState.EOKSheet, DateTime.Now, false, "");
+            imported.AppendNewZone(7, Zone(7, 1));
+            model.AddImportedOKSheet(imported, true);
+            SheetStateController controller = new SheetStateController(model, false, job.GetSheetStateMode());
+            for (int i = 0; i < 3; i++)
+            {
+                Measure(model, 1);
+                controller.OnNewSheetEvent();
+            }
+
+            Assert.AreEqual(SheetStateController.IMPORTED_OK_SHEET_INDEX, controller.GetOKSheetIndex());
+            IteratorLoaderController iterator = new IteratorLoaderController(model);
+            Assert.IsTrue(iterator.LoadFirst());
+            Assert.AreEqual(-1, iterator.GetCurrentIndex());
+            Assert.AreSame(imported, iterator.GetCurrentElement());
+
+            controller.SetSheetAsOKSheet(0, false);
+            controller.SetSheetAsOKSheet(2, false);
+            CollectionAssert.AreEqual(new[] { ESheetState.EProduction, ESheetState.EProduction, ESheetState.EOKSheet },
+                new[] { model.GetSheet(0).GetState(), model.GetSheet(1).GetState(), model.GetSheet(2).GetState() });
+            Assert.AreEqual(2, controller.GetOKSheetIndex());
+        }
+
         [Test]
         public void IteratorLoaderController_WalksTheSheets()
         {
