@@ -19,5 +19,6 @@ namespace ATSIICore
         String GetTVFFileDirectory();
         bool IsCLFOnAfterScan();
         bool IsContinuousMeasurementModeOn();
+        String GetCLFFileName();
     }
 }

@@ -49,7 +49,7 @@ namespace ATSIICore.OutputGenerator
             {
                 // Any start failure, such as a missing file, surfaces as this localized message
                 // with the original as inner exception.
-                throw new Exception(AlraLio.Localization.ResourceBundleATSIICore.GetResourceBundle().GetString("Failed to launch CLC Process."), exc);
+                throw new Exception(ResourceBundleATSIICore.GetResourceBundle().GetString("Failed to launch CLC Process."), exc);
             } 
         }
 
@@ -80,7 +80,7 @@ namespace ATSIICore.OutputGenerator
             // is gone.
             if (!File.Exists(strCLCPath))
             {
-                throw new FileNotFoundException(String.Format(AlraLio.Localization.ResourceBundleATSIICore.GetResourceBundle().GetString("Cannot find Closed Loop program file {0} in directory {1}."), strClcFileName, strCurrentDirectory));
+                throw new FileNotFoundException(String.Format(ResourceBundleATSIICore.GetResourceBundle().GetString("Cannot find Closed Loop program file {0} in directory {1}."), strClcFileName, strCurrentDirectory));
             }
 
             Process.Start(strCLCPath, MANUAL_LAUNCH_CMDLINE_OPTIONS);

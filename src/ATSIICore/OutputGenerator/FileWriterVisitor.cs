@@ -4,7 +4,6 @@ using NUnit.Framework;
 using NMock;
 using NMock.Constraints;
 using PressInterface;
-using AlraLio.Color;
 using ATSIICore.Density;
 using ATSIICore.Jobs;
 using ATSIICore.Sheets;

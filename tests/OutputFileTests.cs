@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using AlraLio.ColorEnumerations;
+using AlraLio.ColorEnumerations.ColorStructs;
+using AlraLio.Utility.IniFile;
+using ATSIICore;
+using ATSIICore.Density;
+using ATSIICore.Inks;
+using ATSIICore.Jobs;
+using ATSIICore.OutputGenerator;
+using ATSIICore.Sheets;
+using ATSIICore.Targets;
+using ATSIICore.TargetTolerance;
+using ColorBar;
+using NUnit.Framework;
+using PressInterface;
+
+namespace ATSIITests
+{
+    /// <summary>
+    /// J17: the files written after a scan, for a job of our own with one measured sheet, and the
+    /// closed-loop program started after the CLF file.
+    /// </summary>
+    [TestFixture]
+    public class OutputFileTests
+    {
+        private string m_directory;
+
+        [SetUp]
+        public void SetUp()
+        {
+            m_directory = Path.Combine(Path.GetTempPath(), "OutputFileTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_directory);
+        }
+
+        [TearDown]
+        public void TearDown()
+        {
+            Directory.Delete(m_directory, true);
+        }
+
+        private static ColorData Refls(double dLevel)
+        {
+            double[] darrRefls = new double[31];
+            for (int i = 0; i < darrRefls.Length; i++)
+            {
+                darrRefls[i] = dLevel + i;
+            }
+            return new ColorData(darrRefls, EIllumObs.D50_2, EDensityStatus.STATUS_T);
+        }
+
+        /// <summary>
+        /// A one-sided job on a 24-zone press, cyan in well 1 and magenta in well 2, each with its
+        /// solid target, and one sheet measured in zones 3 and 4: the solid of well w in zone z is
+        /// patch 10z+w at 10z mm, reflectances from 10w %.
+        /// </summary>
+        private static Job CreateMeasuredJob()
+        {
+            InkWellsInterface inkWells = new InkWellsInterface(1, 16);
+            inkWells.FillInk(new Ink(TargetColor.CreateSolid("Cyan", "Process", Refls(10))), 1);
+            inkWells.FillInk(new Ink(TargetColor.CreateSolid("Magenta", "Process", Refls(20))), 2);
+            Press press = PressFactory.Create("Press 1", "", EPressType.PRESS_NONPERFECTED, 4, 32.5, 32.5, 24, true, false, -1);
+            Job job = new Job(7, "Project 1", new AttributeTracker(), inkWells, press, 700, EDensityStatus.STATUS_T,
+                EIllumObs.D50_2, EDeltaECalculation.CMC, true, true, true, new ColorBarDefinition(), null,
+                new InkWellKeyStatusTracker(24, inkWells), TargetColor.CreatePaper("White", "Papers", Refls(80)),
+                2, 1, 1, 1, 1, 1, EVerbalColorType.LCH, 1.2, new PressSheet(ESheetAlignment.EsheetLay_RIGHT, 700, 3),
+                new Dictionary<TPatchSignature, TargetColor>(), 11, new ToleranceFactor(1.5), null, null, null,
+                false, false, EStandardType.NONE, true, true, new ATS2IniFile(new TestingINIFileFactory()));
+            for (int iWell = 1; iWell <= 2; iWell++)
+            {
+                Ink ink = inkWells.GetInk(iWell);
+                job.GetTargetColorMap().Add(new TPatchSignature(EPatchType.SOLID, iWell, -1, -1, 100, -1, -1),
+                    TargetColor.CreateSolid(ink.GetColorName(), ink.GetColorGroupName(), ink.GetInkColor()));
+            }
+            SheetsModel model = job.GetSheetsModelVisitor();
+            model.OnNewMeasurement();
+            foreach (int iZone in new int[] { 3, 4 })
+            {
+                MeasuredColorBarSegment segment = new MeasuredColorBarSegment();
+                for (int iWell = 1; iWell <= 2; iWell++)
+                {
+                    Patch patch = Patch.CreateSolid(iWell, 5.0, 5.0, true, iZone * 10 + iWell);
+                    segment.AddPatchMeasured(new PatchMeasured(patch, Refls(10 * iWell), iZone * 10, 5.0, false, iZone));
+                }
+                model.OnNewZoneEvent(iZone, new MeasuredColorBarSegment[] { segment, null });
+            }
+            model.OnMeasurementDoneEvent();
+            return job;
+        }
+
+        private static string Channel(DENSITYSTRUCT density, EDensityResponse response)
+        {
+            switch (response)
+            {
+                case EDensityResponse.CYAN: return "C\t" + FileWriterUtil.FormatDouble(density.c);
+                case EDensityResponse.MAGENTA: return "M\t" + FileWriterUtil.FormatDouble(density.m);
+                case EDensityResponse.YELLOW: return "Y\t" + FileWriterUtil.FormatDouble(density.y);
+                default: return "V\t" + FileWriterUtil.FormatDouble(density.v);
+            }
+        }
+
+        /// <summary>
+        /// The SDF file of the job's sheet: the job header, the sheet's block and one row per
+        /// solid with its key, position and density in its target's response.
+        /// </summary>
+        [Test]
+        public void SdfFile_HoldsTheSheetsDensitiesPerKey()
+        {
+            Job job = CreateMeasuredJob();
+            DensityCollectorMap densities = new DensityCollectorMap();
+            Sheet sheet = (Sheet)job.GetSheetsModelVisitor().GetElement(0);
+            densities.Collect(sheet, job.GetTargetColorMap());
+            string strFile = Path.Combine(m_directory, "job.sdf");
+
+            FileWriterSDF writer = new FileWriterSDF(strFile, false, false, job.Project, job, job.GetJobName(),
+                job.GetDensityStatus(), densities, job, null);
+            writer.WriteSheet(sheet, 1, job.GetPaperColorData().GetDensity(),
+                new SheetFlipDeterminer(job.GetColorbarLocation(), job.Press.GetPressType(), true, true, null), 700);
+            writer.Close();
+
+            List<string> lines = new List<string>(File.ReadAllLines(strFile));
+            Assert.AreEqual("ProjectName:\tProject 1", lines[1]);
+            Assert.AreEqual("DenStatus:\tT", lines[3]);
+            Assert.AreEqual("[Sheet 1]", lines[5]);
+            TargetColor magenta = job.GetTargetColorMap()[new TPatchSignature(EPatchType.SOLID, 2, -1, -1, 100, -1, -1)];
+            Assert.Contains("4\t40\t42\tSOLID\t" + Channel(Refls(20).GetDensity(), magenta.DensityResponse), lines);
+            Assert.AreEqual(4, lines.FindAll(delegate(string s) { return s.Contains("\tSOLID\t"); }).Count);
+        }
+
+        /// <summary>
+        /// The closed-loop program stand-in started as after a measurement reports the " /fb"
+        /// argument.
+        /// </summary>
+        [Test]
+        public void ClcProcess_StartsTheProgramAfterAMeasurement()
+        {
+            string strClc = Path.GetFullPath(Path.Combine(TestContext.CurrentContext.TestDirectory,
+                "../../../../stubs/Hosts/Clc/bin/Debug/net48/clc.exe"));
+            string strCopy = Path.Combine(m_directory, "clc.exe");
+            File.Copy(strClc, strCopy);
+            string strLog = Path.Combine(m_directory, "clc.log");
+
+            new CLCProcess(strCopy).Go();
+
+            for (int i = 0; i < 100 && !File.Exists(strLog); i++)
+            {
+                Thread.Sleep(100);
+            }
+            StringAssert.EndsWith("\t" + strCopy + "\t/fb", File.ReadAllText(strLog).TrimEnd());
+        }
+    }
+}
