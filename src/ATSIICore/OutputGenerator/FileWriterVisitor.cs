@@ -244,7 +244,7 @@ namespace ATSIICore.OutputGenerator
 		}
 
 		/// <summary>
-		/// Rebuilds holders from the front collector only, including for the back side. In
+		/// Rebuilds the holder of the current side from that side's collector. In
 		/// continuous perfecting mode it builds the second holder only when bProcessBackSide is
 		/// set, and otherwise keeps the stored first holder. It never launches the control process
 		/// and never checks whether a scan exists.
@@ -267,7 +267,7 @@ namespace ATSIICore.OutputGenerator
 						int startingColumnForSide = m_fileWriterCLFUtility.GetStartingColumnNumberPerSide(m_job,
                         isSheetFront);
 						m_jobAndDensityInfoHolderSecond = m_jobAndDensityInfoHolderFactory.
-                            CreateJobAndDensityInfoHolder(m_job, m_densityCollectorHolderFront, startingColumnForSide, false);
+                            CreateJobAndDensityInfoHolder(m_job, m_densityCollectorHolderBack, startingColumnForSide, false);
 					}
 				}
 				else 
@@ -287,7 +287,7 @@ namespace ATSIICore.OutputGenerator
                     int startingColumnForSide = m_fileWriterCLFUtility.GetStartingColumnNumberPerSide(m_job,
                         isSheetFront);
 						m_jobAndDensityInfoHolderSecond = m_jobAndDensityInfoHolderFactory.
-                        CreateJobAndDensityInfoHolder(m_job, m_densityCollectorHolderFront, startingColumnForSide, false);
+                        CreateJobAndDensityInfoHolder(m_job, m_densityCollectorHolderBack, startingColumnForSide, false);
 					}
 				}
 				// In this call, launchCLCProcess is true but writeBothPerfectingSides is false.
