@@ -1,0 +1,7 @@
+namespace ATSIICore.CapricornPaperInfo
+{
+    public interface ICapricornPaperMeasurer
+    {
+        TCapricornPaperMeasurement MeasureCapricornPaper();
+    }
+}

@@ -1,0 +1,9 @@
+using AlraLio.ColorEnumerations;
+
+namespace ATSIICore
+{
+    public interface IDensityStatusContainer
+    {
+        EDensityStatus GetCurrentDensityStatus();
+    }
+}

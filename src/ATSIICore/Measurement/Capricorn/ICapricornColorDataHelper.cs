@@ -1,0 +1,6 @@
+namespace ATSIICore.Measurement.Capricorn
+{
+    public interface ICapricornColorDataHelper
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ATSIICore.Measurement
+{
+    public interface IKeepAliveTimer
+    {
+    }
+}
