@@ -146,7 +146,7 @@ namespace ATSIICore.Measurement
         {
             if (!m_instrument.IsConnected())
             {
-                ATSIIScanLogger.LogWarning("Instrument was not connected.  Ignoring Reset LED command.");
+                ATSIIScanLogger.LogWarning("Instrument was not connected.  Ignoring keep-alive command.");
                 return;
             }
             CommandKeepAlive cmd = new CommandKeepAlive();

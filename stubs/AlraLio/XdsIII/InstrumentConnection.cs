@@ -1,7 +1,9 @@
 // Stand-in for the maker's instrument library AlraLio.XdsIII, which can't be had; written from this
 // project's calls.
 using System;
+using System.IO;
 using System.IO.Ports;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using AlraLio.Utility;
@@ -10,7 +12,8 @@ namespace AlraLio.XdsIII
 {
 	/// <summary>
 	/// A link to an instrument on a serial port (System.IO.Ports, through
-	/// SerialPortCommunicationHandler). CreateXdsSerialConnection sets it up, Connect opens it; from
+	/// SerialPortCommunicationHandler) or on Ethernet (TCP). CreateXdsSerialConnection or
+	/// CreateXdsEthernetConnection sets it up, Connect opens it; from
 	/// then on a reader thread hands every chunk of bytes that arrives to the message listeners as an
 	/// EventByteData. With EProtocol.NONE the bytes are sent as they are.
 	/// </summary>
@@ -21,9 +24,15 @@ namespace AlraLio.XdsIII
 		/// </summary>
 		private const int REPLY_GAP = 50;
 
+		private const int CONNECT_TIMEOUT = 5000;
+
 		private readonly object m_lock = new object();
 		private string m_strPort;
 		private SerialPortCommunicationHandler m_handler;
+		private string m_strHost;
+		private uint m_uiTcpPort;
+		private TcpClient m_tcpClient;
+		private Stream m_tcpStream;
 		private Thread m_readerThread;
 		private volatile bool m_bConnected;
 		private MessageReceivedEventHandler m_messageReceivedListeners;
@@ -49,8 +58,26 @@ namespace AlraLio.XdsIII
 				return false;
 			}
 			m_strPort = strPort;
+			m_strHost = null;
 			m_handler = new SerialPortCommunicationHandler(iBaudRate, (Parity)parity, iDataBits, (StopBits)stopBits,
 				bHardwareHandshake ? Handshake.RequestToSend : Handshake.None);
+			return true;
+		}
+
+		/// <summary>
+		/// Sets up (does not open) a TCP link to the instrument at host:port. Returns false when the
+		/// host is not named or a link is open.
+		/// </summary>
+		public virtual bool CreateXdsEthernetConnection(string strHost, uint uiPort)
+		{
+			if (String.IsNullOrEmpty(strHost) || m_bConnected)
+			{
+				return false;
+			}
+			m_strHost = strHost;
+			m_uiTcpPort = uiPort;
+			m_strPort = strHost + ":" + uiPort;
+			m_handler = null;
 			return true;
 		}
 
@@ -66,7 +93,14 @@ namespace AlraLio.XdsIII
 				{
 					return true;
 				}
-				if (m_handler == null || !m_handler.OpenComPort(m_strPort, false))
+				if (m_strHost != null)
+				{
+					if (!OpenTcp())
+					{
+						return false;
+					}
+				}
+				else if (m_handler == null || !m_handler.OpenComPort(m_strPort, false))
 				{
 					return false;
 				}
@@ -93,6 +127,13 @@ namespace AlraLio.XdsIII
 				readerThread = m_readerThread;
 				m_readerThread = null;
 			}
+			if (m_tcpClient != null)
+			{
+				// Closing ends the reader's blocking read.
+				m_tcpClient.Close();
+				m_tcpClient = null;
+				m_tcpStream = null;
+			}
 			if (readerThread != null && readerThread != Thread.CurrentThread)
 			{
 				readerThread.Join(2000);
@@ -101,6 +142,7 @@ namespace AlraLio.XdsIII
 			{
 				m_handler.CloseComPort();
 			}
+
 			return bWasConnected;
 		}
 
@@ -152,7 +194,14 @@ namespace AlraLio.XdsIII
 			}
 			try
 			{
-				m_handler.Write(bysendBuffer, 0, bysendBuffer.Length);
+				if (m_tcpStream != null)
+				{
+					m_tcpStream.Write(bysendBuffer, 0, bysendBuffer.Length);
+				}
+				else
+				{
+					m_handler.Write(bysendBuffer, 0, bysendBuffer.Length);
+				}
 				return true;
 			}
 			catch (Exception)
@@ -234,6 +283,33 @@ namespace AlraLio.XdsIII
 		}
 
 		/// <summary>
+		/// Opens the TCP link, giving up after CONNECT_TIMEOUT ms.
+		/// </summary>
+		private bool OpenTcp()
+		{
+			TcpClient client = new TcpClient();
+			try
+			{
+				IAsyncResult connecting = client.BeginConnect(m_strHost, (int)m_uiTcpPort, null, null);
+				if (!connecting.AsyncWaitHandle.WaitOne(CONNECT_TIMEOUT) || !client.Connected)
+				{
+					client.Close();
+					return false;
+				}
+				client.EndConnect(connecting);
+				client.NoDelay = true;
+			}
+			catch (Exception)
+			{
+				client.Close();
+				return false;
+			}
+			m_tcpClient = client;
+			m_tcpStream = client.GetStream();
+			return true;
+		}
+
+		/// <summary>
 		/// Reads until Disconnect. A read error (the port went away) ends the link.
 		/// </summary>
 		private void ReadLoop()
@@ -244,10 +320,16 @@ namespace AlraLio.XdsIII
 				int iCount;
 				try
 				{
-					iCount = m_handler.Read(buffer, 0, buffer.Length);
+					iCount = m_tcpStream != null ? m_tcpStream.Read(buffer, 0, buffer.Length) : m_handler.Read(buffer, 0, buffer.Length);
 				}
 				catch (Exception)
 				{
+					m_bConnected = false;
+					break;
+				}
+				if (iCount == 0 && m_tcpStream != null)
+				{
+					// The instrument closed the TCP link.
 					m_bConnected = false;
 					break;
 				}

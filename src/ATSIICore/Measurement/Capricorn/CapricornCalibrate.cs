@@ -65,8 +65,8 @@ namespace ATSIICore.Measurement.Capricorn
                 ATSIIScanLogger.LogWarning("Instrument was not connected.  Aborting Calibration.");
                 return false;
             }
-            // Error broadcasting is set to false before the command and again in finally, so it is
-            // always left false whatever the outcome.
+            // Error broadcasting is off during the command and turned back on in finally, whatever
+            // the outcome.
             m_errorBroadcaster.BroadcastErrors(false);
             ATSIIScanLogger.LogEvent("Starting Calibration");
             try
@@ -92,7 +92,7 @@ namespace ATSIICore.Measurement.Capricorn
             }
             finally
             {
-                m_errorBroadcaster.BroadcastErrors(false);
+                m_errorBroadcaster.BroadcastErrors(true);
             }
 
             ATSIIScanLogger.LogEvent("Ending Calibration");
@@ -139,7 +139,7 @@ namespace ATSIICore.Measurement.Capricorn
             }
             finally
             {
-                m_errorBroadcaster.BroadcastErrors(false);
+                m_errorBroadcaster.BroadcastErrors(true);
             }
             ATSIIScanLogger.LogEvent("GetLastCalibrationTime failed");
             // DateTime.MinValue signals that the reply failed or could not be parsed.
