@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using ATSIICore;
+using ATSIICore.Connection.Capricorn;
 using ATSIICore.Connection.Handheld;
 using ATSIICore.Util;
 using AlraLio.Utility;
@@ -16,6 +17,11 @@ namespace ATSII
     {
         private readonly MenuStrip m_menu = new MenuStrip();
 
+        /// <summary>
+        /// The Capricorn instrument, once connected.
+        /// </summary>
+        private CapricornConnection m_capricorn;
+
         public FrmMain()
         {
             // The title names the edition that the program's ApplicationType attribute sets.
@@ -29,6 +35,10 @@ namespace ATSII
             {
                 CreateHandheldConnectionLauncher(Program.InstrumentOptions, new ShowerWaitDialog(this)).Launch(this);
             });
+            if (ApplicationOptions.IsCapricorn())
+            {
+                AddCapricornItems(instrument);
+            }
             ToolStripMenuItem help = AddMenu("&Help");
             AddItem(help, "&About", delegate { ShowAbout(); });
             MainMenuStrip = m_menu;
@@ -44,6 +54,69 @@ namespace ATSII
             {
                 new CopyriteController(dlgAbout);
                 dlgAbout.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Instrument > Capricorn: connect (a station-button push then takes a spot measurement for
+        /// the handheld listeners), calibrate when the reminder says so, measure the paper, and write
+        /// the calibration-check report.
+        /// </summary>
+        private void AddCapricornItems(ToolStripMenuItem instrument)
+        {
+            ShowerWaitDialog shower = new ShowerWaitDialog(this);
+            AddItem(instrument, "&Connect Capricorn instrument", delegate
+            {
+                try
+                {
+                    if (m_capricorn != null)
+                    {
+                        m_capricorn.Dispose();
+                    }
+                    m_capricorn = new CapricornConnection(Program.InstrumentOptions, Program.ConfigurationSettings, Program.PressToolOptions, shower);
+                    m_capricorn.InstrumentDisconnectEvent += delegate
+                    {
+                        BeginInvoke((MethodInvoker)delegate { shower.PopupMessageBox("The instrument stopped answering and was disconnected."); });
+                    };
+                    m_capricorn.Connect(this);
+                    shower.PopupMessageBox("Instrument connected.");
+                }
+                catch (Exception ex)
+                {
+                    shower.PopupErrorMessageBox(ex);
+                }
+            });
+            AddItem(instrument, "Ca&librate", delegate { RunOnCapricorn(shower, delegate { m_capricorn.CalibrationMonitor.CheckForCalibration(); }); });
+            AddItem(instrument, "Measure &paper", delegate { RunOnCapricorn(shower, delegate { m_capricorn.MeasurePaper(); shower.PopupMessageBox("Paper measured."); }); });
+            AddItem(instrument, "Calibration check &report", delegate
+            {
+                RunOnCapricorn(shower, delegate
+                {
+                    using (SaveFileDialog dialog = new SaveFileDialog { Filter = "XML (*.xml)|*.xml", FileName = "CalibrationCheck.xml" })
+                    {
+                        if (dialog.ShowDialog(this) == DialogResult.OK)
+                        {
+                            m_capricorn.WriteCalibrationCheckReport(dialog.FileName);
+                        }
+                    }
+                });
+            });
+        }
+
+        private void RunOnCapricorn(ShowerWaitDialog shower, MethodInvoker job)
+        {
+            try
+            {
+                if (m_capricorn == null || !m_capricorn.IsConnected())
+                {
+                    shower.PopupMessageBox("Connect the Capricorn instrument first.");
+                    return;
+                }
+                job();
+            }
+            catch (Exception ex)
+            {
+                shower.PopupErrorMessageBox(ex);
             }
         }
 

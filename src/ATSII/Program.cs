@@ -24,6 +24,11 @@ namespace ATSII
         public static PressToolOptionsFromIniFile PressToolOptions { get; private set; }
         public static InstrumentOptions InstrumentOptions { get; private set; }
 
+        /// <summary>
+        /// The edition's configuration settings, taken at the start.
+        /// </summary>
+        public static IConfigurationSettings ConfigurationSettings { get; private set; }
+
         [STAThread]
         public static void Main(string[] args)
         {
@@ -37,6 +42,7 @@ namespace ATSII
             // Capricorn instrument from the instrument settings.
             EApplicationType applicationType = new ApplicationTypeModel().ApplicationType;
             IConfigurationSettings configurationSettings = ConfigurationSettingsFactory.GetConfigurationSettings(applicationType);
+            ConfigurationSettings = configurationSettings;
             ApplicationOptions.SetApplicationMode(configurationSettings.GetApplicationMode(),
                 configurationSettings.IsBelreroApplication(), applicationType, InstrumentOptions.GetIsCapricornMode());
             // The handheld named in the instrument settings (by default the VIRTUAL replay device).

@@ -1,12 +1,14 @@
 namespace ATSIICore.CapricornPaperInfo
 {
     /// <summary>
-    /// Holds the paper information once it has been measured or given.
+    /// Holds the paper information once it has been measured or given, and the paper's measured
+    /// reflectances.
     /// </summary>
-    public class CapricornPaperInfoHolder
+    public class CapricornPaperInfoHolder : ICapricornPaperInfoContainer
     {
         private TCapricornPaperInfo m_paperInfo;
         private bool m_bHasPaperInfo;
+        private double[] m_darrPaperRefls;
 
         public CapricornPaperInfoHolder()
         {
@@ -31,6 +33,31 @@ namespace ATSIICore.CapricornPaperInfo
         {
             m_paperInfo = paperInfo;
             m_bHasPaperInfo = true;
+        }
+
+        public double[] PaperRefls
+        {
+            get { return m_darrPaperRefls; }
+        }
+
+        public bool IsCapricornPaperInfoAvailable()
+        {
+            return HasPaperInfo();
+        }
+
+        public TCapricornPaperInfo GetCapricornPaperInfo()
+        {
+            return PaperInfo;
+        }
+
+        public void SetCapricornPaperInfo(TCapricornPaperInfo paperInfo)
+        {
+            SetPaperInfo(paperInfo);
+        }
+
+        public void SetPaperReflsFromPaperMeasurement(double[] paperRefls)
+        {
+            m_darrPaperRefls = paperRefls;
         }
 
         public override bool Equals(object obj)

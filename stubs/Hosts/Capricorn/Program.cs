@@ -125,7 +125,7 @@ namespace CapricornInstrument
 			{
 				switch (strCode)
 				{
-					case "CF": case "TS": case "DE": case "SE": case "SD": case "KA":
+					case "CF": case "TS": case "DE": case "SE": case "SD": case "KA": case "L0": case "L1":
 						return Reply("");
 					case "OT":
 						return Reply("1");

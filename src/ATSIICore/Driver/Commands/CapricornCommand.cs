@@ -25,6 +25,8 @@ namespace ATSIICore.Driver.Commands
         public const string CALIBRATE = "CA";
         public const string LAST_CALIBRATION = "LC";
         public const string CALIBRATION_CHECK = "CC";
+        public const string LED_DEFAULT = "L0";
+        public const string LED_CALIBRATION_ERROR = "L1";
 
         private readonly string m_strCode;
         private readonly byte[] m_byarrArguments;
