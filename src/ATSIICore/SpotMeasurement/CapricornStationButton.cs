@@ -1,3 +1,4 @@
+using System.Threading;
 using AlraLio.Utility;
 using AlraLio.XdsIII;
 
@@ -6,7 +7,8 @@ namespace ATSIICore.SpotMeasurement
     /// <summary>
     /// The instrument's station button. The instrument reports a push as the event message
     /// STATION_BUTTON_EVENT; a push reaches the listeners only while measuring from the button is
-    /// enabled and the button is in spot mode.
+    /// enabled and the button is in spot mode, on a pool thread: the measurement it starts needs the
+    /// link's reader, which reported the push.
     /// </summary>
     public class CapricornStationButton : IReceiverSpotMeasurementStationButtonPushed, ICapricornMeasurementMode
     {
@@ -52,7 +54,7 @@ namespace ATSIICore.SpotMeasurement
             }
             if (m_bEnabled && m_eMode == EStationButtonMode.SPOT)
             {
-                GenericEventHandlerHelper.FireEvent(m_stationButtonListeners);
+                ThreadPool.QueueUserWorkItem(delegate { GenericEventHandlerHelper.FireEvent(m_stationButtonListeners); });
             }
         }
     }

@@ -290,13 +290,11 @@ namespace AlraLio.XdsIII
 			TcpClient client = new TcpClient();
 			try
 			{
-				IAsyncResult connecting = client.BeginConnect(m_strHost, (int)m_uiTcpPort, null, null);
-				if (!connecting.AsyncWaitHandle.WaitOne(CONNECT_TIMEOUT) || !client.Connected)
+				if (!client.ConnectAsync(m_strHost, (int)m_uiTcpPort).Wait(CONNECT_TIMEOUT))
 				{
 					client.Close();
 					return false;
 				}
-				client.EndConnect(connecting);
 				client.NoDelay = true;
 			}
 			catch (Exception)

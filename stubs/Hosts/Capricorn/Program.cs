@@ -28,7 +28,7 @@ namespace CapricornInstrument
 	{
 		private static string s_strReadingsFile;
 		private static string s_strCalCheckFile;
-		private static long s_lLastCalibrationTicks = DateTime.Now.AddDays(-1).Ticks;
+		private static long s_lLastCalibrationTicks = DateTime.Now.AddDays(-2).Ticks;
 		private static NetworkStream s_toHost;
 		private static readonly object s_lock = new object();
 

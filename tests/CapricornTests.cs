@@ -1,0 +1,215 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Xml;
+using AlraLio.Utility.IniFile;
+using ATSIICore;
+using ATSIICore.CapricornPaperInfo;
+using ATSIICore.Connection.Capricorn;
+using ATSIICore.Util;
+using GenericGUI;
+using Handheld;
+using NUnit.Framework;
+
+namespace ATSIITests
+{
+    /// <summary>
+    /// J21 and J22, the Capricorn instrument, through the program's CapricornConnection to the
+    /// instrument stand-in (stubs/Hosts/Capricorn) on 127.0.0.1: connect and keep-alive,
+    /// calibration reminder, spot measurement from the station button, paper measurement,
+    /// calibration-check report.
+    /// </summary>
+    [TestFixture, Apartment(ApartmentState.STA)]
+    public class CapricornTests
+    {
+        private const string SAMPLE = "5.1 6.2 7.3 8.4 9.5 10.6 11.7 12.8 13.9 15 20 25 30 35 40 45 50 55 60 65 70 75 80 81 82 83 84 85 86 87 88.25";
+        private const string DENSITIES = "1.25 0.5 0.75 1.5";
+
+        private string m_strDirectory;
+        private Process m_standIn;
+        private readonly List<string> m_standInSaid = new List<string>();
+        private RecordingShower m_shower;
+        private CapricornConnection m_capricorn;
+
+        /// <summary>
+        /// Answers the message boxes in place of the user and runs the long tasks at once.
+        /// </summary>
+        private class RecordingShower : ShowerWaitDialog
+        {
+            public readonly List<string> Messages = new List<string>();
+            public bool CalibrateNow;
+
+            public override void ShowWaitDialog(ILongTask task, object argument, string caption)
+            {
+                task.DoTask(argument);
+            }
+
+            public override bool PopupYesNoMessageBox(string message, string caption)
+            {
+                Messages.Add(caption);
+                return CalibrateNow;
+            }
+
+            public override bool PopupCancelMessageBoxWithImage(string message, string title, Image image)
+            {
+                return true;
+            }
+
+            public override void PopupMessageBoxWithImage(string message, string title, Image image)
+            {
+                Messages.Add(message);
+            }
+
+            public override void PopupMessageBox(string message)
+            {
+                Messages.Add(message);
+            }
+
+            public override void PopupErrorMessageBox(Exception ex)
+            {
+                Messages.Add("Error: " + ex.Message);
+            }
+        }
+
+        [SetUp]
+        public void SetUp()
+        {
+            m_strDirectory = Path.Combine(Path.GetTempPath(), "CapricornTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_strDirectory);
+            m_standInSaid.Clear();
+            string readings = Path.Combine(m_strDirectory, "readings.txt");
+            File.WriteAllLines(readings, new[] { SAMPLE, DENSITIES });
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            File.WriteAllLines(Path.Combine(m_strDirectory, "ATSIIInst.ini"), new[] { "[instrument]", "CapricornMode=1",
+                "[capricorninstrument]", "instrumentname=127.0.0.1", "port=" + port });
+            File.WriteAllLines(Path.Combine(m_strDirectory, "PressTool.ini"), new[] { "[Calibration]", "CalibrationInterval=1440", "CalibrationSnooze=5" });
+            string exe = Path.GetFullPath(Path.Combine(TestContext.CurrentContext.TestDirectory,
+                "../../../../stubs/Hosts/Capricorn/bin/Debug/net48/CapricornInstrument.exe"));
+            m_standIn = Process.Start(new ProcessStartInfo("mono", String.Format("\"{0}\" {1} \"{2}\"", exe, port, readings))
+            {
+                UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
+            });
+            m_standIn.OutputDataReceived += (sender, e) => { lock (m_standInSaid) { m_standInSaid.Add(e.Data); } };
+            m_standIn.BeginOutputReadLine();
+            WaitFor(() => StandInSaid("ready"));
+
+            INIFileFactory iniFileFactory = new INIFileFactory(m_strDirectory);
+            m_shower = new RecordingShower();
+            m_capricorn = new CapricornConnection(new InstrumentOptions(iniFileFactory),
+                ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX), new PressToolOptionsFromIniFile(iniFileFactory), m_shower);
+            m_capricorn.Connect(null);
+        }
+
+        [TearDown]
+        public void TearDown()
+        {
+            m_capricorn.Dispose();
+            Process.Start("kill", "-CONT " + m_standIn.Id).WaitForExit();
+            m_standIn.StandardInput.Close();
+            if (!m_standIn.WaitForExit(5000))
+            {
+                m_standIn.Kill();
+            }
+            m_standIn.Dispose();
+            Directory.Delete(m_strDirectory, true);
+        }
+
+        private bool StandInSaid(string line)
+        {
+            lock (m_standInSaid)
+            {
+                return m_standInSaid.Contains(line);
+            }
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.IsTrue(condition());
+        }
+
+        [Test]
+        public void ConnectsAndTheKeepAliveSeesTheInstrumentStopAnswering()
+        {
+            Assert.IsTrue(m_capricorn.IsConnected());
+            Assert.IsTrue(StandInSaid("ST") && StandInSaid("TL"));
+            bool bDisconnected = false;
+            m_capricorn.InstrumentDisconnectEvent += delegate { bDisconnected = true; };
+            WaitFor(() => StandInSaid("KA"));
+            Assert.IsFalse(bDisconnected);
+
+            Process.Start("kill", "-STOP " + m_standIn.Id).WaitForExit();
+            WaitFor(() => bDisconnected);
+            Assert.IsFalse(m_capricorn.IsConnected());
+        }
+
+        [Test]
+        public void TheReminderCalibratesOnYesAndLetsTheMeasurementGoOnOnNo()
+        {
+            Assert.IsTrue(m_capricorn.CalibrationMonitor.CheckForCalibration());
+            Assert.AreEqual(1, m_shower.Messages.Count);
+            Assert.IsFalse(StandInSaid("CA"));
+            // Snoozed: no second question.
+            Assert.IsTrue(m_capricorn.CalibrationMonitor.CheckForCalibration());
+            Assert.AreEqual(1, m_shower.Messages.Count);
+
+            m_shower.CalibrateNow = true;
+            m_capricorn.CalibrationMonitor.Calibrate();
+            Assert.IsTrue(StandInSaid("CA"));
+            // The instrument now reports the new calibration time: nothing is due.
+            Assert.IsTrue(m_capricorn.CalibrationMonitor.CheckForCalibration());
+            Assert.AreEqual(1, m_shower.Messages.Count);
+        }
+
+        [Test]
+        public void TheStationButtonTakesASpotMeasurementForTheHandheldListeners()
+        {
+            m_capricorn.MeasurePaper();
+            List<HandheldData> readings = new List<HandheldData>();
+            EApplicationMode mode = ApplicationOptions.IsDensityOnly() ? EApplicationMode.DENSITY_MODE : EApplicationMode.SPECTRAL_MODE;
+            bool bCapricorn = ApplicationOptions.IsCapricorn();
+            ApplicationOptions.SetApplicationMode(mode, ApplicationOptions.IsBelrero(), ApplicationOptions.ApplicationType, true);
+            try
+            {
+                IHandheldDevice device = new HandheldDeviceFactory().CreateHandheldDevice(null, false);
+                device.AddHandheldListener(e => { lock (readings) { readings.Add(e.Data); } return true; });
+                WaitFor(() => StandInSaid("SE"));
+                m_standIn.StandardInput.WriteLine();
+                m_standIn.StandardInput.Flush();
+                WaitFor(() => { lock (readings) { return readings.Count == 1; } });
+            }
+            finally
+            {
+                ApplicationOptions.SetApplicationMode(mode, ApplicationOptions.IsBelrero(), ApplicationOptions.ApplicationType, bCapricorn);
+            }
+            double[] expected = SAMPLE.Split(' ').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture) / 100).ToArray();
+            Assert.AreEqual(expected, readings[0].GetReflectanceArray());
+            Assert.AreEqual(1.25, readings[0].MeasuredDensity.v);
+            Assert.AreEqual(1.5, readings[0].MeasuredDensity.y);
+        }
+
+        [Test]
+        public void TheCalibrationCheckReportHasItsLabelsAndTwoDecimalValues()
+        {
+            string report = Path.Combine(m_strDirectory, "CalibrationCheck.xml");
+            m_capricorn.WriteCalibrationCheckReport(report);
+            XmlDocument document = new XmlDocument();
+            document.Load(report);
+            Assert.AreEqual("L* Target", document.DocumentElement["LTarget_text"].InnerText);
+            Assert.AreEqual(16.44, double.Parse(document.GetElementsByTagName("Target")[0].InnerText, System.Threading.Thread.CurrentThread.CurrentCulture));
+            Assert.AreEqual(2, document.GetElementsByTagName("DeltaECMC2000")[0].InnerText.Split(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator[0])[1].Length);
+        }
+    }
+}
