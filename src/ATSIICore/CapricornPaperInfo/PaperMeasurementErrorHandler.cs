@@ -1,0 +1,4 @@
+namespace ATSIICore.CapricornPaperInfo
+{
+    public delegate void PaperMeasurementErrorHandler(string message);
+}
