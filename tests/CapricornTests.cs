@@ -12,6 +12,7 @@ using AlraLio.Utility.IniFile;
 using ATSIICore;
 using ATSIICore.CapricornPaperInfo;
 using ATSIICore.Connection.Capricorn;
+using ATSIICore.Jobs;
 using ATSIICore.Util;
 using GenericGUI;
 using Handheld;
@@ -75,6 +76,27 @@ namespace ATSIITests
             {
                 Messages.Add("Error: " + ex.Message);
             }
+        }
+
+        /// <summary>
+        /// A job whose paper is the stand-in's sample.
+        /// </summary>
+        private class SampleJob : IPaperRefls, IJobColorSettings
+        {
+            public ColorData GetPaperColorData()
+            {
+                return new ColorData(Sample(), ATSIIConstants.ILLUMOBS, ATSIIConstants.EDENSITYSTATUS);
+            }
+
+            public AlraLio.ColorEnumerations.EIllumObs GetIllumOBS()
+            {
+                return ATSIIConstants.ILLUMOBS;
+            }
+        }
+
+        private static double[] Sample()
+        {
+            return SAMPLE.Split(' ').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture) / 100).ToArray();
         }
 
         [SetUp]
@@ -176,7 +198,7 @@ namespace ATSIITests
         [Test]
         public void TheStationButtonTakesASpotMeasurementForTheHandheldListeners()
         {
-            m_capricorn.MeasurePaper();
+            m_capricorn.MeasurePaper(new SampleJob(), new SampleJob());
             List<HandheldData> readings = new List<HandheldData>();
             EApplicationMode mode = ApplicationOptions.IsDensityOnly() ? EApplicationMode.DENSITY_MODE : EApplicationMode.SPECTRAL_MODE;
             bool bCapricorn = ApplicationOptions.IsCapricorn();
@@ -194,10 +216,23 @@ namespace ATSIITests
             {
                 ApplicationOptions.SetApplicationMode(mode, ApplicationOptions.IsBelrero(), ApplicationOptions.ApplicationType, bCapricorn);
             }
-            double[] expected = SAMPLE.Split(' ').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture) / 100).ToArray();
-            Assert.AreEqual(expected, readings[0].GetReflectanceArray());
+            Assert.AreEqual(Sample(), readings[0].GetReflectanceArray());
             Assert.AreEqual(1.25, readings[0].MeasuredDensity.v);
             Assert.AreEqual(1.5, readings[0].MeasuredDensity.y);
+        }
+
+        [Test]
+        public void APaperMeasurementIsKeptOnlyWhenItIsTheJobsPaper()
+        {
+            // The default paper (L* 95) is not the sample.
+            ApplicationException ex = Assert.Throws<ApplicationException>(() => m_capricorn.MeasurePaper(m_capricorn, m_capricorn));
+            StringAssert.StartsWith("Measured paper was inconsistent with the job's defined paper.", ex.Message);
+            Assert.IsFalse(m_capricorn.PaperInfo.IsCapricornPaperInfoAvailable());
+
+            TCapricornPaperMeasurement measurement = m_capricorn.MeasurePaper(new SampleJob(), new SampleJob());
+            Assert.AreEqual(Sample(), measurement.PaperUVIncludedRefls);
+            Assert.IsTrue(m_capricorn.PaperInfo.IsCapricornPaperInfoAvailable());
+            Assert.AreEqual(measurement.PaperInfo, m_capricorn.PaperInfo.GetCapricornPaperInfo());
         }
 
         [Test]

@@ -59,7 +59,7 @@ namespace ATSII
 
         /// <summary>
         /// Instrument > Capricorn: connect (a station-button push then takes a spot measurement for
-        /// the handheld listeners), calibrate when the reminder says so, measure the paper, and write
+        /// the handheld listeners), calibrate when the reminder says so, measure the paper (checked against the default paper while no job is open), and write
         /// the calibration-check report.
         /// </summary>
         private void AddCapricornItems(ToolStripMenuItem instrument)
@@ -87,7 +87,7 @@ namespace ATSII
                 }
             });
             AddItem(instrument, "Ca&librate", delegate { RunOnCapricorn(shower, delegate { m_capricorn.CalibrationMonitor.CheckForCalibration(); }); });
-            AddItem(instrument, "Measure &paper", delegate { RunOnCapricorn(shower, delegate { m_capricorn.MeasurePaper(); shower.PopupMessageBox("Paper measured."); }); });
+            AddItem(instrument, "Measure &paper", delegate { RunOnCapricorn(shower, delegate { m_capricorn.MeasurePaper(m_capricorn, m_capricorn); shower.PopupMessageBox("Paper measured."); }); });
             AddItem(instrument, "Calibration check &report", delegate
             {
                 RunOnCapricorn(shower, delegate

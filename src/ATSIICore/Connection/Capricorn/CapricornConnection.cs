@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Threading;
 using AlraLio.ColorEnumerations;
 using AlraLio.Timers;
 using AlraLio.Utility;
@@ -8,6 +9,7 @@ using ATSIICore.CalibrationCheck;
 using ATSIICore.CapricornPaperInfo;
 using ATSIICore.Driver.Commands;
 using ATSIICore.Errors;
+using ATSIICore.Jobs;
 using ATSIICore.Measurement;
 using ATSIICore.Measurement.Capricorn;
 using ATSIICore.SpotMeasurement;
@@ -23,8 +25,11 @@ namespace ATSIICore.Connection.Capricorn
     /// checks, white calibration with its reminder, spot measurements from the station button to the
     /// handheld listeners, the paper measurement and the calibration-check report.
     /// </summary>
-    public class CapricornConnection : IShowerHolder, IDensityStatusContainer, ILEDController, IMeasureCapricornPaperInfoLauncher, IDisposable
+    public class CapricornConnection : IShowerHolder, IDensityStatusContainer, ILEDController, IMeasureCapricornPaperInfoLauncher,
+        IPaperRefls, IJobColorSettings, IDisposable
     {
+        private const int PAPER_MEASUREMENT_WAIT = 30000;
+
         private readonly InstrumentOptions m_instrumentOptions;
         private readonly ShowerWaitDialog m_shower;
         private readonly ThreadSafeInstrument m_instrument;
@@ -107,15 +112,43 @@ namespace ATSIICore.Connection.Capricorn
         }
 
         /// <summary>
-        /// Measures the paper under the read head and keeps its paper information for the spot
-        /// measurements.
+        /// Measures the paper under the read head, checks it against the job's paper and keeps its
+        /// paper information for the spot measurements. Throws when the instrument fails or the
+        /// paper is not the job's.
         /// </summary>
-        public TCapricornPaperMeasurement MeasurePaper()
+        public TCapricornPaperMeasurement MeasurePaper(IPaperRefls jobPaper, IJobColorSettings jobColorSettings)
         {
-            TCapricornPaperMeasurement measurement = new CapricornPaperMeasurer(m_commandFactory, m_connection, m_errorChecker).MeasureCapricornPaper();
-            m_paperInfo.SetCapricornPaperInfo(measurement.PaperInfo);
-            m_paperInfo.SetPaperReflsFromPaperMeasurement(measurement.PaperUVIncludedRefls);
+            MeasureCapricornPaperInfoModel model = new MeasureCapricornPaperInfoModel(m_paperInfo,
+                new CapricornPaperMeasurer(m_commandFactory, m_connection, m_errorChecker), new MeasureCapricornPaperInfoVerifier(),
+                jobPaper, jobColorSettings);
+            TCapricornPaperMeasurement measurement = new TCapricornPaperMeasurement();
+            string error = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            model.PaperMeasurementCompleted += delegate(TCapricornPaperMeasurement measured) { measurement = measured; done.Set(); };
+            model.MeasurePaperErrorEvent += delegate(string message) { error = message; done.Set(); };
+            model.PerformMeasurePaperCommand();
+            if (!done.WaitOne(PAPER_MEASUREMENT_WAIT))
+            {
+                error = "The instrument did not measure the paper.";
+            }
+            if (error != null)
+            {
+                throw new ApplicationException(error);
+            }
             return measurement;
+        }
+
+        /// <summary>
+        /// With no job open, the paper is checked against the default paper.
+        /// </summary>
+        public ColorData GetPaperColorData()
+        {
+            return ATSIIConstants.GetDefaultPaperColorData(ATSIIConstants.ILLUMOBS, ATSIIConstants.EDENSITYSTATUS);
+        }
+
+        public EIllumObs GetIllumOBS()
+        {
+            return ATSIIConstants.ILLUMOBS;
         }
 
         public void WriteCalibrationCheckReport(string strReportFile)
