@@ -127,8 +127,8 @@ namespace ATSIITests
             INIFileFactory iniFileFactory = new INIFileFactory(m_strDirectory);
             m_shower = new RecordingShower();
             m_capricorn = new CapricornConnection(new InstrumentOptions(iniFileFactory),
-                ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX), new PressToolOptionsFromIniFile(iniFileFactory), m_shower);
-            m_capricorn.Connect(null);
+                ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX), new PressToolOptionsFromIniFile(iniFileFactory), m_shower, null);
+            m_capricorn.Connect();
         }
 
         [TearDown]

@@ -1,9 +1,11 @@
 using System;
 using System.Windows.Forms;
 using ATSIICore;
+using ATSIICore.Connection;
 using ATSIICore.Connection.Capricorn;
 using ATSIICore.Connection.Handheld;
 using ATSIICore.Util;
+using AlraLio.Help.UI;
 using AlraLio.Utility;
 using GenericGUI;
 using Handheld;
@@ -33,7 +35,15 @@ namespace ATSII
             ToolStripMenuItem instrument = AddMenu("&Instrument");
             AddItem(instrument, "&Handheld connection", delegate
             {
-                CreateHandheldConnectionLauncher(Program.InstrumentOptions, new ShowerWaitDialog(this)).Launch(this);
+                ShowerWaitDialog shower = new ShowerWaitDialog(this);
+                if (ApplicationOptions.IsCapricorn())
+                {
+                    CapricornConnection capricorn = GetCapricorn();
+                    new CapricornHandheldConnectionLauncher(new IntelliTraxConnectionConstructor(capricorn, shower, capricorn.ReportGenerator,
+                        new HelpShower(), capricorn, capricorn.MeasurementMode)).Launch(this);
+                    return;
+                }
+                CreateHandheldConnectionLauncher(Program.InstrumentOptions, shower).Launch(this);
             });
             if (ApplicationOptions.IsCapricorn())
             {
@@ -58,35 +68,15 @@ namespace ATSII
         }
 
         /// <summary>
-        /// Instrument > Capricorn: connect (a station-button push then takes a spot measurement for
-        /// the handheld listeners), calibrate when the reminder says so, measure the paper (checked against the default paper while no job is open), and write
-        /// the calibration-check report.
+        /// Instrument > Capricorn: calibrate when the reminder says so, measure the paper (checked
+        /// against the default paper while no job is open), and write the calibration-check report.
+        /// Instrument > Handheld connection connects it; a station-button push then takes a spot
+        /// measurement for the handheld listeners.
         /// </summary>
         private void AddCapricornItems(ToolStripMenuItem instrument)
         {
             ShowerWaitDialog shower = new ShowerWaitDialog(this);
-            AddItem(instrument, "&Connect Capricorn instrument", delegate
-            {
-                try
-                {
-                    if (m_capricorn != null)
-                    {
-                        m_capricorn.Dispose();
-                    }
-                    m_capricorn = new CapricornConnection(Program.InstrumentOptions, Program.ConfigurationSettings, Program.PressToolOptions, shower);
-                    m_capricorn.InstrumentDisconnectEvent += delegate
-                    {
-                        BeginInvoke((MethodInvoker)delegate { shower.PopupMessageBox("The instrument stopped answering and was disconnected."); });
-                    };
-                    m_capricorn.Connect(this);
-                    shower.PopupMessageBox("Instrument connected.");
-                }
-                catch (Exception ex)
-                {
-                    shower.PopupErrorMessageBox(ex);
-                }
-            });
-            AddItem(instrument, "Ca&librate", delegate { RunOnCapricorn(shower, delegate { m_capricorn.CalibrationMonitor.CheckForCalibration(); }); });
+            AddItem(instrument, "Ca&librate", delegate { RunOnCapricorn(shower, delegate { GetCapricorn().CalibrationMonitor.CheckForCalibration(); }); });
             AddItem(instrument, "Measure &paper", delegate { RunOnCapricorn(shower, delegate { m_capricorn.MeasurePaper(m_capricorn, m_capricorn); shower.PopupMessageBox("Paper measured."); }); });
             AddItem(instrument, "Calibration check &report", delegate
             {
@@ -103,11 +93,29 @@ namespace ATSII
             });
         }
 
+        /// <summary>
+        /// The Capricorn instrument of the instrument settings, made once; it tells when it stops
+        /// answering.
+        /// </summary>
+        private CapricornConnection GetCapricorn()
+        {
+            if (m_capricorn == null)
+            {
+                ShowerWaitDialog shower = new ShowerWaitDialog(this);
+                m_capricorn = new CapricornConnection(Program.InstrumentOptions, Program.ConfigurationSettings, Program.PressToolOptions, shower, this);
+                m_capricorn.InstrumentDisconnectEvent += delegate
+                {
+                    BeginInvoke((MethodInvoker)delegate { shower.PopupMessageBox("The instrument stopped answering and was disconnected."); });
+                };
+            }
+            return m_capricorn;
+        }
+
         private void RunOnCapricorn(ShowerWaitDialog shower, MethodInvoker job)
         {
             try
             {
-                if (m_capricorn == null || !m_capricorn.IsConnected())
+                if (!GetCapricorn().IsConnected())
                 {
                     shower.PopupMessageBox("Connect the Capricorn instrument first.");
                     return;

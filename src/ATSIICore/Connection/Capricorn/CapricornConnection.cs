@@ -8,6 +8,7 @@ using ATSIICore.Calibration;
 using ATSIICore.CalibrationCheck;
 using ATSIICore.CapricornPaperInfo;
 using ATSIICore.Driver.Commands;
+using ATSIICore.Connection.Instrument;
 using ATSIICore.Errors;
 using ATSIICore.Jobs;
 using ATSIICore.Measurement;
@@ -26,12 +27,13 @@ namespace ATSIICore.Connection.Capricorn
     /// handheld listeners, the paper measurement and the calibration-check report.
     /// </summary>
     public class CapricornConnection : IShowerHolder, IDensityStatusContainer, ILEDController, IMeasureCapricornPaperInfoLauncher,
-        IPaperRefls, IJobColorSettings, IDisposable
+        IPaperRefls, IJobColorSettings, IIntelliTraxConnectionModel, IDisposable
     {
         private const int PAPER_MEASUREMENT_WAIT = 30000;
 
         private readonly InstrumentOptions m_instrumentOptions;
         private readonly ShowerWaitDialog m_shower;
+        private readonly ISynchronizeInvoke m_synchronizeInvoke;
         private readonly ThreadSafeInstrument m_instrument;
         private readonly CapricornInstrumentConnectionWrapper m_connection;
         private readonly CapricornCommandFactory m_commandFactory = new CapricornCommandFactory();
@@ -40,12 +42,16 @@ namespace ATSIICore.Connection.Capricorn
         private readonly CapricornConnectionCreator m_connectionCreator;
         private readonly KeepAliveTimer m_keepAliveTimer;
         private readonly CapricornStationButton m_stationButton;
+        private readonly CapricornCalibrate m_calibrate;
         private readonly CalibrationMonitor m_calibrationMonitor;
+        private readonly CalibrationCheckReportGenerator m_reportGenerator;
+        private bool m_bSpotMeasurementConfigured;
         private readonly CapricornPaperInfoHolder m_paperInfo = new CapricornPaperInfoHolder();
 
         public CapricornConnection(InstrumentOptions instrumentOptions, IConfigurationSettings configurationSettings,
-            PressToolOptionsFromIniFile pressToolOptions, ShowerWaitDialog shower)
+            PressToolOptionsFromIniFile pressToolOptions, ShowerWaitDialog shower, ISynchronizeInvoke synchronizeInvoke)
         {
+            m_synchronizeInvoke = synchronizeInvoke;
             m_instrumentOptions = instrumentOptions;
             m_shower = shower;
             m_instrument = new ThreadSafeInstrument(instrumentOptions);
@@ -55,9 +61,10 @@ namespace ATSIICore.Connection.Capricorn
             m_keepAliveTimer = new KeepAliveTimer(new SynchronizedTimer(KeepAliveTimer.DEFAULT_PING_TIME));
             m_keepAliveTimer.SetInstrument(m_instrument);
             m_stationButton = new CapricornStationButton(m_instrument);
-            CapricornCalibrate calibrate = new CapricornCalibrate(m_connectionCreator, m_connection, m_errors, m_errorChecker, m_errors,
+            m_calibrate = new CapricornCalibrate(m_connectionCreator, m_connection, m_errors, m_errorChecker, m_errors,
                 new CommandEncoderFactory(), new SystemDateTime(), this);
-            m_calibrationMonitor = new CalibrationMonitor(calibrate, m_connectionCreator, shower, false, this, m_stationButton, pressToolOptions);
+            m_reportGenerator = new CalibrationCheckReportGenerator(m_connection, m_commandFactory, m_errorChecker, new CalibrationCheckXMLConverter());
+            m_calibrationMonitor = new CalibrationMonitor(m_calibrate, m_connectionCreator, shower, false, this, m_stationButton, pressToolOptions);
         }
 
         /// <summary>
@@ -79,6 +86,21 @@ namespace ATSIICore.Connection.Capricorn
             get { return m_calibrationMonitor; }
         }
 
+        public ICalibrate Calibrator
+        {
+            get { return m_calibrate; }
+        }
+
+        public ICapricornMeasurementMode MeasurementMode
+        {
+            get { return m_stationButton; }
+        }
+
+        public CalibrationCheckReportGenerator ReportGenerator
+        {
+            get { return m_reportGenerator; }
+        }
+
         public ICapricornPaperInfoContainer PaperInfo
         {
             get { return m_paperInfo; }
@@ -95,18 +117,25 @@ namespace ATSIICore.Connection.Capricorn
         }
 
         /// <summary>
-        /// Connects and checks the instrument, starts the keep-alive and makes the instrument the
-        /// handheld device, whose spot measurements run on synchronizeInvoke's thread. Throws an
+        /// Connects and checks the instrument, starts the keep-alive and (the first time) makes the
+        /// instrument the handheld device, whose spot measurements run on synchronizeInvoke's thread
+        /// (the main window's; null: the thread that reports the station button).
+        /// Throws an
         /// ExceptionIntelliTraxConnection that tells the user what went wrong.
         /// </summary>
-        public void Connect(ISynchronizeInvoke synchronizeInvoke)
+        public void Connect()
         {
             string name = m_instrumentOptions.GetCapricornName();
             int iError = 0;
             m_connectionCreator.CreateConnection(name, (int)m_instrumentOptions.GetCapricornPort(), ref iError);
             m_connectionCreator.EstablishConnection(name);
             m_keepAliveTimer.Start();
-            HandheldCapricornConfigurer.Configure(m_connection, m_commandFactory, synchronizeInvoke, m_stationButton, m_shower, false,
+            if (m_bSpotMeasurementConfigured)
+            {
+                return;
+            }
+            m_bSpotMeasurementConfigured = true;
+            HandheldCapricornConfigurer.Configure(m_connection, m_commandFactory, m_synchronizeInvoke, m_stationButton, m_shower, false,
                 m_calibrationMonitor, this, m_paperInfo,
                 new CapricornPaperInfoMonitor(m_connectionCreator, m_paperInfo, m_stationButton, this), m_connectionCreator);
         }
@@ -153,8 +182,7 @@ namespace ATSIICore.Connection.Capricorn
 
         public void WriteCalibrationCheckReport(string strReportFile)
         {
-            new CalibrationCheckReportGenerator(m_connection, m_commandFactory, m_errorChecker, new CalibrationCheckXMLConverter())
-                .GenerateReport(strReportFile);
+            m_reportGenerator.GenerateReport(strReportFile);
         }
 
         /// <summary>
