@@ -200,13 +200,16 @@ namespace ATSIITests
         {
             m_capricorn.MeasurePaper(new SampleJob(), new SampleJob());
             List<HandheldData> readings = new List<HandheldData>();
+            HandheldDelegate listener = e => { lock (readings) { readings.Add(e.Data); } return true; };
             EApplicationMode mode = ApplicationOptions.IsDensityOnly() ? EApplicationMode.DENSITY_MODE : EApplicationMode.SPECTRAL_MODE;
             bool bCapricorn = ApplicationOptions.IsCapricorn();
             ApplicationOptions.SetApplicationMode(mode, ApplicationOptions.IsBelrero(), ApplicationOptions.ApplicationType, true);
+            HandheldDeviceManager manager = HandheldDeviceManager.GetInstance();
             try
             {
-                IHandheldDevice device = new HandheldDeviceFactory().CreateHandheldDevice(null, false);
-                device.AddHandheldListener(e => { lock (readings) { readings.Add(e.Data); } return true; });
+                // Connecting again, now in Capricorn mode: the instrument becomes the manager's device.
+                m_capricorn.Connect();
+                manager.AddHandheldListener(listener);
                 WaitFor(() => StandInSaid("SE"));
                 m_standIn.StandardInput.WriteLine();
                 m_standIn.StandardInput.Flush();
@@ -214,6 +217,8 @@ namespace ATSIITests
             }
             finally
             {
+                manager.RemoveHandheldListener(listener);
+                manager.RemoveDevice();
                 ApplicationOptions.SetApplicationMode(mode, ApplicationOptions.IsBelrero(), ApplicationOptions.ApplicationType, bCapricorn);
             }
             Assert.AreEqual(Sample(), readings[0].GetReflectanceArray());

@@ -117,8 +117,8 @@ namespace ATSIICore.Connection.Capricorn
         }
 
         /// <summary>
-        /// Connects and checks the instrument, starts the keep-alive and (the first time) makes the
-        /// instrument the handheld device, whose spot measurements run on synchronizeInvoke's thread
+        /// Connects and checks the instrument, starts the keep-alive and makes the instrument the
+        /// handheld device (of the handheld device manager in Capricorn mode), whose spot measurements run on synchronizeInvoke's thread
         /// (the main window's; null: the thread that reports the station button).
         /// Throws an
         /// ExceptionIntelliTraxConnection that tells the user what went wrong.
@@ -130,14 +130,18 @@ namespace ATSIICore.Connection.Capricorn
             m_connectionCreator.CreateConnection(name, (int)m_instrumentOptions.GetCapricornPort(), ref iError);
             m_connectionCreator.EstablishConnection(name);
             m_keepAliveTimer.Start();
-            if (m_bSpotMeasurementConfigured)
+            if (!m_bSpotMeasurementConfigured)
             {
-                return;
+                m_bSpotMeasurementConfigured = true;
+                HandheldCapricornConfigurer.Configure(m_connection, m_commandFactory, m_synchronizeInvoke, m_stationButton, m_shower, false,
+                    m_calibrationMonitor, this, m_paperInfo,
+                    new CapricornPaperInfoMonitor(m_connectionCreator, m_paperInfo, m_stationButton, this), m_connectionCreator);
             }
-            m_bSpotMeasurementConfigured = true;
-            HandheldCapricornConfigurer.Configure(m_connection, m_commandFactory, m_synchronizeInvoke, m_stationButton, m_shower, false,
-                m_calibrationMonitor, this, m_paperInfo,
-                new CapricornPaperInfoMonitor(m_connectionCreator, m_paperInfo, m_stationButton, this), m_connectionCreator);
+            if (ApplicationOptions.IsCapricorn())
+            {
+                // In Capricorn mode the handheld device manager's device is this instrument.
+                HandheldDeviceManager.GetInstance().ConfigureDevice("", false);
+            }
         }
 
         /// <summary>
