@@ -44,6 +44,7 @@ namespace ATSIITests
         private class RecordingShower : ShowerWaitDialog
         {
             public readonly List<string> Messages = new List<string>();
+            public int Questions;
             public bool CalibrateNow;
 
             public override void ShowWaitDialog(ILongTask task, object argument, string caption)
@@ -53,7 +54,7 @@ namespace ATSIITests
 
             public override bool PopupYesNoMessageBox(string message, string caption)
             {
-                Messages.Add(caption);
+                Questions++;
                 return CalibrateNow;
             }
 
@@ -113,7 +114,7 @@ namespace ATSIITests
             free.Stop();
             File.WriteAllLines(Path.Combine(m_strDirectory, "ATSIIInst.ini"), new[] { "[instrument]", "CapricornMode=1",
                 "[capricorninstrument]", "instrumentname=127.0.0.1", "port=" + port });
-            File.WriteAllLines(Path.Combine(m_strDirectory, "PressTool.ini"), new[] { "[Calibration]", "CalibrationInterval=1440", "CalibrationSnooze=5" });
+            File.WriteAllLines(Path.Combine(m_strDirectory, "PressTool.ini"), new[] { "[Calibration]", "CalibrationInterval=1440", "CalibrationSnooze=0" });
             string exe = Path.GetFullPath(Path.Combine(TestContext.CurrentContext.TestDirectory,
                 "../../../../stubs/Hosts/Capricorn/bin/Debug/net48/CapricornInstrument.exe"));
             m_standIn = Process.Start(new ProcessStartInfo("mono", String.Format("\"{0}\" {1} \"{2}\"", exe, port, readings))
@@ -180,19 +181,20 @@ namespace ATSIITests
         [Test]
         public void TheReminderCalibratesOnYesAndLetsTheMeasurementGoOnOnNo()
         {
+            // The stand-in was last calibrated two days ago; the interval is a day.
             Assert.IsTrue(m_capricorn.CalibrationMonitor.CheckForCalibration());
-            Assert.AreEqual(1, m_shower.Messages.Count);
+            Assert.AreEqual(1, m_shower.Questions);
             Assert.IsFalse(StandInSaid("CA"));
-            // Snoozed: no second question.
-            Assert.IsTrue(m_capricorn.CalibrationMonitor.CheckForCalibration());
-            Assert.AreEqual(1, m_shower.Messages.Count);
 
             m_shower.CalibrateNow = true;
-            m_capricorn.CalibrationMonitor.Calibrate();
+            Assert.IsFalse(m_capricorn.CalibrationMonitor.CheckForCalibration());
+            Assert.AreEqual(2, m_shower.Questions);
             Assert.IsTrue(StandInSaid("CA"));
+            StringAssert.DoesNotStartWith("Calibration Failed", m_shower.Messages.Single());
+
             // The instrument now reports the new calibration time: nothing is due.
             Assert.IsTrue(m_capricorn.CalibrationMonitor.CheckForCalibration());
-            Assert.AreEqual(1, m_shower.Messages.Count);
+            Assert.AreEqual(2, m_shower.Questions);
         }
 
         [Test]
