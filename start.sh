@@ -5,6 +5,13 @@ set -e
 cd "$(dirname "$0")"
 dotnet build src/ATSII/ATSII.csproj -clp:ErrorsOnly -v q
 bash stubs/SqlServer/start.sh
+# The Capricorn instrument stand-in on 127.0.0.1:2323 (settings/ATSIIInst.ini), unless one answers
+# there already; stubs/Hosts/Capricorn/readings.txt is its sample (a plain white paper).
+dotnet build stubs/Hosts/Capricorn/CapricornInstrument.csproj -clp:ErrorsOnly -v q
+mkdir -p .run
+if ! (exec 3<>/dev/tcp/127.0.0.1/2323) 2>/dev/null; then
+    (sleep infinity | mono stubs/Hosts/Capricorn/bin/Debug/net48/CapricornInstrument.exe 2323 stubs/Hosts/Capricorn/readings.txt > .run/capricorn.log 2>&1 &)
+fi
 export MONO_IOMAP=all
 if [ -z "$DISPLAY" ]; then
     exec xvfb-run -a mono src/ATSII/bin/Debug/net48/ATSII.exe "$@"
