@@ -97,7 +97,7 @@ namespace ATSIITests
 
         private static double[] Sample()
         {
-            return SAMPLE.Split(' ').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture) / 100).ToArray();
+            return SAMPLE.Split(' ').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
         }
 
         [SetUp]

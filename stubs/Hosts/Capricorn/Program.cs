@@ -173,7 +173,7 @@ namespace CapricornInstrument
 		}
 
 		/// <summary>
-		/// The readings file: the reflectances as fractions, the polarized ones, the densities.
+		/// The readings file: the reflectances in percent, the polarized ones, the densities.
 		/// </summary>
 		private static void ReadSample(out double[] refls, out double[] polarizedRefls, out double[] densities)
 		{
@@ -181,7 +181,7 @@ namespace CapricornInstrument
 				.Select(l => l.Split(new[] { ' ', '\t', ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
 				.Where(f => f.Length > 0)
 				.Select(f => f.Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray()).ToArray();
-			double[][] spectra = lines.Where(l => l.Length == 31).Select(l => l.Select(v => v / 100.0).ToArray()).ToArray();
+			double[][] spectra = lines.Where(l => l.Length == 31).ToArray();
 			refls = spectra[0];
 			polarizedRefls = spectra.Length > 1 ? spectra[1] : spectra[0];
 			densities = lines.FirstOrDefault(l => l.Length == 4) ?? new double[4];
