@@ -1,20 +1,23 @@
 using System.Collections.Generic;
 using AlraLio.Utility.Logging;
+using GenericGUI;
 
 namespace ATSIICore.Errors
 {
     /// <summary>
-    /// The instrument errors reported to the user. Each one is logged and kept; while broadcasting
-    /// is on, each also goes to the ErrorAdded listeners.
+    /// The instrument errors for the user. Each one is logged and kept until ClearErrors; while
+    /// broadcasting is on, its message is also shown to the user.
     /// </summary>
     public class UserErrors : IErrorBroadcaster, IUserErrorAdder
     {
+        private readonly Shower m_shower;
         private readonly List<UserError> m_errors = new List<UserError>();
-        private bool m_bBroadcast = true;
+        private volatile bool m_bBroadcast = true;
 
-        public delegate void UserErrorHandler(UserError error);
-
-        public event UserErrorHandler ErrorAdded;
+        public UserErrors(Shower shower)
+        {
+            m_shower = shower;
+        }
 
         public void BroadcastErrors(bool bBroadcast)
         {
@@ -41,18 +44,9 @@ namespace ATSIICore.Errors
             {
                 m_errors.Add(error);
             }
-            UserErrorHandler handler = ErrorAdded;
-            if (m_bBroadcast && handler != null)
+            if (m_bBroadcast)
             {
-                handler(error);
-            }
-        }
-
-        public UserError[] GetErrors()
-        {
-            lock (m_errors)
-            {
-                return m_errors.ToArray();
+                m_shower.PopupErrorMessageBox(error.Message, ResourceBundleATSIICore.GetResourceBundle().GetString("Instrument Connection"));
             }
         }
     }

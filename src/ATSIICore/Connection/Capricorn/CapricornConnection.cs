@@ -38,7 +38,7 @@ namespace ATSIICore.Connection.Capricorn
         private readonly CapricornInstrumentConnectionWrapper m_connection;
         private readonly CapricornCommandFactory m_commandFactory = new CapricornCommandFactory();
         private readonly SimpleResultErrorChecker m_errorChecker = new SimpleResultErrorChecker();
-        private readonly UserErrors m_errors = new UserErrors();
+        private readonly UserErrors m_errors;
         private readonly CapricornConnectionCreator m_connectionCreator;
         private readonly KeepAliveTimer m_keepAliveTimer;
         private readonly CapricornStationButton m_stationButton;
@@ -54,6 +54,7 @@ namespace ATSIICore.Connection.Capricorn
             m_synchronizeInvoke = synchronizeInvoke;
             m_instrumentOptions = instrumentOptions;
             m_shower = shower;
+            m_errors = new UserErrors(shower);
             m_instrument = new ThreadSafeInstrument(instrumentOptions);
             m_connection = new CapricornInstrumentConnectionWrapper(m_instrument);
             m_connectionCreator = new CapricornConnectionCreator(m_connection, m_errors, m_commandFactory, m_errorChecker,
