@@ -62,6 +62,32 @@ namespace ATSIICore.Standards.G7
 		}
 
 		/// <summary>
+		/// The G7 gray patch of a gray tint signature; throws for any other patch or tints.
+		/// </summary>
+		public EG7GrayBalancePatch GetG7PatchType(ColorBar.TPatchSignature tps)
+		{
+			if (tps.PatchType != ColorBar.EPatchType.GRAYTINT)
+			{
+				throw new ApplicationException(string.Format("{0} is not a gray tint.", tps));
+			}
+			return CheckValid(GetGrayBalancePatchType(tps.ITintPercent1, tps.ITintPercent2, tps.ITintPercent3));
+		}
+
+		public bool IsGrayBalanceHighlightRange(ColorBar.TPatchSignature tps)
+		{
+			return tps.PatchType == ColorBar.EPatchType.GRAYTINT
+				&& GetGrayBalancePatchType(tps.ITintPercent1, tps.ITintPercent2, tps.ITintPercent3) == EG7GrayBalancePatch.HIGHLIGHT_RANGE;
+		}
+
+		/// <summary>
+		/// The name of a neutral tint patch by its first tint, e.g. "HR_K".
+		/// </summary>
+		public string GetNeutralTintPatchName(ColorBar.TPatchSignature tps)
+		{
+			return GetPatchAbbreviation(GetNeutralTintPatchType(tps.ITintPercent1)) + "_K";
+		}
+
+		/// <summary>
 		/// The CMY neutral density target of a G7 gray, 0 for any other colour.
 		/// </summary>
 		public double GetNeutralDensityCMYTarget(TargetColor tc)
