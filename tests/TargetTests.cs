@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using ATSIICore;
 using ATSIICore.DefaultSettings;
+using ATSIICore.Inks;
+using ATSIICore.Standards;
 using ATSIICore.Sheets;
 using ATSIICore.Targets;
 using ATSIICore.TargetTolerance;
 using AlraLio.ColorEnumerations;
+using ColorBar;
 using NUnit.Framework;
 
 namespace ATSIITests
@@ -104,6 +107,42 @@ namespace ATSIITests
                 EAttributeType.ATTRIBUTE_VERBAL_COLOR, EAttributeType.ATTRIBUTE_G7_NEUTRAL_TINT_DENSITY
             }, determiner.GetEditableTargets(EStandardType.ISO));
             Assert.IsFalse(determiner.IsUpdateScanAllowed(EStandardType.ISO));
+        }
+
+        /// <summary>
+        /// A sheet side follows a standard when every ink its colour bar prints does and the
+        /// edition has it: the fully licensed settings (mock) do, the unlicensed EasyTrax does not.
+        /// </summary>
+        [Test]
+        public void SheetSideStandardIsTheOneItsInksShareWhenLicensed()
+        {
+            ColorData cd = new ColorData(CYAN, EIllumObs.D50, EDensityStatus.STATUS_T);
+            InkWellsInterface inkWells = new InkWellsInterface(1, 4);
+            inkWells.FillInk(new Ink("Cyan", "Lib", EDensityResponse.Cyan, cd, EStandardType.G7), 1);
+            inkWells.FillInk(new Ink("Magenta", "Lib", EDensityResponse.Magenta, cd, EStandardType.G7), 2);
+            ColorBarDefinition bar = new ColorBarDefinition();
+            bar.AddPatch(Patch.CreateSolid(1, 5, 5, true, 1));
+            bar.AddPatch(Patch.CreatePatch(EPatchType.OVERPRINT, 1, 2, -1, -1, -1, -1, 5, 5, true, 2));
+            TargetColor paper = TargetColor.CreatePaper("Paper", "Lib", cd);
+            try
+            {
+                ConfigurationSettingsFactory.SetMockConfigurationSettings();
+                SheetSideStandardTypeDeterminer determiner = new SheetSideStandardTypeDeterminerFactory()
+                    .CreateSheetSideStandardTypeDeterminer(ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX));
+                Assert.AreEqual(EStandardType.G7, determiner.GetSheetSideStandardType(inkWells, bar, paper));
+
+                inkWells.FillInk(new Ink("Magenta", "Lib", EDensityResponse.Magenta, cd, EStandardType.NONE), 2);
+                Assert.AreEqual(EStandardType.NONE, determiner.GetSheetSideStandardType(inkWells, bar, paper));
+
+                inkWells.FillInk(new Ink("Magenta", "Lib", EDensityResponse.Magenta, cd, EStandardType.G7), 2);
+                ConfigurationSettingsFactory.SetConfigurationSettings(null);
+                determiner = new SheetSideStandardTypeDeterminer(ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX));
+                Assert.AreEqual(EStandardType.NONE, determiner.GetSheetSideStandardType(inkWells, bar, paper));
+            }
+            finally
+            {
+                ConfigurationSettingsFactory.SetConfigurationSettings(null);
+            }
         }
 
         /// <summary>
