@@ -1,8 +1,11 @@
 using System;
 using System.Windows.Forms;
 using ATSIICore;
+using ATSIICore.Connection;
+using ATSIICore.Connection.Capricorn;
 using ATSIICore.Connection.Handheld;
 using ATSIICore.Util;
+using AlraLio.Help.UI;
 using AlraLio.Utility;
 using GenericGUI;
 using Handheld;
@@ -16,6 +19,11 @@ namespace ATSII
     {
         private readonly MenuStrip m_menu = new MenuStrip();
 
+        /// <summary>
+        /// The Capricorn instrument, once connected.
+        /// </summary>
+        private CapricornConnection m_capricorn;
+
         public FrmMain()
         {
             // The title names the edition that the program's ApplicationType attribute sets.
@@ -27,8 +35,20 @@ namespace ATSII
             ToolStripMenuItem instrument = AddMenu("&Instrument");
             AddItem(instrument, "&Handheld connection", delegate
             {
-                CreateHandheldConnectionLauncher(Program.InstrumentOptions, new ShowerWaitDialog(this)).Launch(this);
+                ShowerWaitDialog shower = new ShowerWaitDialog(this);
+                if (ApplicationOptions.IsCapricorn())
+                {
+                    CapricornConnection capricorn = GetCapricorn();
+                    new CapricornHandheldConnectionLauncher(new IntelliTraxConnectionConstructor(capricorn, shower, capricorn.ReportGenerator,
+                        new HelpShower(), capricorn, capricorn.MeasurementMode)).Launch(this);
+                    return;
+                }
+                CreateHandheldConnectionLauncher(Program.InstrumentOptions, shower).Launch(this);
             });
+            if (ApplicationOptions.IsCapricorn())
+            {
+                AddCapricornItems(instrument);
+            }
             ToolStripMenuItem help = AddMenu("&Help");
             AddItem(help, "&About", delegate { ShowAbout(); });
             MainMenuStrip = m_menu;
@@ -44,6 +64,67 @@ namespace ATSII
             {
                 new CopyriteController(dlgAbout);
                 dlgAbout.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Instrument > Capricorn: calibrate when the reminder says so, measure the paper (checked
+        /// against the default paper while no job is open), and write the calibration-check report.
+        /// Instrument > Handheld connection connects it; a station-button push then takes a spot
+        /// measurement for the handheld listeners.
+        /// </summary>
+        private void AddCapricornItems(ToolStripMenuItem instrument)
+        {
+            ShowerWaitDialog shower = new ShowerWaitDialog(this);
+            AddItem(instrument, "Ca&librate", delegate { RunOnCapricorn(shower, delegate { GetCapricorn().CalibrationMonitor.CheckForCalibration(); }); });
+            AddItem(instrument, "Measure &paper", delegate { RunOnCapricorn(shower, delegate { m_capricorn.MeasurePaper(m_capricorn, m_capricorn); shower.PopupMessageBox("Paper measured."); }); });
+            AddItem(instrument, "Calibration check &report", delegate
+            {
+                RunOnCapricorn(shower, delegate
+                {
+                    using (SaveFileDialog dialog = new SaveFileDialog { Filter = "XML (*.xml)|*.xml", FileName = "CalibrationCheck.xml" })
+                    {
+                        if (dialog.ShowDialog(this) == DialogResult.OK)
+                        {
+                            m_capricorn.WriteCalibrationCheckReport(dialog.FileName);
+                        }
+                    }
+                });
+            });
+        }
+
+        /// <summary>
+        /// The Capricorn instrument of the instrument settings, made once; it tells when it stops
+        /// answering.
+        /// </summary>
+        private CapricornConnection GetCapricorn()
+        {
+            if (m_capricorn == null)
+            {
+                ShowerWaitDialog shower = new ShowerWaitDialog(this);
+                m_capricorn = new CapricornConnection(Program.InstrumentOptions, Program.ConfigurationSettings, Program.PressToolOptions, shower, this);
+                m_capricorn.InstrumentDisconnectEvent += delegate
+                {
+                    BeginInvoke((MethodInvoker)delegate { shower.PopupMessageBox("The instrument stopped answering and was disconnected."); });
+                };
+            }
+            return m_capricorn;
+        }
+
+        private void RunOnCapricorn(ShowerWaitDialog shower, MethodInvoker job)
+        {
+            try
+            {
+                if (!GetCapricorn().IsConnected())
+                {
+                    shower.PopupMessageBox("Connect the Capricorn instrument first.");
+                    return;
+                }
+                job();
+            }
+            catch (Exception ex)
+            {
+                shower.PopupErrorMessageBox(ex);
             }
         }
 
