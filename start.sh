@@ -5,6 +5,8 @@ set -e
 cd "$(dirname "$0")"
 dotnet build src/ATSII/ATSII.csproj -clp:ErrorsOnly -v q
 bash stubs/SqlServer/start.sh
+# The closed-loop program stand-in that settings/ATSII.ini names (CLCProgram).
+dotnet build stubs/Hosts/Clc/Clc.csproj -clp:ErrorsOnly -v q
 # The Capricorn instrument stand-in on 127.0.0.1:2323 (settings/ATSIIInst.ini), unless one answers
 # there already; stubs/Hosts/Capricorn/readings.txt is its sample (a plain white paper).
 dotnet build stubs/Hosts/Capricorn/CapricornInstrument.csproj -clp:ErrorsOnly -v q
