@@ -27,7 +27,7 @@ namespace ATSIICore.UI.TargetDetailPanels
 			if (validPrintContrast == null) { throw new ArgumentNullException("validPrintContrast"); }
 			// The panel has only three tint columns, so a target with more than three tint
 			// percentages is rejected here.
-			if (target.TintPercentages.Length > 3) { throw new ArgumentException("Invalid TargetInk for this panel. Target Ink must have more than 3 tint percentages."); }
+			if (target.TintPercentages.Length > 3) { throw new ArgumentException("Invalid TargetInk for this panel. Target Ink must have no more than 3 tint percentages."); }
 
             m_target = target;
 			m_validPrintContrast = validPrintContrast;
