@@ -2,6 +2,8 @@ using System;
 using System.Windows.Forms;
 using ATSIICore;
 using ATSIICore.Connection.Handheld;
+using ATSIICore.Jobs;
+using ATSIICore.Targets;
 using ATSIICore.Util;
 using AlraLio.Utility;
 using GenericGUI;
@@ -29,10 +31,37 @@ namespace ATSII
             {
                 CreateHandheldConnectionLauncher(Program.InstrumentOptions, new ShowerWaitDialog(this)).Launch(this);
             });
+            ToolStripMenuItem targets = AddMenu("&Targets");
+            AddItem(targets, "&Ink", delegate { ShowTargets(ETargetType.INK); });
+            AddItem(targets, "&Paper", delegate { ShowTargets(ETargetType.PAPER); });
+            AddItem(targets, "&Overprint", delegate { ShowTargets(ETargetType.TWO_COLOR_OVERPRINT); });
+            AddItem(targets, "&3-colour overprint", delegate { ShowTargets(ETargetType.THREE_COLOR_OVERPRINT); });
+            AddItem(targets, "&Gray balance", delegate { ShowTargets(ETargetType.GRAY_BALANCE); });
             ToolStripMenuItem help = AddMenu("&Help");
             AddItem(help, "&About", delegate { ShowAbout(); });
             MainMenuStrip = m_menu;
             Controls.Add(m_menu);
+        }
+
+        /// <summary>
+        /// The open job, or null when no job is open.
+        /// </summary>
+        public Job Job { get; set; }
+
+        /// <summary>
+        /// Targets > Ink, Paper, ...: the open job's targets of that kind, their details and editors.
+        /// </summary>
+        private void ShowTargets(ETargetType eTargetType)
+        {
+            if (Job == null)
+            {
+                new Shower(this).PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString("There is no open job."));
+                return;
+            }
+            using (DlgJobTargets dlgJobTargets = new DlgJobTargets(Job, eTargetType, Program.InstrumentOptions, Program.ATS2IniFile))
+            {
+                dlgJobTargets.ShowDialog(this);
+            }
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ATSIICore;
+using ATSIICore.UI;
 using ATSIICore.Util;
 using AlraLio.UI.Scalable.Form;
 using AlraLio.Utility;
@@ -38,6 +39,8 @@ namespace Handheld
 			m_manager.AddHandheldListener(handheldListener);
 			m_manager.Initialize();
 			m_manager.SetMeasureD65FilterRefls(bD65ReflMeasurementRequired);
+			// Ctrl+T in the dialog replays a reflectance file on the VIRTUAL port.
+			new VirtualHandheldHelperFactory().CreateVirtualHandheldHelper(m_manager, keyCallThrough, bD65ReflMeasurementRequired);
 
 			if (m_manager.HandheldMeasurementStartNotificationSupported && ats2INIFile.ShowHandheldMeasurementStartMessage())
 			{

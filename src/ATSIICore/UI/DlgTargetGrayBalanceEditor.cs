@@ -21,12 +21,12 @@ namespace ATSIICore.UI
 
 		public DlgTargetGrayBalanceEditor()
 		{
-			m_pnlTarTolDensity1 = AddRow("Density", new PnlTarTolDataWidget());
-			m_pnlTarTolDensity2 = AddRow("Density", new PnlTarTolDataWidget());
-			m_pnlTarTolDensity3 = AddRow("Density", new PnlTarTolDataWidget());
-			m_pnlTarTolGrayBalance = AddRow("Range", new PnlTarTolDataWidget());
-			m_pnlTarTolDeltaE = AddRow("Delta E", new PnlTarTolDataWidget());
-			m_pnlTarTolLAB = AddRow("L*a*b*", new PnlEditableLABWidget());
+			m_pnlTarTolDensity1 = AddRow("Density", new PnlTarTolDataWidget { Name = "m_pnlTarTolDensity1" });
+			m_pnlTarTolDensity2 = AddRow("Density", new PnlTarTolDataWidget { Name = "m_pnlTarTolDensity2" });
+			m_pnlTarTolDensity3 = AddRow("Density", new PnlTarTolDataWidget { Name = "m_pnlTarTolDensity3" });
+			m_pnlTarTolGrayBalance = AddRow("Range", new PnlTarTolDataWidget { Name = "m_pnlTarTolGrayBalance" });
+			m_pnlTarTolDeltaE = AddRow("Delta E", new PnlTarTolDataWidget { Name = "m_pnlTarTolDeltaE" });
+			m_pnlTarTolLAB = AddRow("L*a*b*", new PnlEditableLABWidget { Name = "m_pnlTarTolLAB" });
 			m_pnlTarTolLAB.eLABChangedEvent += OnLABChanged;
 		}
 

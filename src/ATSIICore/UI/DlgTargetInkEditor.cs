@@ -28,14 +28,14 @@ namespace ATSIICore.UI
 
 		public DlgTargetInkEditor()
 		{
-			m_lblInkName = AddRow("Color", new Label());
-			m_pnlFilterSelector = AddRow("Filter", new PnlFilterSelector());
-			m_pnlTarTolDensity = AddRow("Density", new PnlTarTolDataWidget());
-			m_pnlTarTolHueError = AddRow("Hue Error", new PnlTarTolDataWidget());
-			m_pnlTarTolGrayness = AddRow("Grayness", new PnlTarTolDataWidget());
-			m_pnlTarTolDeltaE = AddRow("Delta E", new PnlTarTolDataWidget());
-			m_pnlTarTolLAB = AddRow("L*a*b*", new PnlEditableLABWidget());
-			m_btnSaveAndCreateAnother = AddRow("Save and create another", new Button { Text = "+", Visible = false, DialogResult = DialogResult.OK });
+			m_lblInkName = AddRow("Color", new Label { Name = "m_lblInkName" });
+			m_pnlFilterSelector = AddRow("Filter", new PnlFilterSelector { Name = "m_pnlFilterSelector" });
+			m_pnlTarTolDensity = AddRow("Density", new PnlTarTolDataWidget { Name = "m_pnlTarTolDensity" });
+			m_pnlTarTolHueError = AddRow("Hue Error", new PnlTarTolDataWidget { Name = "m_pnlTarTolHueError" });
+			m_pnlTarTolGrayness = AddRow("Grayness", new PnlTarTolDataWidget { Name = "m_pnlTarTolGrayness" });
+			m_pnlTarTolDeltaE = AddRow("Delta E", new PnlTarTolDataWidget { Name = "m_pnlTarTolDeltaE" });
+			m_pnlTarTolLAB = AddRow("L*a*b*", new PnlEditableLABWidget { Name = "m_pnlTarTolLAB" });
+			m_btnSaveAndCreateAnother = AddRow("Save and create another", new Button { Name = "m_btnSaveAndCreateAnother", Text = "+", Visible = false, DialogResult = DialogResult.OK });
 			m_btnSaveAndCreateAnother.Click += delegate { m_bCreateAnotherTargetNext = true; };
 			m_pnlFilterSelector.eDensityResponseSelectedEvent += OnFilterChanged;
 			m_pnlTarTolLAB.eLABChangedEvent += OnLABChanged;

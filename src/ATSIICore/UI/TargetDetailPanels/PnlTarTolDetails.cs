@@ -149,20 +149,25 @@ namespace ATSIICore.UI.TargetDetailPanels
 		}
 
 		/// <summary>
-		/// Lays the panel out from its original layout for the screen's resolution.
+		/// Lays the panel out from its original layout for the screen's resolution: shrunk to fit
+		/// a screen lower than the 768 pixels it is laid out for, as the dialogs are.
 		/// </summary>
 		public void Scale()
 		{
-			float factor;
-			using (Graphics g = CreateGraphics())
-			{
-				factor = g.DpiY / 96f;
-			}
+			float factor = ScaleFactor();
 			foreach (KeyValuePair<Control, Rectangle> pair in m_originalBounds)
 			{
 				Rectangle r = pair.Value;
 				pair.Key.Bounds = new Rectangle((int)(r.X * factor), (int)(r.Y * factor), (int)(r.Width * factor), (int)(r.Height * factor));
 			}
+		}
+
+		/// <summary>
+		/// Reads no window of its own, so the panels can be built off the UI thread.
+		/// </summary>
+		internal static float ScaleFactor()
+		{
+			return System.Math.Min(1f, Screen.PrimaryScreen.WorkingArea.Height / 768f);
 		}
 
 		private PnlTargetDetailsAttributeData Target(int iRow)

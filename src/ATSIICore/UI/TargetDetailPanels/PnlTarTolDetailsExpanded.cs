@@ -119,11 +119,7 @@ namespace ATSIICore.UI.TargetDetailPanels
 		/// </summary>
 		public void Scale()
 		{
-			float factor;
-			using (Graphics g = CreateGraphics())
-			{
-				factor = g.DpiY / 96f;
-			}
+			float factor = PnlTarTolDetails.ScaleFactor();
 			Size = new Size((int)(m_originalSize.Width * factor), (int)(m_originalSize.Height * factor));
 		}
 

@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using AlraLio.ColorEnumerations;
+using AlraLio.Utility.IniFile;
+using ATSIICore;
+using ATSIICore.Targets;
+using ATSIICore.UI;
+using ATSIICore.Util;
+using Handheld;
+using NUnit.Framework;
+
+namespace ATSIITests
+{
+    /// <summary>
+    /// J18: each target editor, opened through TargetShower with everything editable, takes a
+    /// value typed into it into the target; a reading of the VIRTUAL handheld updates the open
+    /// paper editor.
+    /// </summary>
+    [TestFixture, Apartment(ApartmentState.STA)]
+    public class TargetEditorTests
+    {
+        private const string READING = "5.1 6.2 7.3 8.4 9.5 10.6 11.7 12.8 13.9 15 20 25 30 35 40 45 50 55 60 65 70 75 80 81 82 83 84 85 86 87 88.25";
+        private static readonly List<EAttributeType> All = Enum.GetValues(typeof(EAttributeType)).Cast<EAttributeType>().ToList();
+        private string m_strDirectory;
+        private Form m_parent;
+        private TargetShower m_shower;
+
+        [SetUp]
+        public void SetUp()
+        {
+            m_strDirectory = Path.Combine(Path.GetTempPath(), "TargetEditorTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_strDirectory);
+            File.WriteAllText(Path.Combine(m_strDirectory, "ATSIIInst.ini"), "[handhelddevice]\nenabled=1\nport=VIRTUAL\nIsThroughPCSerial=False\nIsHandheldSpectroEye=False\n");
+            m_parent = new Form();
+            m_parent.CreateControl();
+            m_shower = new TargetShower(m_parent, true, new DlgTargetInkEditorFactory(), new DlgTargetPaperEditorFactory(),
+                new HandheldEventHelper(HandheldDeviceManager.GetInstance()), new InstrumentOptions(new INIFileFactory(m_strDirectory)),
+                new ATS2IniFile(new INIFileFactory(m_strDirectory)));
+        }
+
+        [TearDown]
+        public void TearDown()
+        {
+            HandheldDeviceManager.GetInstance().RemoveDevice();
+            m_parent.Dispose();
+            Directory.Delete(m_strDirectory, true);
+        }
+
+        private static ColorData Color(double dRefl)
+        {
+            return new ColorData(Enumerable.Repeat(dRefl, 31).ToArray(), EIllumObs.D50, EDensityStatus.STATUS_T);
+        }
+
+        /// <summary>
+        /// Opens an editor with popup and, once it shows, types text into the box named by path,
+        /// runs then (if any) and confirms the editor.
+        /// </summary>
+        private static void Edit(Func<DialogResult> popup, string text, params string[] path)
+        {
+            Edit(popup, null, text, path);
+        }
+
+        private static void Edit(Func<DialogResult> popup, Action then, string text, params string[] path)
+        {
+            Exception failure = null;
+            EventHandler onIdle = null;
+            onIdle = delegate
+            {
+                Form dlg = Application.OpenForms.OfType<DlgTargetEditor>().FirstOrDefault(f => f.Visible);
+                if (dlg == null)
+                {
+                    return;
+                }
+                Application.Idle -= onIdle;
+                try
+                {
+                    Control box = path.Aggregate((Control)dlg, (c, name) => c.Controls.Find(name, true).Single());
+                    ((TextBox)box).Text = text;
+                    if (then != null)
+                    {
+                        then();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                dlg.DialogResult = DialogResult.OK;
+            };
+            Application.Idle += onIdle;
+            Assert.AreEqual(DialogResult.OK, popup());
+            if (failure != null)
+            {
+                throw failure;
+            }
+        }
+
+        [Test]
+        public void InkEditorSetsTheSolidDensity()
+        {
+            TargetInk ink = Target.CreateTargetInk(TargetColor.CreateSolid("Cyan", "Test", Color(30)), new int[0], EDeltaECalculation.LABCH, new TarTolDetailsController.TarTolsDetailsControllerTest.ValidPrintContrastMock());
+            Edit(() => m_shower.PopupTargetInkEditor(ink, false, true, All, All, All), "1.45", "m_pnlTarTolDensity", "m_txtTarget");
+            Assert.AreEqual(1.45, ink.SolidDensityTarTol.Target, 1e-9);
+        }
+
+        [Test]
+        public void PaperEditorSetsLOnConfirm()
+        {
+            TargetPaper paper = Target.CreateTargetPaper(TargetColor.CreatePaper("White", "Test", Color(85)), EDeltaECalculation.LABCH);
+            Edit(() => m_shower.PopupTargetPaperEditor(paper, true, false, All, All, All), "91.5", "m_pnlTarTolLAB", "m_txtL");
+            Assert.AreEqual(91.5, paper.PaperLTarTol.Target, 1e-9);
+        }
+
+        [Test]
+        public void OverprintEditorSetsTheActionTolerance()
+        {
+            TargetOverprint overprint = Target.CreateTargetOverprint(TargetColor.CreateOverprint("Test", "Cyan", "Test", Color(30), "Magenta", "Test", Color(20)), EDeltaECalculation.LABCH);
+            Edit(() => m_shower.PopupTargetOverprintEditor(overprint, All, All, All), "0.12", "m_pnlTarTolDensity", "m_txtActionTolerance");
+            Assert.AreEqual(0.12, overprint.OverprintDensityTarTol.ActionTolerance, 1e-9);
+        }
+
+        [Test]
+        public void ThreeColorOverprintEditorSetsTheHueErrorControlTolerance()
+        {
+            Target3ColorOverprint overprint = Target.CreateTarget3ColorOverprint(TargetColor.Create3ColorOverprint("Test", "Cyan", "Test", Color(30),
+                "Magenta", "Test", Color(20), "Yellow", "Test", Color(40)), EDeltaECalculation.LABCH);
+            Edit(() => m_shower.PopupTarget3ColorOverprintEditor(overprint, All, All, All), "4.5", "m_pnlTarTolHueError", "m_txtControlTolerance");
+            Assert.AreEqual(4.5, overprint.ThreeColorOverprintHueErrorTarTol.ControlTolerance, 1e-9);
+        }
+
+        [Test]
+        public void GrayBalanceEditorSetsTheSecondDensity()
+        {
+            TargetGrayBalance gray = Target.CreateTargetGrayBalance(TargetColor.CreateGrayBalance("Test", "Cyan", "Test", Color(30), 50,
+                "Magenta", "Test", Color(20), 40, "Yellow", "Test", Color(40), 40), EDeltaECalculation.LABCH);
+            Edit(() => m_shower.PopupTargetGrayBalanceEditor(gray, All, All, All), "0.7", "m_pnlTarTolDensity2", "m_txtTarget");
+            Assert.AreEqual(0.7, gray.GrayBalanceDensity2TarTol.Target, 1e-9);
+        }
+
+        /// <summary>
+        /// The reading the VIRTUAL handheld broadcasts while the paper editor is open becomes the
+        /// paper's colour, and its L* the L target on confirm.
+        /// </summary>
+        [Test]
+        public void VirtualReadingUpdatesTheOpenPaperEditor()
+        {
+            TargetPaper paper = Target.CreateTargetPaper(TargetColor.CreatePaper("White", "Test", Color(85)), EDeltaECalculation.LABCH);
+            double[] refls = READING.Split(' ').Select(double.Parse).ToArray();
+            double dExpectedL = new ColorData(refls, EIllumObs.D50, EDensityStatus.STATUS_T).GetLab().L;
+            // The manager connects the port of the settings only at its first use; here it may
+            // have been used already.
+            HandheldDeviceManager.GetInstance().ConfigureDevice("VIRTUAL", false);
+            Edit(() => m_shower.PopupTargetPaperEditor(paper, true, true, All, All, All), () =>
+            {
+                HandheldDeviceManager.GetInstance().BroadcastBytes(System.Text.Encoding.ASCII.GetBytes(READING), null, null);
+                for (int i = 0; i < 100 && paper.TargetColor.ColorData.GetLab().L != dExpectedL; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+            }, "0", "m_pnlTarTolDensity", "m_txtTarget");
+            Assert.AreEqual(Math.Round(dExpectedL, 2), paper.PaperLTarTol.Target, 1e-9, "targets keep two decimals");
+        }
+    }
+}
