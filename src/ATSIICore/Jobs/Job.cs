@@ -52,6 +52,7 @@ namespace ATSIICore.Jobs
         private bool m_bVerifyColorbarAlignmentInProductionMode;
         private bool m_bVerifyColorbarAlignmentInMakeReadyMode;
         private ATS2IniFile m_ats2IniFile;
+        private TarTolsWrapper m_tarTolsWrapper;
         protected EAttributeType m_homeViewAttributeType = EAttributeType.ATTRIBUTE_DENSITY;
         private EColorbarLocation m_eColorbarLocation = EColorbarLocation.COLORBAR_GRIPPER;
         private bool m_bPaperPatchExistsInColorBars;
@@ -412,6 +413,20 @@ namespace ATSIICore.Jobs
         public void SetSheetSideID(int iSheetSideID)
         {
             m_iSheetSideID = iSheetSideID;
+        }
+
+        /// <summary>
+        /// The job's targets and tolerances per colour and attribute; set by whoever makes or loads
+        /// the job.
+        /// </summary>
+        public TarTolsWrapper GetTarTolsWrapper()
+        {
+            return m_tarTolsWrapper;
+        }
+
+        public void SetTarTolsWrapper(TarTolsWrapper tarTolsWrapper)
+        {
+            m_tarTolsWrapper = tarTolsWrapper;
         }
 
         public ProfilingTargetItem ProfilingTarget
