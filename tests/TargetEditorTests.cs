@@ -6,7 +6,11 @@ using System.Threading;
 using System.Windows.Forms;
 using AlraLio.ColorEnumerations;
 using AlraLio.Utility.IniFile;
+using ATSII;
 using ATSIICore;
+using ATSIICore.Jobs;
+using ATSIICore.UI.TargetDetailPanels;
+using ColorBar;
 using ATSIICore.Targets;
 using ATSIICore.UI;
 using ATSIICore.Util;
@@ -28,6 +32,7 @@ namespace ATSIITests
         private string m_strDirectory;
         private Form m_parent;
         private TargetShower m_shower;
+        private Exception m_failure;
 
         [SetUp]
         public void SetUp()
@@ -35,6 +40,7 @@ namespace ATSIITests
             m_strDirectory = Path.Combine(Path.GetTempPath(), "TargetEditorTests" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(m_strDirectory);
             File.WriteAllText(Path.Combine(m_strDirectory, "ATSIIInst.ini"), "[handhelddevice]\nenabled=1\nport=VIRTUAL\nIsThroughPCSerial=False\nIsHandheldSpectroEye=False\n");
+            m_failure = null;
             m_parent = new Form();
             m_parent.CreateControl();
             m_shower = new TargetShower(m_parent, true, new DlgTargetInkEditorFactory(), new DlgTargetPaperEditorFactory(),
@@ -59,18 +65,32 @@ namespace ATSIITests
         /// Opens an editor with popup and, once it shows, types text into the box named by path,
         /// runs then (if any) and confirms the editor.
         /// </summary>
-        private static void Edit(Func<DialogResult> popup, string text, params string[] path)
+        private void Edit(Func<DialogResult> popup, string text, params string[] path)
         {
             Edit(popup, null, text, path);
         }
 
-        private static void Edit(Func<DialogResult> popup, Action then, string text, params string[] path)
+        private void Edit(Func<DialogResult> popup, Action then, string text, params string[] path)
         {
-            Exception failure = null;
+            WhenShown<DlgTargetEditor>(dlg => Type(dlg, text, path), then);
+            Assert.AreEqual(DialogResult.OK, popup());
+            ThrowFailure();
+        }
+
+        private static void Type(Control dlg, string text, params string[] path)
+        {
+            ((TextBox)path.Aggregate(dlg, (c, name) => c.Controls.Find(name, true).Single())).Text = text;
+        }
+
+        /// <summary>
+        /// Once a T shows, runs step and then (if any) on it as the user would, then closes it with OK.
+        /// </summary>
+        private void WhenShown<T>(Action<T> step, Action then = null) where T : Form
+        {
             EventHandler onIdle = null;
             onIdle = delegate
             {
-                Form dlg = Application.OpenForms.OfType<DlgTargetEditor>().FirstOrDefault(f => f.Visible);
+                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
                 if (dlg == null)
                 {
                     return;
@@ -78,8 +98,7 @@ namespace ATSIITests
                 Application.Idle -= onIdle;
                 try
                 {
-                    Control box = path.Aggregate((Control)dlg, (c, name) => c.Controls.Find(name, true).Single());
-                    ((TextBox)box).Text = text;
+                    step(dlg);
                     if (then != null)
                     {
                         then();
@@ -87,15 +106,18 @@ namespace ATSIITests
                 }
                 catch (Exception ex)
                 {
-                    failure = ex;
+                    m_failure = m_failure ?? ex;
                 }
                 dlg.DialogResult = DialogResult.OK;
             };
             Application.Idle += onIdle;
-            Assert.AreEqual(DialogResult.OK, popup());
-            if (failure != null)
+        }
+
+        private void ThrowFailure()
+        {
+            if (m_failure != null)
             {
-                throw failure;
+                throw m_failure;
             }
         }
 
@@ -164,6 +186,36 @@ namespace ATSIITests
                 }
             }, "0", "m_pnlTarTolDensity", "m_txtTarget");
             Assert.AreEqual(Math.Round(dExpectedL, 2), paper.PaperLTarTol.Target, 1e-9, "targets keep two decimals");
+        }
+        /// <summary>
+        /// The join: Targets > Paper of the main window lists the open job's paper with its detail
+        /// tab; Modify opens the paper editor, and what is typed there reaches the target.
+        /// </summary>
+        [Test]
+        public void TargetsMenuOpensTheJobsPaperInItsEditor()
+        {
+            Program.ReadSettings(new string[0]);
+            Dictionary<TPatchSignature, TargetColor> map = new Dictionary<TPatchSignature, TargetColor>();
+            map[new TPatchSignature(EPatchType.PAPER)] = TargetColor.CreatePaper("White", "Test", Color(85));
+            Job job = new Job(1, "Project 1", null, null, null, 700, EDensityStatus.STATUS_T, EIllumObs.D50, EDeltaECalculation.LABCH,
+                false, false, false, null, null, null, map.Values.First(), 1, 1, 1, 1, 1, 1, EVerbalColorType.LCH, 1, null, map, 1,
+                null, null, null, null, false, false, EStandardType.NONE, false, false, null);
+            TargetPaper paper = null;
+            WhenShown<DlgJobTargets>(dlg =>
+            {
+                paper = (TargetPaper)dlg.SelectedTarget;
+                PnlTarTolData tabs = (PnlTarTolData)dlg.Controls.Find("m_pnlTarTolData", true).Single();
+                Assert.IsInstanceOf<PnlTarTolDetailsPaper>(tabs.GetTabs()[0]);
+                WhenShown<DlgTargetEditor>(editor => Type(editor, "91.5", "m_pnlTarTolLAB", "m_txtL"));
+                ((Button)tabs.Controls.Find("m_btnModify", true).Single()).PerformClick();
+            });
+            using (FrmMain main = new FrmMain { Job = job })
+            {
+                ToolStripMenuItem targets = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Targets");
+                targets.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Paper").PerformClick();
+            }
+            ThrowFailure();
+            Assert.AreEqual(91.5, paper.PaperLTarTol.Target, 1e-9);
         }
     }
 }
