@@ -43,9 +43,13 @@ namespace ATSIITests
             m_failure = null;
             m_parent = new Form();
             m_parent.CreateControl();
+            InstrumentOptions options = new InstrumentOptions(new INIFileFactory(m_strDirectory));
             m_shower = new TargetShower(m_parent, true, new DlgTargetInkEditorFactory(), new DlgTargetPaperEditorFactory(),
-                new HandheldEventHelper(HandheldDeviceManager.GetInstance()), new InstrumentOptions(new INIFileFactory(m_strDirectory)),
-                new ATS2IniFile(new INIFileFactory(m_strDirectory)));
+                new HandheldEventHelper(HandheldDeviceManager.GetInstance()), options, new ATS2IniFile(new INIFileFactory(m_strDirectory)));
+            // The manager connects the port of the settings only at its first use, which may have
+            // come before; the VIRTUAL port is connected here.
+            HandheldDeviceManager.GetInstance().SetInstrumentOptions(options);
+            HandheldDeviceManager.GetInstance().ConfigureDevice("VIRTUAL", false);
         }
 
         [TearDown]
@@ -62,17 +66,12 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// Opens an editor with popup and, once it shows, types text into the box named by path,
-        /// runs then (if any) and confirms the editor.
+        /// Opens an editor with popup and, once it shows, types text into the box named by path and
+        /// confirms the editor.
         /// </summary>
         private void Edit(Func<DialogResult> popup, string text, params string[] path)
         {
-            Edit(popup, null, text, path);
-        }
-
-        private void Edit(Func<DialogResult> popup, Action then, string text, params string[] path)
-        {
-            WhenShown<DlgTargetEditor>(dlg => Type(dlg, text, path), then);
+            WhenShown<DlgTargetEditor>(dlg => Type(dlg, text, path));
             Assert.AreEqual(DialogResult.OK, popup());
             ThrowFailure();
         }
@@ -83,14 +82,15 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// Once a T shows, runs step and then (if any) on it as the user would, then closes it with OK.
+        /// Once a T (titled title, if given) shows, runs step on it as the user would, then closes it
+        /// with OK.
         /// </summary>
-        private void WhenShown<T>(Action<T> step, Action then = null) where T : Form
+        private void WhenShown<T>(Action<T> step, string title = null) where T : Form
         {
             EventHandler onIdle = null;
             onIdle = delegate
             {
-                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (title == null || f.Text == title));
                 if (dlg == null)
                 {
                     return;
@@ -99,10 +99,6 @@ namespace ATSIITests
                 try
                 {
                     step(dlg);
-                    if (then != null)
-                    {
-                        then();
-                    }
                 }
                 catch (Exception ex)
                 {
@@ -164,30 +160,6 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// The reading the VIRTUAL handheld broadcasts while the paper editor is open becomes the
-        /// paper's colour, and its L* the L target on confirm.
-        /// </summary>
-        [Test]
-        public void VirtualReadingUpdatesTheOpenPaperEditor()
-        {
-            TargetPaper paper = Target.CreateTargetPaper(TargetColor.CreatePaper("White", "Test", Color(85)), EDeltaECalculation.LABCH);
-            double[] refls = READING.Split(' ').Select(double.Parse).ToArray();
-            double dExpectedL = new ColorData(refls, EIllumObs.D50, EDensityStatus.STATUS_T).GetLab().L;
-            // The manager connects the port of the settings only at its first use; here it may
-            // have been used already.
-            HandheldDeviceManager.GetInstance().ConfigureDevice("VIRTUAL", false);
-            Edit(() => m_shower.PopupTargetPaperEditor(paper, true, true, All, All, All), () =>
-            {
-                HandheldDeviceManager.GetInstance().BroadcastBytes(System.Text.Encoding.ASCII.GetBytes(READING), null, null);
-                for (int i = 0; i < 100 && paper.TargetColor.ColorData.GetLab().L != dExpectedL; i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(50);
-                }
-            }, "0", "m_pnlTarTolDensity", "m_txtTarget");
-            Assert.AreEqual(Math.Round(dExpectedL, 2), paper.PaperLTarTol.Target, 1e-9, "targets keep two decimals");
-        }
-        /// <summary>
         /// The join: Targets > Paper of the main window lists the open job's paper with its detail
         /// tab; Modify opens the paper editor, and what is typed there reaches the target.
         /// </summary>
@@ -216,6 +188,33 @@ namespace ATSIITests
             }
             ThrowFailure();
             Assert.AreEqual(91.5, paper.PaperLTarTol.Target, 1e-9);
+        }
+        /// <summary>
+        /// Ctrl+T in the open paper editor replays a reflectance file, chosen in the file dialog,
+        /// on the VIRTUAL port; the reading becomes the paper's colour, and its L* (targets keep two
+        /// decimals) the L target on confirm.
+        /// </summary>
+        [Test]
+        public void CtrlTReplaysAFileIntoTheOpenPaperEditor()
+        {
+            TargetPaper paper = Target.CreateTargetPaper(TargetColor.CreatePaper("White", "Test", Color(85)), EDeltaECalculation.LABCH);
+            string strFile = Path.Combine(m_strDirectory, "reading.txt");
+            File.WriteAllText(strFile, READING + "\n");
+            WhenShown<DlgTargetEditor>(dlg =>
+            {
+                WhenShown<Form>(files =>
+                {
+                    // Mono's file dialog: the name box is the ComboBox beside "File name:".
+                    Control label = files.Controls.OfType<Label>().Single(l => l.Text == "File name:");
+                    files.Controls.OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - label.Top)).First().Text = strFile;
+                    files.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                }, "Open virtual handheld scan file.");
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(dlg, new object[] { new KeyEventArgs(Keys.Control | Keys.T) });
+            });
+            Assert.AreEqual(DialogResult.OK, m_shower.PopupTargetPaperEditor(paper, true, true, All, All, All));
+            ThrowFailure();
+            Assert.AreEqual(Math.Round(new ColorData(READING.Split(' ').Select(double.Parse).ToArray(), EIllumObs.D50, EDensityStatus.STATUS_T).GetLab().L, 2), paper.PaperLTarTol.Target, 1e-9);
         }
     }
 }

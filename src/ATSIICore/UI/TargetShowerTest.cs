@@ -457,8 +457,9 @@ namespace ATSIICore.UI
         /// </summary>
         protected virtual bool ShouldShowVirtualScanDialog(KeyEventArgs e)
         {
-            // Control-T only triggers a scan in virtual mode with a connected device.
-            return e.Control && e.KeyValue == (int)Keys.T && m_manager.IsVirtualMode() && m_manager.IsDeviceConnected;
+            // Control-T only triggers a scan in virtual mode with a connected device. KeyCode, not
+            // KeyValue: Mono's KeyValue keeps the modifier bits.
+            return e.Control && e.KeyCode == Keys.T && m_manager.IsVirtualMode() && m_manager.IsDeviceConnected;
         }
 
         /// <summary>
