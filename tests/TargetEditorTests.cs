@@ -160,6 +160,25 @@ namespace ATSIITests
         }
 
         /// <summary>
+        /// A VIRTUAL-port reading while the ink editor is open becomes the ink's colour and its
+        /// L*a*b* the L, a and b targets.
+        /// </summary>
+        [Test]
+        public void VirtualReadingUpdatesTheOpenInkEditor()
+        {
+            TargetInk ink = Target.CreateTargetInk(TargetColor.CreateSolid("Cyan", "Test", Color(30)), new int[0], EDeltaECalculation.LABCH,
+                new TarTolDetailsController.TarTolsDetailsControllerTest.ValidPrintContrastMock());
+            WhenShown<DlgTargetEditor>(dlg =>
+            {
+                HandheldDeviceManager.GetInstance().BroadcastBytes(System.Text.Encoding.ASCII.GetBytes(READING), null, null);
+                Application.DoEvents();
+            });
+            Assert.AreEqual(DialogResult.OK, m_shower.PopupTargetInkEditor(ink, true, false, All, All, All));
+            ThrowFailure();
+            Assert.AreEqual(Math.Round(new ColorData(READING.Split(' ').Select(double.Parse).ToArray(), EIllumObs.D50, EDensityStatus.STATUS_T).GetLab().b, 2), ink.SolidBTarTol.Target, 1e-9);
+        }
+
+        /// <summary>
         /// The join: Targets > Paper of the main window lists the open job's paper with its detail
         /// tab; Modify opens the paper editor, and what is typed there reaches the target.
         /// </summary>
