@@ -68,9 +68,15 @@ namespace ATSIITests
                 2, 1, 1, 1, 1, 1, EVerbalColorType.LCH, 1.2, new PressSheet(ESheetAlignment.EsheetLay_RIGHT, 700, 3),
                 new Dictionary<TPatchSignature, TargetColor>(), 11, new ToleranceFactor(1.5), null, null, null,
                 false, false, EStandardType.NONE, true, true, new ATS2IniFile(new TestingINIFileFactory()));
+            job.SetJobName("Job 1");
+            job.SetTarTolsWrapper(new TarTolsWrapper(job, new TarTolFactory(new ToleranceFactor(1), new ToleranceFactor(1), new RetargetContext()), null));
             for (int iWell = 1; iWell <= 2; iWell++)
             {
                 Ink ink = inkWells.GetInk(iWell);
+                job.GetTarTolsWrapper().AddTarTol(ink.InkUniqueName, EAttributeType.ATTRIBUTE_DENSITY, 1.2 + iWell / 10.0, 0.1, 0.2, EPatchType.SOLID, iWell, true);
+                job.GetTarTolsWrapper().AddTarTol(ink.InkUniqueName, EAttributeType.ATTRIBUTE_L, 50, 2, 4, EPatchType.SOLID, iWell, true);
+                job.GetTarTolsWrapper().AddTarTol(ink.InkUniqueName, EAttributeType.ATTRIBUTE_A, 10, 2, 4, EPatchType.SOLID, iWell, true);
+                job.GetTarTolsWrapper().AddTarTol(ink.InkUniqueName, EAttributeType.ATTRIBUTE_B, -20, 2, 4, EPatchType.SOLID, iWell, true);
                 job.GetTargetColorMap().Add(new TPatchSignature(EPatchType.SOLID, iWell, -1, -1, 100, -1, -1),
                     TargetColor.CreateSolid(ink.GetColorName(), ink.GetColorGroupName(), ink.GetInkColor()));
             }
@@ -88,6 +94,25 @@ namespace ATSIITests
             }
             model.OnMeasurementDoneEvent();
             return job;
+        }
+
+        /// <summary>
+        /// Job > Write output files with ATSII.ini's OutputFileGeneration section set to the
+        /// given keys and every file in the test folder; the lines of the file of that kind.
+        /// </summary>
+        private List<string> WriteOutputFiles(Job job, string strKeys, string strExtension)
+        {
+            File.WriteAllText(Path.Combine(m_directory, "ATSII.ini"), "[OutputFileGeneration]\n" + strKeys.Replace("DIR", m_directory) + "\n");
+            ATSII.Program.ReadSettings(new[] { m_directory });
+            ATSII.FrmMain.WriteOutputFiles(job);
+            string[] astrFiles = Directory.GetFiles(m_directory, "*" + strExtension);
+            Assert.AreEqual(1, astrFiles.Length, strExtension);
+            return new List<string>(File.ReadAllLines(astrFiles[0]));
+        }
+
+        private static TargetColor Target(Job job, int iWell)
+        {
+            return job.GetTargetColorMap()[new TPatchSignature(EPatchType.SOLID, iWell, -1, -1, 100, -1, -1)];
         }
 
         private static string Channel(DENSITYSTRUCT density, EDensityResponse response)
@@ -109,24 +134,75 @@ namespace ATSIITests
         public void SdfFile_HoldsTheSheetsDensitiesPerKey()
         {
             Job job = CreateMeasuredJob();
-            DensityCollectorMap densities = new DensityCollectorMap();
-            Sheet sheet = (Sheet)job.GetSheetsModelVisitor().GetElement(0);
-            densities.Collect(sheet, job.GetTargetColorMap());
-            string strFile = Path.Combine(m_directory, "job.sdf");
 
-            FileWriterSDF writer = new FileWriterSDF(strFile, false, false, job.Project, job, job.GetJobName(),
-                job.GetDensityStatus(), densities, job, null);
-            writer.WriteSheet(sheet, 1, job.GetPaperColorData().GetDensity(),
-                new SheetFlipDeterminer(job.GetColorbarLocation(), job.Press.GetPressType(), true, true, null), 700);
-            writer.Close();
+            List<string> lines = WriteOutputFiles(job, "IsSDFOnAfterScan=1\nSdfPath=DIR", ".sdf");
 
-            List<string> lines = new List<string>(File.ReadAllLines(strFile));
             Assert.AreEqual("ProjectName:\tProject 1", lines[1]);
             Assert.AreEqual("DenStatus:\tT", lines[3]);
             Assert.AreEqual("[Sheet 1]", lines[5]);
-            TargetColor magenta = job.GetTargetColorMap()[new TPatchSignature(EPatchType.SOLID, 2, -1, -1, 100, -1, -1)];
-            Assert.Contains("4\t40\t42\tSOLID\t" + Channel(Refls(20).GetDensity(), magenta.DensityResponse), lines);
+            Assert.Contains("4\t40\t42\tSOLID\t" + Channel(Refls(20).GetDensity(), Target(job, 2).DensityResponse), lines);
             Assert.AreEqual(4, lines.FindAll(delegate(string s) { return s.Contains("\tSOLID\t"); }).Count);
+        }
+
+        /// <summary>
+        /// The CLF file: per key of the printed zones, the measured densities and Lab of each
+        /// unit's solid, the reference density from its tolerance and its limits.
+        /// </summary>
+        [Test]
+        public void ClfFile_HoldsMeasuredAndReferenceValuesPerKey()
+        {
+            Job job = CreateMeasuredJob();
+
+            List<string> lines = WriteOutputFiles(job, "IsCLFOnAfterScan=1\nCLFFileName=DIR", ".clf");
+
+            // Its lines end in "\r\r\n", which reads as a line and an empty one.
+            lines.RemoveAll(delegate(string s) { return s.Length == 0; });
+            int iLab = lines.IndexOf("[LAB vs. keys]");
+            CIELABCOORD cyan = Refls(10).GetLab();
+            StringAssert.StartsWith(String.Format(System.Globalization.CultureInfo.InvariantCulture,
+                "3     {0:0.000}  {1:0.000}  {2:0.000}  ", cyan.L, cyan.a, cyan.b), lines[iLab + 2]);
+            int iDensity = lines.IndexOf("[Reference Density vs. keys]");
+            StringAssert.Contains(Target(job, 1).DensityResponse == EDensityResponse.CYAN ? "0.000  1.300  0.000" : "1.300",
+                lines[iDensity + 2]);
+            int iLimits = lines.IndexOf("[Limits vs. keys]");
+            StringAssert.StartsWith("3     -0.100  0.100  -0.200  0.200  -0.100  0.100  -0.200  0.200  0.000  ", lines[iLimits + 1]);
+        }
+
+        /// <summary>
+        /// The SVF file: the sheet header and, per measured patch, its key, position, type and
+        /// unit, the density difference from its target and its measured Lab.
+        /// </summary>
+        [Test]
+        public void SvfFile_HoldsThePatchesOfTheLatestSheet()
+        {
+            Job job = CreateMeasuredJob();
+
+            List<string> lines = WriteOutputFiles(job, "IsSVFOnAfterScan=1\nSVFFileName=DIR", ".svf");
+
+            Assert.AreEqual("JobName:\tJob 1", lines[3]);
+            Assert.AreEqual("SheetNumber:\t1", lines[4]);
+            string strRow = lines.Find(delegate(string s) { return s.StartsWith("31\t3\t30\tSolid\t1\tFALSE\t"); });
+            Assert.IsNotNull(strRow);
+            CIELABCOORD cyan = Refls(10).GetLab();
+            StringAssert.Contains("\t" + FileWriterUtil.FormatDouble(cyan.L) + "\t" + FileWriterUtil.FormatDouble(cyan.a) + "\t", strRow);
+        }
+
+        /// <summary>
+        /// The TVF setup file: no sheet, and per ink its unit, name and target density from its
+        /// tolerance.
+        /// </summary>
+        [Test]
+        public void TvfFile_HoldsTheInkTargets()
+        {
+            Job job = CreateMeasuredJob();
+
+            List<string> lines = WriteOutputFiles(job, "IsTVFOnAfterScan=1\nTVFFileName=DIR", ".tvf");
+
+            Assert.AreEqual("SheetNumber:\t--", lines[4]);
+            Assert.Contains("Mode:\tSetup", lines);
+            string strRow = lines.Find(delegate(string s) { return s.StartsWith("2\tMagenta\t"); });
+            Assert.IsNotNull(strRow);
+            StringAssert.Contains("1.4", strRow);
         }
 
         /// <summary>

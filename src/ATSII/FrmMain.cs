@@ -4,7 +4,10 @@ using ATSIICore;
 using ATSIICore.Connection;
 using ATSIICore.Connection.Capricorn;
 using ATSIICore.Connection.Handheld;
+using ATSIICore.Density;
 using ATSIICore.Jobs;
+using ATSIICore.OutputGenerator;
+using ATSIICore.Sheets;
 using ATSIICore.Targets;
 using ATSIICore.Util;
 using AlraLio.Help.UI;
@@ -57,6 +60,16 @@ namespace ATSII
             AddItem(targets, "&Overprint", delegate { ShowTargets(ETargetType.TWO_COLOR_OVERPRINT); });
             AddItem(targets, "&3-colour overprint", delegate { ShowTargets(ETargetType.THREE_COLOR_OVERPRINT); });
             AddItem(targets, "&Gray balance", delegate { ShowTargets(ETargetType.GRAY_BALANCE); });
+            ToolStripMenuItem job = AddMenu("&Job");
+            AddItem(job, "&Write output files", delegate
+            {
+                if (Job == null)
+                {
+                    new Shower(this).PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString("There is no open job."));
+                    return;
+                }
+                WriteOutputFiles(Job);
+            });
             ToolStripMenuItem help = AddMenu("&Help");
             AddItem(help, "&About", delegate { ShowAbout(); });
             MainMenuStrip = m_menu;
@@ -82,6 +95,31 @@ namespace ATSII
             {
                 dlgJobTargets.ShowDialog(this);
             }
+        }
+
+        /// <summary>
+        /// Job > Write output files: the files ATSII.ini's OutputFileGeneration section asks for
+        /// after a scan (SDF, SVF, CLF, then the closed-loop program named by its CLCProgram key when
+        /// ProduceCLCFile is on), from the densities of the job's latest sheet, and the TVF file of
+        /// the current side (target mode when IsTVFTargetMode is on, else setup).
+        /// </summary>
+        public static void WriteOutputFiles(Job job)
+        {
+            DensityCollectorMap densities = new DensityCollectorMap();
+            SheetsModel sheets = job.GetSheetsModelVisitor();
+            if (sheets.GetNumOfElement() > 0)
+            {
+                densities.Collect((Sheet)sheets.GetElement(sheets.GetNumOfElement() - 1), job.GetTargetColorMap());
+            }
+            ATS2IniFile iniFile = Program.ATS2IniFile;
+            string strClcProgram = iniFile.INIReader.GetString(ATS2IniFile.Section.OUTPUT_FILE_GENERATION, CLCOutputOptions.CLC_PROGRAM, "clc.exe");
+            FileWriterVisitor visitor = new FileWriterVisitor(job, ApplicationOptions.IsBelrero(), ApplicationOptions.IsCapricorn(),
+                new CLCOutputOptions(iniFile), new CLCProcess(strClcProgram), densities, new FileWriterCLFFactory(),
+                new JobAndDensityInfoHolderFactory(), iniFile, new FileWriterCLFUtility(),
+                Program.InstrumentOptions.GetIsHandheldSpectroEye(), new SVFColorbarSegmentGetter(), Program.PressToolOptions,
+                new FileLocationHelper());
+            visitor.OnMeasurementDoneEvent(-1, -1);
+            visitor.WriteTVFFile(iniFile.IsTVFTargetMode() ? EValueFileFormat.TVFTarget : EValueFileFormat.TVFSetup, job.IsSheetFront());
         }
 
         /// <summary>
