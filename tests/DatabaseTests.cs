@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
+using ATSIICore;
 using AlraLio.Utility.DB;
 using NUnit.Framework;
 
@@ -9,9 +10,7 @@ namespace ATSIITests
 {
     /// <summary>
     /// J-DB: the program's database calls, on the connection of DataBaseConnectionSingleton (from the
-    /// App.config), through the SQL Server stand-in to the procedures in db/DatabaseTest.sql.
-    /// DBDataSourceHelper is not built yet (it needs Handheld.ActualFilterType, whose file waits for
-    /// other types), so Helper below makes the same SqlClient calls as its methods of the same names.
+    /// App.config), through DBDataSourceHelper and the SQL Server stand-in to the procedures in db/DatabaseTest.sql.
     /// </summary>
     [TestFixture]
     public class DatabaseTests
@@ -34,14 +33,14 @@ namespace ATSIITests
         {
             string strName = "T" + Guid.NewGuid().ToString("N");
             string strCommitted = strName + "c";
-            Helper.ExecuteCommand(m_connection, "sp_TestNameInsert", new[] { "@tnName", "@tnValue" }, new[] { strName, "42" });
+            DBDataSourceHelper.ExecuteCommand(m_connection, "sp_TestNameInsert", new[] { "@tnName", "@tnValue" }, new[] { strName, "42" });
             SqlTransaction trans = m_connection.BeginTransaction();
-            Helper.ExecuteCommand(m_connection, trans, "sp_TestNameInsert", new[] { "@tnName", "@tnValue" }, new[] { strCommitted, "7" });
+            DBDataSourceHelper.ExecuteCommand(m_connection, trans, "sp_TestNameInsert", new[] { "@tnName", "@tnValue" }, new[] { strCommitted, "7" });
             trans.Commit();
 
-            ArrayList names = Helper.ListAllNames(m_connection, "sp_TestNamesSelectAll", "tnName");
+            ArrayList names = DBDataSourceHelper.ListAllNames(m_connection, "sp_TestNamesSelectAll", "tnName");
             CollectionAssert.IsSubsetOf(new[] { strName, strCommitted }, names);
-            Assert.AreEqual(1, Helper.ExecuteCommandAndGetReturnValue(m_connection, null, "sp_TestNameCount", new[] { "@tnName" }, new[] { strCommitted }));
+            Assert.AreEqual(1, DBDataSourceHelper.ExecuteCommandAndGetReturnValue(m_connection, null, "sp_TestNameCount", new[] { "@tnName" }, new[] { strCommitted }));
 
             // Reflectances as InitReflsParamsToParams and UpdateReflsParamToParams send them.
             double[] dRefls = new double[31];
@@ -49,7 +48,7 @@ namespace ATSIITests
             {
                 dRefls[i] = 0.01 * i + 0.005;
             }
-            SqlCommand cmd = Helper.CreateAndGetCommand(m_connection, "sp_TestReflsUpdate");
+            SqlCommand cmd = DBDataSourceHelper.CreateAndGetCommand(m_connection, "sp_TestReflsUpdate");
             cmd.Parameters.AddWithValue("@tnName", strName);
             for (int i = 0; i < 31; i++)
             {
@@ -57,7 +56,7 @@ namespace ATSIITests
             }
             cmd.ExecuteNonQuery();
 
-            using (SqlDataReader reader = Helper.ExecuteCommandAndGetReader(m_connection, "sp_TestNameSelect", new[] { "@tnName" }, new[] { strName }))
+            using (SqlDataReader reader = DBDataSourceHelper.ExecuteCommandAndGetReader(m_connection, "sp_TestNameSelect", new[] { "@tnName" }, new[] { strName }))
             {
                 Assert.IsTrue(reader.Read());
                 Assert.AreEqual(strName, reader.GetString(reader.GetOrdinal("tnName")));
@@ -78,75 +77,11 @@ namespace ATSIITests
         {
             string strName = "T" + Guid.NewGuid().ToString("N");
             SqlTransaction trans = m_connection.BeginTransaction();
-            Helper.ExecuteCommand(m_connection, trans, "sp_TestNameInsert", new[] { "@tnName", "@tnValue" }, new[] { strName, "1" });
-            Assert.AreEqual(1, Helper.ExecuteCommandAndGetReturnValue(m_connection, trans, "sp_TestNameCount", new[] { "@tnName" }, new[] { strName }));
+            DBDataSourceHelper.ExecuteCommand(m_connection, trans, "sp_TestNameInsert", new[] { "@tnName", "@tnValue" }, new[] { strName, "1" });
+            Assert.AreEqual(1, DBDataSourceHelper.ExecuteCommandAndGetReturnValue(m_connection, trans, "sp_TestNameCount", new[] { "@tnName" }, new[] { strName }));
             trans.Rollback();
 
-            Assert.AreEqual(0, Helper.ExecuteCommandAndGetReturnValue(m_connection, null, "sp_TestNameCount", new[] { "@tnName" }, new[] { strName }));
-        }
-
-        /// <summary>
-        /// DBDataSourceHelper's SqlClient calls, until that class is built.
-        /// </summary>
-        private static class Helper
-        {
-            public static SqlCommand CreateAndGetCommand(SqlConnection connection, string strProcedure)
-            {
-                SqlCommand cmd = connection.CreateCommand();
-                cmd.CommandTimeout = 30;
-                cmd.CommandType = CommandType.StoredProcedure;
-                cmd.CommandText = strProcedure;
-                return cmd;
-            }
-
-            private static SqlCommand CreateCommand(SqlConnection connection, string strProcedure, string[] strColumnName, string[] strArgument)
-            {
-                SqlCommand cmd = CreateAndGetCommand(connection, strProcedure);
-                for (int i = 0; i < strArgument.Length; i++)
-                {
-                    cmd.Parameters.Add(new SqlParameter(strColumnName[i], strArgument[i]));
-                }
-                return cmd;
-            }
-
-            public static ArrayList ListAllNames(SqlConnection connection, string strProcedure, string strColumnName)
-            {
-                ArrayList names = new ArrayList();
-                using (SqlDataReader reader = CreateAndGetCommand(connection, strProcedure).ExecuteReader())
-                {
-                    while (reader.Read())
-                    {
-                        names.Add(((string)reader.GetValue(reader.GetOrdinal(strColumnName))).Trim());
-                    }
-                }
-                return names;
-            }
-
-            public static SqlDataReader ExecuteCommandAndGetReader(SqlConnection connection, string strProcedure, string[] strColumnName, string[] strArgument)
-            {
-                return CreateCommand(connection, strProcedure, strColumnName, strArgument).ExecuteReader();
-            }
-
-            public static void ExecuteCommand(SqlConnection connection, string strProcedure, string[] strColumnName, string[] strArgument)
-            {
-                CreateCommand(connection, strProcedure, strColumnName, strArgument).ExecuteNonQuery();
-            }
-
-            public static void ExecuteCommand(SqlConnection connection, SqlTransaction trans, string strProcedure, string[] strColumnName, string[] strArgument)
-            {
-                SqlCommand cmd = CreateCommand(connection, strProcedure, strColumnName, strArgument);
-                cmd.Transaction = trans;
-                cmd.ExecuteNonQuery();
-            }
-
-            public static int ExecuteCommandAndGetReturnValue(SqlConnection connection, SqlTransaction trans, string strProcedure, string[] strColumnName, string[] strArgument)
-            {
-                SqlCommand cmd = CreateCommand(connection, strProcedure, strColumnName, strArgument);
-                cmd.Transaction = trans;
-                cmd.Parameters.Add(new SqlParameter("@RetVal", DBNull.Value) { Direction = ParameterDirection.ReturnValue });
-                cmd.ExecuteNonQuery();
-                return (int)cmd.Parameters["@RetVal"].Value;
-            }
+            Assert.AreEqual(0, DBDataSourceHelper.ExecuteCommandAndGetReturnValue(m_connection, null, "sp_TestNameCount", new[] { "@tnName" }, new[] { strName }));
         }
     }
 }

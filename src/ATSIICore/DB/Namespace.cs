@@ -1,0 +1,4 @@
+// The namespace DBTemplateTargetDataSource imports; nothing in it is used.
+namespace ATSIICore.DB
+{
+}

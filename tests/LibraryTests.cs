@@ -1,0 +1,156 @@
+using System;
+using System.Collections;
+using System.Data.SqlClient;
+using ATSIICore;
+using ATSIICore.ColorLibrary;
+using ATSIICore.ColorLookUp;
+using ATSIICore.DefaultSettings;
+using ATSIICore.Inks;
+using ATSIICore.Targets;
+using ATSIICore.TargetTolerance;
+using AlraLio.ColorEnumerations;
+using AlraLio.Utility.DB;
+using ColorBar;
+using NUnit.Framework;
+
+namespace ATSIITests
+{
+    /// <summary>
+    /// J7 to J10, the template libraries in the database: through the SQL Server stand-in to the procedures
+    /// in db/library.sql, on the program's connection.
+    /// </summary>
+    [TestFixture]
+    public class LibraryTests
+    {
+        /// <summary>The cyan of TargetTests (percent, 400 to 700 nm every 10 nm).</summary>
+        private static readonly double[] CYAN = new double[]
+        {
+            35.06, 47.4, 57.32, 64.08, 70.88, 74.9, 76.04, 75.88, 74.97, 72.88, 70.16, 65.07, 58.21, 50.28, 41.13, 31.42,
+            22.5, 16.59, 12.62, 10.29, 9.08, 8.34, 8.1, 8.29, 8.98, 10.56, 12.11, 12.81, 12.74, 11.84, 10.14
+        };
+
+        private static string m_strName;
+
+        [SetUp]
+        public void OpenConnection()
+        {
+            SqlConnection connection = DataBaseConnectionSingleton.GetSqlConnection();
+            if (connection.State != System.Data.ConnectionState.Open)
+            {
+                connection.Open();
+            }
+            m_strName = "T" + Guid.NewGuid().ToString("N");
+        }
+
+        private static ColorData Spectrum(double dFactor, bool bReversed)
+        {
+            double[] dRefls = new double[31];
+            for (int i = 0; i < 31; i++)
+            {
+                dRefls[i] = Math.Min(100, CYAN[bReversed ? 30 - i : i] * dFactor);
+            }
+            return new ColorData(dRefls, EIllumObs.D50, EDensityStatus.STATUS_T);
+        }
+
+        [Test]
+        public void ColorGroupInkDefinitionAndFanDeck()
+        {
+            DBColorDataSource colors = new ColorDataSourceFactory().CreateDBTemplateColorDataSource(EIllumObs.D50, EDensityStatus.STATUS_T, EApplicationType.EASYTRAX);
+            InkDefinition definition = new InkDefinition(m_strName);
+            definition.AddInk(new Ink("Cyan", m_strName, EDensityResponse.DENSITY_RESPONSE_C, Spectrum(1, false), EStandardType.NONE));
+            definition.AddInk(new Ink("Red", m_strName, EDensityResponse.DENSITY_RESPONSE_M, Spectrum(1, true), EStandardType.NONE));
+            Assert.Greater(colors.StoreInkDefinition(definition), 0);
+
+            CollectionAssert.Contains(colors.ListColorGroupNames(), m_strName);
+            CollectionAssert.AreEqual(new[] { "Cyan", "Red" }, colors.ListInkNames(m_strName));
+            InkDefinition loaded = colors.LoadInkDefinition(m_strName);
+            Ink cyan = colors.LoadInk(m_strName, "Cyan");
+            Assert.AreEqual(EDensityResponse.DENSITY_RESPONSE_C, cyan.DensityResponse);
+            CollectionAssert.AreEqual(Spectrum(1, false).GetRefls(), cyan.GetInkColor().GetRefls());
+            Assert.AreEqual(m_strName, loaded.Name);
+
+            // A tint made of the cyan links it: it can't be deleted, the red can.
+            SqlTransaction trans = DataBaseConnectionSingleton.GetSqlConnection().BeginTransaction();
+            colors.StoreTargetColor(TargetColor.CreateTint("Cyan", m_strName, Spectrum(1, false), 50), trans);
+            trans.Commit();
+            Assert.IsFalse(colors.CanDeleteColor(m_strName, "Cyan"));
+            Assert.IsTrue(colors.CanDeleteColor(m_strName, "Red"));
+            colors.DeleteColor(m_strName, "Red");
+            Assert.IsFalse(colors.HasTargetColor("Red", m_strName));
+
+            // The fan deck holds the solids; a slightly lighter cyan finds the cyan.
+            colors.AddColor(m_strName, new Ink("Red", m_strName, EDensityResponse.DENSITY_RESPONSE_M, Spectrum(1, true), EStandardType.NONE));
+            ColorKeyColorDataItem[] deck = new FanDeckDataSourceFactory().CreateIFanDeckDataSource(EIllumObs.D50, EDensityStatus.STATUS_T).GetFanDeck(m_strName);
+            Assert.AreEqual(2, deck.Length);
+            ColorKey best = new ColorKeyFinder(deck, new ColorDataDeltaEComparer()).GetBestMatchFor(Spectrum(1.05, false), EDEType.CIE_2000, 1, 1);
+            Assert.AreEqual(new ColorKey("Cyan", m_strName), best);
+            colors.DeleteColorGroup(m_strName);
+            CollectionAssert.DoesNotContain(colors.ListColorGroupNames(), m_strName);
+        }
+
+        [Test]
+        public void ColorBarForATemplate()
+        {
+            ColorBarDataSource bars = new ColorBarDataSourceFactory().CreateTemplateColorBarDataSource();
+            ColorBarDefinition bar = new ColorBarDefinition(m_strName, EColorbarType.NormalBar, "two patches", 5, 6, new ColorBarSegment(), new TestableApplicationOptions());
+            bar.AddPatch(Patch.CreateSolid(1, 6, 5, true, 1));
+            bar.AddPatch(Patch.CreateTint(2, 50, 6, 5, false, 2));
+            bars.StoreColorBarDefinition(bar);
+
+            CollectionAssert.Contains(bars.ListColorBarNames(), m_strName);
+            ColorBarDefinition loaded = bars.LoadColorBarDefinition(m_strName);
+            Assert.AreEqual("two patches", loaded.Comments);
+            Assert.AreEqual(6, loaded.PatchWidth);
+            Patch[] patches = loaded.GetPatches();
+            Assert.AreEqual(2, patches.Length);
+            Assert.AreEqual(bar.GetPatches()[1].GetTPatchSignature(), patches[1].GetTPatchSignature());
+            Assert.IsFalse(patches[1].Enabled);
+            bars.RemoveColorBarDefinition(m_strName);
+            Assert.IsNull(bars.LoadColorBarDefinition(m_strName));
+        }
+
+        [Test]
+        public void TemplateTargetWithItsTolerances()
+        {
+            ITargetDataSource targets = new TargetDataSourceFactory().CreateTemplateTargetDataSource(EDeltaECalculation.CIE_2000,
+                EIllumObs.D50, EDensityStatus.STATUS_T, new PrintContrastAt75(), EApplicationType.EASYTRAX);
+            TargetColor solid = TargetColor.CreateSolid("Cyan", m_strName, Spectrum(1, false));
+            TargetInk ink = new DefaultTargetGenerator(new DefaultTargetFactory(new DefaultSettings(), new PrintContrastAt75()),
+                new TarTolTargetCalculator(1.0), false).GenerateDefaultTargetInkForTargetColor(solid);
+            targets.StoreTarget(ink);
+
+            CollectionAssert.Contains(targets.ListTargetLibraryNames(), m_strName);
+            CollectionAssert.AreEqual(new[] { "Cyan" }, targets.ListInkTargetNames(m_strName));
+            TargetInk loaded = (TargetInk)targets.LoadTarget("Cyan", m_strName);
+            CollectionAssert.AreEqual(new[] { 50, 75 }, loaded.TintPercentages);
+            Assert.AreEqual(ink.SolidDensityTarTol, loaded.SolidDensityTarTol);
+            Assert.AreEqual(ink.SolidLTarTol, loaded.SolidLTarTol);
+            Assert.AreEqual(ink.GetTintDotGainTarTol(50), loaded.GetTintDotGainTarTol(50));
+            Assert.AreEqual(ink.GetTintPrintContrastTarTol(75), loaded.GetTintPrintContrastTarTol(75));
+
+            targets.RemoveTarget("Cyan", m_strName);
+            CollectionAssert.IsEmpty(targets.ListTargetNames(m_strName));
+        }
+
+        /// <summary>Tints 50 and 75; tolerances 0.05/0.1 for density, 3/6 otherwise.</summary>
+        private class DefaultSettings : IDefaultSettingsDataSource
+        {
+            public EDeltaECalculation DefaultDeltaECalculation { get; set; } = EDeltaECalculation.CIE_2000;
+            public TarTolData LoadDefaultTargetTolerance(EAttributeType eAttributeType, EPatchType ePatchType)
+            {
+                return eAttributeType == EAttributeType.ATTRIBUTE_DENSITY ? new TarTolData(0.05, 0.1, 0) : new TarTolData(3, 6, 0);
+            }
+            public int[] LoadDefaultTintPercents() { return new[] { 50, 75 }; }
+            public int GetDefaultPrintContrast() { return 75; }
+            public void StoreDefaultTargetTolerance(TarTolData tarTolData, EAttributeType eAttributeType, EPatchType ePatchType) { }
+            public GrayBalanceTintValues LoadDefaultGrayBalancePercents(EGrayBalanceType eGrayBalanceType) { return null; }
+            public void StoreDefaultGrayBalancePercents(GrayBalanceTintValues values, EGrayBalanceType eGrayBalanceType) { }
+            public void StoreDefaultTintPercents(int[] arrPercents) { }
+        }
+
+        private class PrintContrastAt75 : IValidPrintContrast
+        {
+            public bool IsValidPrintContrast(int iTint) { return iTint == 75; }
+        }
+    }
+}
