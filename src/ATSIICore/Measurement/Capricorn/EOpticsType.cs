@@ -5,7 +5,9 @@ namespace ATSIICore.Measurement.Capricorn
     /// </summary>
     public enum EOpticsType
     {
+        LEGACY = 1,
         NON_POLARIZED = 2,
-        POLARIZED = 3
+        POLARIZED = 3,
+        BOTH = 4
     }
 }
