@@ -17,13 +17,14 @@ CREATE TABLE IF NOT EXISTS tblpatches (cbid integer NOT NULL REFERENCES tblcolor
     patint3 integer, pawidth double precision, paheight double precision, paenabled boolean);
 
 -- Colour groups
-CREATE OR REPLACE FUNCTION sp_templatecolorgroupsinsert(cogrname text) RETURNS integer LANGUAGE plpgsql AS $$
+CREATE OR REPLACE FUNCTION sp_templatecolorgroupsinsert(cogrname text, jbid integer DEFAULT NULL) RETURNS integer LANGUAGE plpgsql AS $$
 DECLARE
     id integer;
 BEGIN
-    SELECT g.cogrid INTO id FROM tblcolorgroups g WHERE g.cogrname = sp_templatecolorgroupsinsert.cogrname AND g.jbid IS NULL;
+    SELECT g.cogrid INTO id FROM tblcolorgroups g WHERE g.cogrname = sp_templatecolorgroupsinsert.cogrname
+        AND g.jbid IS NOT DISTINCT FROM sp_templatecolorgroupsinsert.jbid;
     IF id IS NULL THEN
-        INSERT INTO tblcolorgroups (cogrname) VALUES (sp_templatecolorgroupsinsert.cogrname) RETURNING cogrid INTO id;
+        INSERT INTO tblcolorgroups (cogrname, jbid) VALUES (sp_templatecolorgroupsinsert.cogrname, sp_templatecolorgroupsinsert.jbid) RETURNING cogrid INTO id;
     END IF;
     RETURN id;
 END $$;
@@ -49,9 +50,9 @@ $$ SELECT u.coname FROM tblcolors u JOIN tblcolorgroups ug ON ug.cogrid = u.cogr
 CREATE OR REPLACE FUNCTION sp_templatecolorsinsert(coname text, cogrname text, cottype integer, costandardtype integer,
     codensityresponse integer, copercent1 integer, copercent2 integer, copercent3 integer, cocolor1id integer,
     cocolor2id integer, cocolor3id integer, codl numeric, coda numeric, codb numeric, codillumobs integer,
-    coddensitystatus integer, codrefls400 numeric, codrefls410 numeric, codrefls420 numeric, codrefls430 numeric, codrefls440 numeric, codrefls450 numeric, codrefls460 numeric, codrefls470 numeric, codrefls480 numeric, codrefls490 numeric, codrefls500 numeric, codrefls510 numeric, codrefls520 numeric, codrefls530 numeric, codrefls540 numeric, codrefls550 numeric, codrefls560 numeric, codrefls570 numeric, codrefls580 numeric, codrefls590 numeric, codrefls600 numeric, codrefls610 numeric, codrefls620 numeric, codrefls630 numeric, codrefls640 numeric, codrefls650 numeric, codrefls660 numeric, codrefls670 numeric, codrefls680 numeric, codrefls690 numeric, codrefls700 numeric) RETURNS integer LANGUAGE plpgsql AS $$
+    coddensitystatus integer, codrefls400 numeric, codrefls410 numeric, codrefls420 numeric, codrefls430 numeric, codrefls440 numeric, codrefls450 numeric, codrefls460 numeric, codrefls470 numeric, codrefls480 numeric, codrefls490 numeric, codrefls500 numeric, codrefls510 numeric, codrefls520 numeric, codrefls530 numeric, codrefls540 numeric, codrefls550 numeric, codrefls560 numeric, codrefls570 numeric, codrefls580 numeric, codrefls590 numeric, codrefls600 numeric, codrefls610 numeric, codrefls620 numeric, codrefls630 numeric, codrefls640 numeric, codrefls650 numeric, codrefls660 numeric, codrefls670 numeric, codrefls680 numeric, codrefls690 numeric, codrefls700 numeric, jbid integer DEFAULT NULL) RETURNS integer LANGUAGE plpgsql AS $$
 DECLARE
-    grid integer := sp_templatecolorgroupsinsert(cogrname);
+    grid integer := sp_templatecolorgroupsinsert(cogrname, jbid);
     id integer;
     refls numeric[] := CASE WHEN codrefls400 IS NULL THEN NULL ELSE ARRAY[codrefls400, codrefls410, codrefls420, codrefls430, codrefls440, codrefls450, codrefls460, codrefls470, codrefls480, codrefls490, codrefls500, codrefls510, codrefls520, codrefls530, codrefls540, codrefls550, codrefls560, codrefls570, codrefls580, codrefls590, codrefls600, codrefls610, codrefls620, codrefls630, codrefls640, codrefls650, codrefls660, codrefls670, codrefls680, codrefls690, codrefls700] END;
 BEGIN
@@ -77,7 +78,7 @@ $$ SELECT c.coname FROM tblcolors c JOIN tblcolorgroups g ON g.cogrid = c.cogrid
    ORDER BY c.coname $$;
 
 -- One colour: by id, or by name and group when the id is -1.
-CREATE OR REPLACE FUNCTION sp_templatecolorsselect(coid integer, coname text, cogrname text) RETURNS TABLE ("coName" text,
+CREATE OR REPLACE FUNCTION sp_templatecolorsselect(coid integer, coname text, cogrname text, jbid integer DEFAULT NULL) RETURNS TABLE ("coName" text,
     "cogrName" text, "cotType" integer, "coStandardType" integer, "coDensityResponse" integer, "coPercent1" integer,
     "coPercent2" integer, "coPercent3" integer, "coColor1ID" integer, "coColor2ID" integer, "coColor3ID" integer,
     "codL" numeric, "codA" numeric, "codB" numeric, "codIllumObs" integer, "codDensityStatus" integer, "codRefls400" numeric, "codRefls410" numeric, "codRefls420" numeric, "codRefls430" numeric, "codRefls440" numeric, "codRefls450" numeric, "codRefls460" numeric, "codRefls470" numeric, "codRefls480" numeric, "codRefls490" numeric, "codRefls500" numeric, "codRefls510" numeric, "codRefls520" numeric, "codRefls530" numeric, "codRefls540" numeric, "codRefls550" numeric, "codRefls560" numeric, "codRefls570" numeric, "codRefls580" numeric, "codRefls590" numeric, "codRefls600" numeric, "codRefls610" numeric, "codRefls620" numeric, "codRefls630" numeric, "codRefls640" numeric, "codRefls650" numeric, "codRefls660" numeric, "codRefls670" numeric, "codRefls680" numeric, "codRefls690" numeric, "codRefls700" numeric) LANGUAGE sql AS
@@ -86,7 +87,7 @@ $$ SELECT c.coname, g.cogrname, c.cottype, c.costandardtype, c.codensityresponse
    FROM tblcolors c JOIN tblcolorgroups g ON g.cogrid = c.cogrid
    WHERE (sp_templatecolorsselect.coid <> -1 AND c.coid = sp_templatecolorsselect.coid)
       OR (sp_templatecolorsselect.coid = -1 AND c.coname = sp_templatecolorsselect.coname AND g.cogrname = sp_templatecolorsselect.cogrname
-          AND g.jbid IS NULL) $$;
+          AND g.jbid IS NOT DISTINCT FROM sp_templatecolorsselect.jbid) $$;
 
 -- A group's colours with their colour data (the fan deck).
 CREATE OR REPLACE FUNCTION sp_templatecolordatasselect(cogrname text) RETURNS TABLE ("coName" text, "cotType" integer,
@@ -136,24 +137,24 @@ $$ SELECT c.coname FROM tblcolors c JOIN tblcolorgroups g ON g.cogrid = c.cogrid
 
 -- Targets and tolerances of template colours, by colour id, or by name and group when the id is -1.
 CREATE OR REPLACE FUNCTION sp_templatetartolsinsert(coid integer, coname text, cogrname text, atttype integer,
-    tttarget double precision, ttactiontolerance double precision, ttcontroltolerance double precision) RETURNS void LANGUAGE sql AS
+    tttarget double precision, ttactiontolerance double precision, ttcontroltolerance double precision, jbid integer DEFAULT NULL) RETURNS void LANGUAGE sql AS
 $$ INSERT INTO tbltartols (coid, atttype, tttarget, ttactiontolerance, ttcontroltolerance)
    SELECT c.coid, sp_templatetartolsinsert.atttype, sp_templatetartolsinsert.tttarget, sp_templatetartolsinsert.ttactiontolerance,
        sp_templatetartolsinsert.ttcontroltolerance FROM tblcolors c JOIN tblcolorgroups g ON g.cogrid = c.cogrid
    WHERE (sp_templatetartolsinsert.coid <> -1 AND c.coid = sp_templatetartolsinsert.coid)
-      OR (sp_templatetartolsinsert.coid = -1 AND g.cogrname = sp_templatetartolsinsert.cogrname AND g.jbid IS NULL
+      OR (sp_templatetartolsinsert.coid = -1 AND g.cogrname = sp_templatetartolsinsert.cogrname AND g.jbid IS NOT DISTINCT FROM sp_templatetartolsinsert.jbid
           AND c.coname = sp_templatetartolsinsert.coname) $$;
 
-CREATE OR REPLACE FUNCTION sp_templatetartolsselect(coname text, cogrname text, atttype integer) RETURNS TABLE ("ttTarget" double precision,
+CREATE OR REPLACE FUNCTION sp_templatetartolsselect(coname text, cogrname text, atttype integer, jbid integer DEFAULT NULL) RETURNS TABLE ("ttTarget" double precision,
     "ttActionTolerance" double precision, "ttControlTolerance" double precision) LANGUAGE sql AS
 $$ SELECT t.tttarget, t.ttactiontolerance, t.ttcontroltolerance FROM tbltartols t JOIN tblcolors c ON c.coid = t.coid
        JOIN tblcolorgroups g ON g.cogrid = c.cogrid
-   WHERE g.cogrname = sp_templatetartolsselect.cogrname AND g.jbid IS NULL AND c.coname = sp_templatetartolsselect.coname
+   WHERE g.cogrname = sp_templatetartolsselect.cogrname AND g.jbid IS NOT DISTINCT FROM sp_templatetartolsselect.jbid AND c.coname = sp_templatetartolsselect.coname
      AND t.atttype = sp_templatetartolsselect.atttype $$;
 
-CREATE OR REPLACE FUNCTION sp_templatetartolsremove(coname text, cogrname text) RETURNS void LANGUAGE sql AS
+CREATE OR REPLACE FUNCTION sp_templatetartolsremove(coname text, cogrname text, jbid integer DEFAULT NULL) RETURNS void LANGUAGE sql AS
 $$ DELETE FROM tbltartols t USING tblcolors c JOIN tblcolorgroups g ON g.cogrid = c.cogrid
-   WHERE c.coid = t.coid AND g.cogrname = sp_templatetartolsremove.cogrname AND g.jbid IS NULL AND c.coname = sp_templatetartolsremove.coname $$;
+   WHERE c.coid = t.coid AND g.cogrname = sp_templatetartolsremove.cogrname AND g.jbid IS NOT DISTINCT FROM sp_templatetartolsremove.jbid AND c.coname = sp_templatetartolsremove.coname $$;
 
 -- Colour bars: a template bar replaces the one of its name; a job's bars are kept under its id.
 CREATE OR REPLACE FUNCTION sp_templatecolorbarsinsert(cbname text, cbtype integer, cbcomments text, cbheight integer,
@@ -210,3 +211,27 @@ CREATE OR REPLACE FUNCTION sp_templatecolorbarsrename(cbname text, cbnewname tex
 $$ WITH r AS (UPDATE tblcolorbars b SET cbname = sp_templatecolorbarsrename.cbnewname
        WHERE b.cbname = sp_templatecolorbarsrename.cbname AND b.jbid IS NULL RETURNING 1)
    SELECT count(*)::integer FROM r $$;
+
+-- A job's colours and their targets and tolerances: the template procedures on the job's colour groups.
+CREATE OR REPLACE FUNCTION sp_colorsinsert(coname text, cogrname text, cottype integer, costandardtype integer,
+    codensityresponse integer, copercent1 integer, copercent2 integer, copercent3 integer, cocolor1id integer,
+    cocolor2id integer, cocolor3id integer, codl numeric, coda numeric, codb numeric, codillumobs integer,
+    coddensitystatus integer, codrefls400 numeric, codrefls410 numeric, codrefls420 numeric, codrefls430 numeric, codrefls440 numeric, codrefls450 numeric, codrefls460 numeric, codrefls470 numeric, codrefls480 numeric, codrefls490 numeric, codrefls500 numeric, codrefls510 numeric, codrefls520 numeric, codrefls530 numeric, codrefls540 numeric, codrefls550 numeric, codrefls560 numeric, codrefls570 numeric, codrefls580 numeric, codrefls590 numeric, codrefls600 numeric, codrefls610 numeric, codrefls620 numeric, codrefls630 numeric, codrefls640 numeric, codrefls650 numeric, codrefls660 numeric, codrefls670 numeric, codrefls680 numeric, codrefls690 numeric, codrefls700 numeric, jbid integer) RETURNS integer LANGUAGE sql AS
+$$ SELECT sp_templatecolorsinsert(coname => sp_colorsinsert.coname, cogrname => sp_colorsinsert.cogrname, cottype => sp_colorsinsert.cottype, costandardtype => sp_colorsinsert.costandardtype, codensityresponse => sp_colorsinsert.codensityresponse, copercent1 => sp_colorsinsert.copercent1, copercent2 => sp_colorsinsert.copercent2, copercent3 => sp_colorsinsert.copercent3, cocolor1id => sp_colorsinsert.cocolor1id, cocolor2id => sp_colorsinsert.cocolor2id, cocolor3id => sp_colorsinsert.cocolor3id, codl => sp_colorsinsert.codl, coda => sp_colorsinsert.coda, codb => sp_colorsinsert.codb, codillumobs => sp_colorsinsert.codillumobs, coddensitystatus => sp_colorsinsert.coddensitystatus, codrefls400 => sp_colorsinsert.codrefls400, codrefls410 => sp_colorsinsert.codrefls410, codrefls420 => sp_colorsinsert.codrefls420, codrefls430 => sp_colorsinsert.codrefls430, codrefls440 => sp_colorsinsert.codrefls440, codrefls450 => sp_colorsinsert.codrefls450, codrefls460 => sp_colorsinsert.codrefls460, codrefls470 => sp_colorsinsert.codrefls470, codrefls480 => sp_colorsinsert.codrefls480, codrefls490 => sp_colorsinsert.codrefls490, codrefls500 => sp_colorsinsert.codrefls500, codrefls510 => sp_colorsinsert.codrefls510, codrefls520 => sp_colorsinsert.codrefls520, codrefls530 => sp_colorsinsert.codrefls530, codrefls540 => sp_colorsinsert.codrefls540, codrefls550 => sp_colorsinsert.codrefls550, codrefls560 => sp_colorsinsert.codrefls560, codrefls570 => sp_colorsinsert.codrefls570, codrefls580 => sp_colorsinsert.codrefls580, codrefls590 => sp_colorsinsert.codrefls590, codrefls600 => sp_colorsinsert.codrefls600, codrefls610 => sp_colorsinsert.codrefls610, codrefls620 => sp_colorsinsert.codrefls620, codrefls630 => sp_colorsinsert.codrefls630, codrefls640 => sp_colorsinsert.codrefls640, codrefls650 => sp_colorsinsert.codrefls650, codrefls660 => sp_colorsinsert.codrefls660, codrefls670 => sp_colorsinsert.codrefls670, codrefls680 => sp_colorsinsert.codrefls680, codrefls690 => sp_colorsinsert.codrefls690, codrefls700 => sp_colorsinsert.codrefls700, jbid => sp_colorsinsert.jbid) $$;
+
+CREATE OR REPLACE FUNCTION sp_colorsselect(coid integer, coname text, cogrname text, jbid integer) RETURNS TABLE ("coName" text,
+    "cogrName" text, "cotType" integer, "coStandardType" integer, "coDensityResponse" integer, "coPercent1" integer,
+    "coPercent2" integer, "coPercent3" integer, "coColor1ID" integer, "coColor2ID" integer, "coColor3ID" integer,
+    "codL" numeric, "codA" numeric, "codB" numeric, "codIllumObs" integer, "codDensityStatus" integer, "codRefls400" numeric, "codRefls410" numeric, "codRefls420" numeric, "codRefls430" numeric, "codRefls440" numeric, "codRefls450" numeric, "codRefls460" numeric, "codRefls470" numeric, "codRefls480" numeric, "codRefls490" numeric, "codRefls500" numeric, "codRefls510" numeric, "codRefls520" numeric, "codRefls530" numeric, "codRefls540" numeric, "codRefls550" numeric, "codRefls560" numeric, "codRefls570" numeric, "codRefls580" numeric, "codRefls590" numeric, "codRefls600" numeric, "codRefls610" numeric, "codRefls620" numeric, "codRefls630" numeric, "codRefls640" numeric, "codRefls650" numeric, "codRefls660" numeric, "codRefls670" numeric, "codRefls680" numeric, "codRefls690" numeric, "codRefls700" numeric) LANGUAGE sql AS
+$$ SELECT * FROM sp_templatecolorsselect(sp_colorsselect.coid, sp_colorsselect.coname, sp_colorsselect.cogrname, sp_colorsselect.jbid) $$;
+
+CREATE OR REPLACE FUNCTION sp_tartolsinsert(coid integer, coname text, cogrname text, atttype integer, tttarget double precision,
+    ttactiontolerance double precision, ttcontroltolerance double precision, jbid integer) RETURNS void LANGUAGE sql AS
+$$ SELECT sp_templatetartolsinsert(coid, coname, cogrname, atttype, tttarget, ttactiontolerance, ttcontroltolerance, jbid) $$;
+
+CREATE OR REPLACE FUNCTION sp_tartolsselect(coname text, cogrname text, atttype integer, jbid integer) RETURNS TABLE ("ttTarget" double precision,
+    "ttActionTolerance" double precision, "ttControlTolerance" double precision) LANGUAGE sql AS
+$$ SELECT * FROM sp_templatetartolsselect(coname, cogrname, atttype, jbid) $$;
+
+CREATE OR REPLACE FUNCTION sp_tartolsremove(coname text, cogrname text, jbid integer) RETURNS void LANGUAGE sql AS
+$$ SELECT sp_templatetartolsremove(coname, cogrname, jbid) $$;

@@ -132,6 +132,28 @@ namespace ATSIITests
             CollectionAssert.IsEmpty(targets.ListTargetNames(m_strName));
         }
 
+        [Test]
+        public void ColorAndToleranceForAJob()
+        {
+            // Job 1 and job 2 keep their own colours of the same name and group.
+            DBColorDataSource job1 = new ColorDataSourceFactory().CreateCurrentColorDataSource(1, EIllumObs.D50, EDensityStatus.STATUS_T, EApplicationType.EASYTRAX);
+            DBColorDataSource job2 = new ColorDataSourceFactory().CreateCurrentColorDataSource(2, EIllumObs.D50, EDensityStatus.STATUS_T, EApplicationType.EASYTRAX);
+            DBTarTolDataSource tarTols = new TarTolDataSourceFactory().CreateCurrentTarTolDataSource(1);
+            SqlTransaction trans = DataBaseConnectionSingleton.GetSqlConnection().BeginTransaction();
+            int iColorID = job1.StoreTargetColor(TargetColor.CreateSolid("Cyan", m_strName, Spectrum(1, false)), trans);
+            job2.StoreTargetColor(TargetColor.CreateSolid("Cyan", m_strName, Spectrum(1, true)), trans);
+            tarTols.StoreTarTolData(new TarTolData(0.05, 0.1, 1.05), iColorID, EAttributeType.ATTRIBUTE_DENSITY, trans);
+            trans.Commit();
+
+            CollectionAssert.AreEqual(Spectrum(1, false).GetRefls(), job1.LoadTargetColor("Cyan", m_strName).ColorData.GetRefls());
+            CollectionAssert.AreEqual(Spectrum(1, true).GetRefls(), job2.LoadTargetColor("Cyan", m_strName).ColorData.GetRefls());
+            trans = DataBaseConnectionSingleton.GetSqlConnection().BeginTransaction();
+            Assert.AreEqual(new TarTolData(0.05, 0.1, 1.05), tarTols.LoadTarTolData("Cyan", m_strName, EAttributeType.ATTRIBUTE_DENSITY, trans));
+            Assert.IsNull(tarTols.LoadTarTolData("Cyan", m_strName, EAttributeType.ATTRIBUTE_L, trans, true));
+            Assert.Throws<ApplicationException>(() => tarTols.LoadTarTolData("Cyan", m_strName, EAttributeType.ATTRIBUTE_L, trans));
+            trans.Rollback();
+        }
+
         /// <summary>Tints 50 and 75; tolerances 0.05/0.1 for density, 3/6 otherwise.</summary>
         private class DefaultSettings : IDefaultSettingsDataSource
         {
