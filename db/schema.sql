@@ -4,4 +4,4 @@
 -- start, so each statement must be able to run again (CREATE TABLE IF NOT EXISTS, CREATE OR REPLACE FUNCTION).
 -- RETURNS integer gives the procedure's return value (@RetVal); RETURNS SETOF refcursor gives one result set per
 -- cursor; RETURNS TABLE/SETOF gives its rows as the result set (also for ExecuteScalar); an output parameter is an
--- INOUT parameter.
+-- INOUT parameter. A smallint column goes as SQL Server's tinyint (read with GetByte).

@@ -9,6 +9,7 @@ using ATSIICore.Inks;
 using ATSIICore.Targets;
 using ATSIICore.TargetTolerance;
 using AlraLio.ColorEnumerations;
+using AlraLio.ColorEnumerations.ColorStructs;
 using AlraLio.Utility.DB;
 using ColorBar;
 using NUnit.Framework;
@@ -28,6 +29,8 @@ namespace ATSIITests
             35.06, 47.4, 57.32, 64.08, 70.88, 74.9, 76.04, 75.88, 74.97, 72.88, 70.16, 65.07, 58.21, 50.28, 41.13, 31.42,
             22.5, 16.59, 12.62, 10.29, 9.08, 8.34, 8.1, 8.29, 8.98, 10.56, 12.11, 12.81, 12.74, 11.84, 10.14
         };
+
+        private static readonly ColorData RED = new ColorData(new CIELABCOORD(48, 70, 40), EIllumObs.D65_10, EDensityStatus.STATUS_T);
 
         private static string m_strName;
 
@@ -58,7 +61,8 @@ namespace ATSIITests
             DBColorDataSource colors = new ColorDataSourceFactory().CreateDBTemplateColorDataSource(EIllumObs.D50, EDensityStatus.STATUS_T, EApplicationType.EASYTRAX);
             InkDefinition definition = new InkDefinition(m_strName);
             definition.AddInk(new Ink("Cyan", m_strName, EDensityResponse.DENSITY_RESPONSE_C, Spectrum(1, false), EStandardType.NONE));
-            definition.AddInk(new Ink("Red", m_strName, EDensityResponse.DENSITY_RESPONSE_M, Spectrum(1, true), EStandardType.NONE));
+            // A red known by its L*a*b* alone.
+            definition.AddInk(new Ink("Red", m_strName, EDensityResponse.DENSITY_RESPONSE_M, RED, EStandardType.NONE));
             Assert.Greater(colors.StoreInkDefinition(definition), 0);
 
             CollectionAssert.Contains(colors.ListColorGroupNames(), m_strName);
@@ -68,6 +72,9 @@ namespace ATSIITests
             Assert.AreEqual(EDensityResponse.DENSITY_RESPONSE_C, cyan.DensityResponse);
             CollectionAssert.AreEqual(Spectrum(1, false).GetRefls(), cyan.GetInkColor().GetRefls());
             Assert.AreEqual(m_strName, loaded.Name);
+            Ink red = colors.LoadInk(m_strName, "Red");
+            Assert.AreEqual(70, red.GetInkColor().GetLab().a, 1e-9);
+            Assert.AreEqual(EIllumObs.D65_10, red.GetInkColor().GetIllumOBS());
 
             // A tint made of the cyan links it: it can't be deleted, the red can.
             SqlTransaction trans = DataBaseConnectionSingleton.GetSqlConnection().BeginTransaction();
@@ -79,7 +86,7 @@ namespace ATSIITests
             Assert.IsFalse(colors.HasTargetColor("Red", m_strName));
 
             // The fan deck holds the solids; a slightly lighter cyan finds the cyan.
-            colors.AddColor(m_strName, new Ink("Red", m_strName, EDensityResponse.DENSITY_RESPONSE_M, Spectrum(1, true), EStandardType.NONE));
+            colors.AddColor(m_strName, new Ink("Red", m_strName, EDensityResponse.DENSITY_RESPONSE_M, RED, EStandardType.NONE));
             ColorKeyColorDataItem[] deck = new FanDeckDataSourceFactory().CreateIFanDeckDataSource(EIllumObs.D50, EDensityStatus.STATUS_T).GetFanDeck(m_strName);
             Assert.AreEqual(2, deck.Length);
             ColorKey best = new ColorKeyFinder(deck, new ColorDataDeltaEComparer()).GetBestMatchFor(Spectrum(1.05, false), EDEType.CIE_2000, 1, 1);

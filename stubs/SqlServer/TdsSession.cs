@@ -459,7 +459,8 @@ namespace SqlServer
         {
             switch (Type.GetTypeCode(type))
             {
-                case TypeCode.Int16: return new TdsType { Code = 0x26, Length = 2 };
+                // smallint goes as tinyint, which the code reads with GetByte (PostgreSQL has no tinyint).
+                case TypeCode.Int16: return new TdsType { Code = 0x26, Length = 1 };
                 case TypeCode.Int32: return new TdsType { Code = 0x26, Length = 4 };
                 case TypeCode.Int64: return new TdsType { Code = 0x26, Length = 8 };
                 case TypeCode.Boolean: return new TdsType { Code = 0x68, Length = 1 };
