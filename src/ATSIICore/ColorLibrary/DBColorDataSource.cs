@@ -48,8 +48,8 @@ namespace ATSIICore.ColorLibrary
 		#region Parameters
 		protected virtual void AddSelectColorParameters(SqlParameterCollection parameters, string strColorName, string strColorGroupName)
 		{
-			parameters.AddWithValue("@coName", strColorName);
-			parameters.AddWithValue("@cogrName", strColorGroupName);
+			parameters.AddWithValue("@coName", (object)strColorName ?? DBNull.Value);
+			parameters.AddWithValue("@cogrName", (object)strColorGroupName ?? DBNull.Value);
 		}
 
 		protected virtual void AddInsertColorParameters(SqlParameterCollection parameters, string strColorName, string strColorGroupName,
@@ -176,7 +176,7 @@ namespace ATSIICore.ColorLibrary
 					iarrPercents[i] = reader.GetInt32(reader.GetOrdinal("coPercent" + (i + 1)));
 					iarrComponents[i] = reader.GetInt32(reader.GetOrdinal("coColor" + (i + 1) + "ID"));
 				}
-				colorData = ColorDataSourceUtility.ExtractColorData(reader, m_eIllumObs, m_eDensityStatus);
+				colorData = (eType == EPatchType.SOLID || eType == EPatchType.PAPER) ? ColorDataSourceUtility.ExtractColorData(reader, m_eIllumObs, m_eDensityStatus) : null;
 			}
 			TargetColor[] components = new TargetColor[3];
 			for (int i = 0; i < 3 && bLoadComponents; i++)
@@ -197,6 +197,16 @@ namespace ATSIICore.ColorLibrary
 					return TargetColor.CreateOverprint(strGroup, eResponse,
 						components[0].ColorName, components[0].ColorGroupName, components[0].ColorData, components[0].DensityResponse,
 						components[1].ColorName, components[1].ColorGroupName, components[1].ColorData, components[1].DensityResponse);
+				case EPatchType.GRAYSOLID:
+					return TargetColor.Create3ColorOverprint(strGroup, eResponse,
+						components[0].ColorName, components[0].ColorGroupName, components[0].ColorData, components[0].DensityResponse,
+						components[1].ColorName, components[1].ColorGroupName, components[1].ColorData, components[1].DensityResponse,
+						components[2].ColorName, components[2].ColorGroupName, components[2].ColorData, components[2].DensityResponse);
+				case EPatchType.GRAYTINT:
+					return TargetColor.CreateGrayBalance(strGroup, eResponse,
+						components[0].ColorName, components[0].ColorGroupName, components[0].ColorData, iarrPercents[0], components[0].DensityResponse,
+						components[1].ColorName, components[1].ColorGroupName, components[1].ColorData, iarrPercents[1], components[1].DensityResponse,
+						components[2].ColorName, components[2].ColorGroupName, components[2].ColorData, iarrPercents[2], components[2].DensityResponse);
 				default:
 					throw new InvalidColorTypeException("invalid colour type [" + eType + "]");
 			}
