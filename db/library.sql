@@ -235,3 +235,56 @@ $$ SELECT * FROM sp_templatetartolsselect(coname, cogrname, atttype, jbid) $$;
 
 CREATE OR REPLACE FUNCTION sp_tartolsremove(coname text, cogrname text, jbid integer) RETURNS void LANGUAGE sql AS
 $$ SELECT sp_templatetartolsremove(coname, cogrname, jbid) $$;
+
+-- Notes (a job's, or the template notes when the job is NULL), once per text and type.
+CREATE TABLE IF NOT EXISTS tblnotes (ntid serial PRIMARY KEY, nttype integer NOT NULL, nttext text NOT NULL, jbid integer);
+
+CREATE OR REPLACE FUNCTION sp_notesinsert(jbid integer, nttype integer, nttext text) RETURNS integer LANGUAGE plpgsql AS $$
+DECLARE
+    id integer;
+BEGIN
+    SELECT n.ntid INTO id FROM tblnotes n WHERE n.jbid IS NOT DISTINCT FROM sp_notesinsert.jbid
+        AND n.nttype = sp_notesinsert.nttype AND n.nttext = sp_notesinsert.nttext;
+    IF id IS NULL THEN
+        INSERT INTO tblnotes (nttype, nttext, jbid) VALUES (nttype, nttext, jbid) RETURNING ntid INTO id;
+    END IF;
+    RETURN id;
+END $$;
+
+-- A type's notes, or the one with the text given.
+CREATE OR REPLACE FUNCTION sp_notesselect(jbid integer, nttype integer, nttext text) RETURNS TABLE ("ntID" integer, "ntText" text) LANGUAGE sql AS
+$$ SELECT n.ntid, n.nttext FROM tblnotes n WHERE n.jbid IS NOT DISTINCT FROM sp_notesselect.jbid AND n.nttype = sp_notesselect.nttype
+     AND (sp_notesselect.nttext IS NULL OR n.nttext = sp_notesselect.nttext) ORDER BY n.ntid $$;
+
+CREATE OR REPLACE FUNCTION sp_notesdelete(jbid integer, ntid integer) RETURNS void LANGUAGE sql AS
+$$ DELETE FROM tblnotes n WHERE n.jbid IS NOT DISTINCT FROM sp_notesdelete.jbid AND n.ntid = sp_notesdelete.ntid $$;
+
+-- Presses (a job's, or the template presses when the job is NULL), each kept whole in psData.
+CREATE TABLE IF NOT EXISTS tblpresses (psid serial PRIMARY KEY, psname text NOT NULL, psdata text NOT NULL, jbid integer);
+
+CREATE OR REPLACE FUNCTION sp_pressesinsert(jbid integer, psname text, psdata text) RETURNS integer LANGUAGE plpgsql AS $$
+DECLARE
+    id integer;
+BEGIN
+    DELETE FROM tblpresses p WHERE p.jbid IS NOT DISTINCT FROM sp_pressesinsert.jbid AND p.psname = sp_pressesinsert.psname;
+    INSERT INTO tblpresses (psname, psdata, jbid) VALUES (psname, psdata, jbid) RETURNING psid INTO id;
+    RETURN id;
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_pressesselect(jbid integer, psname text) RETURNS TABLE ("psData" text) LANGUAGE sql AS
+$$ SELECT p.psdata FROM tblpresses p WHERE p.jbid IS NOT DISTINCT FROM sp_pressesselect.jbid AND p.psname = sp_pressesselect.psname $$;
+
+CREATE OR REPLACE FUNCTION sp_pressesselectall(jbid integer) RETURNS TABLE ("psName" text) LANGUAGE sql AS
+$$ SELECT p.psname FROM tblpresses p WHERE p.jbid IS NOT DISTINCT FROM sp_pressesselectall.jbid ORDER BY p.psname $$;
+
+CREATE OR REPLACE FUNCTION sp_pressesrename(jbid integer, psname text, psnewname text, psdata text) RETURNS integer LANGUAGE sql AS
+$$ WITH r AS (UPDATE tblpresses p SET psname = sp_pressesrename.psnewname, psdata = sp_pressesrename.psdata
+       WHERE p.jbid IS NOT DISTINCT FROM sp_pressesrename.jbid AND p.psname = sp_pressesrename.psname RETURNING 1)
+   SELECT count(*)::integer FROM r $$;
+
+CREATE OR REPLACE FUNCTION sp_pressesdelete(jbid integer, psname text) RETURNS void LANGUAGE sql AS
+$$ DELETE FROM tblpresses p WHERE p.jbid IS NOT DISTINCT FROM sp_pressesdelete.jbid AND p.psname = sp_pressesdelete.psname $$;
+
+-- A template press is linked while jobs keep a press of its name: their number.
+CREATE OR REPLACE FUNCTION sp_presseslinked(jbid integer, psname text) RETURNS integer LANGUAGE sql AS
+$$ SELECT count(*)::integer FROM tblpresses p WHERE p.jbid IS NOT NULL AND p.psname = sp_presseslinked.psname $$;

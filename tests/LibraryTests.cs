@@ -11,7 +11,10 @@ using ATSIICore.TargetTolerance;
 using AlraLio.ColorEnumerations;
 using AlraLio.ColorEnumerations.ColorStructs;
 using AlraLio.Utility.DB;
+using ATSIICore.Notes;
 using ColorBar;
+using PressInterface;
+using PressLibrary.Data;
 using NUnit.Framework;
 
 namespace ATSIITests
@@ -159,6 +162,28 @@ namespace ATSIITests
             Assert.IsNull(tarTols.LoadTarTolData("Cyan", m_strName, EAttributeType.ATTRIBUTE_L, trans, true));
             Assert.Throws<ApplicationException>(() => tarTols.LoadTarTolData("Cyan", m_strName, EAttributeType.ATTRIBUTE_L, trans));
             trans.Rollback();
+        }
+
+        [Test]
+        public void PressAndNotesOfTheTemplatesAndOfAJob()
+        {
+            PressDataSourceFactory presses = new PressDataSourceFactory();
+            Press press = PressFactory.Create(m_strName, "four units", EPressType.PRESS_NONPERFECTED, 4, 32.5, 0, 28, true, true, 0);
+            presses.CreateTemplatePressDataSource().StorePress(press);
+            presses.CreateCurrentPressDataSource(1).StorePress(press);
+            CollectionAssert.Contains(presses.CreateTemplatePressDataSource().ListPressNames(), m_strName);
+            Press loaded = presses.CreateTemplatePressDataSource().LoadPress(m_strName);
+            Assert.AreEqual("four units", loaded.GetPressComments());
+            Assert.AreEqual(4, loaded.GetInkUnits());
+            Assert.IsFalse(presses.CreateTemplatePressDataSource().CanRemovePress(m_strName));
+
+            NotesDataSource notes = new NotesDataSourceFactory().CreateTemplateNotesDataSource();
+            int iID = notes.StoreNote(new Note(m_strName, 0, ENoteType.JobNote));
+            Assert.AreEqual(iID, notes.GetJobNoteByNoteText(m_strName).ID);
+            Assert.IsNull(notes.GetSheetNoteByNoteText(m_strName));
+            Assert.IsNull(new NotesDataSourceFactory().CreateCurrentNotesDataSource(1).GetJobNoteByNoteText(m_strName));
+            notes.RemoveNote(notes.GetJobNoteByNoteText(m_strName));
+            Assert.IsNull(notes.GetJobNoteByNoteText(m_strName));
         }
 
         /// <summary>Tints 50 and 75; tolerances 0.05/0.1 for density, 3/6 otherwise.</summary>
