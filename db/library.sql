@@ -288,3 +288,124 @@ $$ DELETE FROM tblpresses p WHERE p.jbid IS NOT DISTINCT FROM sp_pressesdelete.j
 -- A template press is linked while jobs keep a press of its name: their number.
 CREATE OR REPLACE FUNCTION sp_presseslinked(jbid integer, psname text) RETURNS integer LANGUAGE sql AS
 $$ SELECT count(*)::integer FROM tblpresses p WHERE p.jbid IS NOT NULL AND p.psname = sp_presseslinked.psname $$;
+
+-- Projects (templates, jbid NULL): the project row, a sheet side row for the front and one for the back
+-- (paper, colour bars by name, gripper side, wide tolerance factor), the ink wells of each side and the notes.
+CREATE TABLE IF NOT EXISTS tblsheetsides (ssid serial PRIMARY KEY, ssisgripper boolean, sscbalignment integer,
+    sswidetolfactor double precision, cbnametop text, cbnamebottom text, cogrpapername text, copapername text);
+CREATE TABLE IF NOT EXISTS tblinkwells (iwssid integer NOT NULL REFERENCES tblsheetsides ON DELETE CASCADE, iwnumber integer,
+    iwison boolean, coname text, cogrname text);
+CREATE TABLE IF NOT EXISTS tblprojects (pjid serial PRIMARY KEY, pjname text NOT NULL, prname text, jbid integer,
+    pjuseminuspaper boolean, pjtrackinginfo text, pjdensitystatus integer, pjillumobs integer, pjrestateallsheetonok boolean,
+    pjdefaultdeltaecalc integer, pjusedensityonlyduringmakeready boolean, pjassumepaperbeforefirstpatch boolean,
+    pjssidfront integer REFERENCES tblsheetsides ON DELETE SET NULL, pjssidback integer REFERENCES tblsheetsides ON DELETE SET NULL,
+    pjjbtgid integer, pjldeltaecmc double precision, pjcdeltaecmc double precision, pjkldeltaecie94 double precision,
+    pjkcdeltaecie94 double precision, pjkldeltaecie2000 double precision, pjkcdeltaecie2000 double precision,
+    pjcompensationfactorfordotgain double precision, pjverbalcolortype integer, pjsheetlength double precision,
+    pjpaperalignmentoffset double precision, pjpaperalignmentonpress integer, pjprofilingtargetid integer);
+CREATE TABLE IF NOT EXISTS tblprojectnotes (pnpjid integer NOT NULL REFERENCES tblprojects ON DELETE CASCADE, nottext text, nottype integer);
+CREATE TABLE IF NOT EXISTS tblprofilingenvironments (pjid integer NOT NULL REFERENCES tblprojects ON DELETE CASCADE);
+CREATE TABLE IF NOT EXISTS tblprofilingoptions (pjid integer NOT NULL REFERENCES tblprojects ON DELETE CASCADE);
+CREATE TABLE IF NOT EXISTS tblprofilingtargets (ptid serial PRIMARY KEY);
+
+CREATE OR REPLACE FUNCTION sp_templatesheetsidesinsert(ssisgripper boolean, sscbalignment integer, sswidetolfactor double precision,
+    cbnametop text, cbnamebottom text, cogrpapername text, copapername text) RETURNS integer LANGUAGE sql AS
+$$ INSERT INTO tblsheetsides (ssisgripper, sscbalignment, sswidetolfactor, cbnametop, cbnamebottom, cogrpapername, copapername)
+   VALUES (ssisgripper, sscbalignment, sswidetolfactor, cbnametop, cbnamebottom, cogrpapername, copapername) RETURNING ssid $$;
+
+CREATE OR REPLACE FUNCTION sp_templateinkwellsinsert(iwssid integer, iwnumber integer, iwison boolean, coname text, cogrname text)
+    RETURNS void LANGUAGE sql AS
+$$ INSERT INTO tblinkwells VALUES (iwssid, iwnumber, iwison, coname, cogrname) $$;
+
+CREATE OR REPLACE FUNCTION sp_templateprojectsinsert(pjname text, pjuseminuspaper boolean, pjtrackinginfo text, pjdensitystatus integer,
+    pjillumobs integer, pjrestateallsheetonok boolean, pjdefaultdeltaecalc integer, pjusedensityonlyduringmakeready boolean,
+    pjassumepaperbeforefirstpatch boolean, pjssidfront integer, pjssidback integer, pjjbtgid integer, pjldeltaecmc double precision,
+    pjcdeltaecmc double precision, pjkldeltaecie94 double precision, pjkcdeltaecie94 double precision, pjkldeltaecie2000 double precision,
+    pjkcdeltaecie2000 double precision, pjcompensationfactorfordotgain double precision, pjverbalcolortype integer,
+    pjsheetlength double precision, pjpaperalignmentoffset integer, pjpaperalignmentonpress integer, prname text,
+    pjprofilingtargetid integer) RETURNS integer LANGUAGE sql AS
+$$ INSERT INTO tblprojects (pjname, prname, pjuseminuspaper, pjtrackinginfo, pjdensitystatus, pjillumobs, pjrestateallsheetonok,
+       pjdefaultdeltaecalc, pjusedensityonlyduringmakeready, pjassumepaperbeforefirstpatch, pjssidfront, pjssidback, pjjbtgid,
+       pjldeltaecmc, pjcdeltaecmc, pjkldeltaecie94, pjkcdeltaecie94, pjkldeltaecie2000, pjkcdeltaecie2000,
+       pjcompensationfactorfordotgain, pjverbalcolortype, pjsheetlength, pjpaperalignmentoffset, pjpaperalignmentonpress,
+       pjprofilingtargetid)
+   VALUES (pjname, prname, pjuseminuspaper, pjtrackinginfo, pjdensitystatus, pjillumobs, pjrestateallsheetonok,
+       pjdefaultdeltaecalc, pjusedensityonlyduringmakeready, pjassumepaperbeforefirstpatch, pjssidfront, pjssidback, pjjbtgid,
+       pjldeltaecmc, pjcdeltaecmc, pjkldeltaecie94, pjkcdeltaecie94, pjkldeltaecie2000, pjkcdeltaecie2000,
+       pjcompensationfactorfordotgain, pjverbalcolortype, pjsheetlength, pjpaperalignmentoffset, pjpaperalignmentonpress,
+       pjprofilingtargetid) RETURNING pjid $$;
+
+-- Five result sets: front inks, back inks, front side, back side, the project row.
+CREATE OR REPLACE FUNCTION sp_templateprojectsselect(pjname text) RETURNS SETOF refcursor LANGUAGE plpgsql AS $$
+DECLARE
+    p tblprojects;
+    frontinks refcursor;
+    backinks refcursor;
+    frontside refcursor;
+    backside refcursor;
+    project refcursor;
+BEGIN
+    SELECT * INTO p FROM tblprojects t WHERE t.pjname = sp_templateprojectsselect.pjname AND t.jbid IS NULL;
+    OPEN frontinks FOR SELECT i.coname AS "coName", i.cogrname AS "cogrName", i.iwnumber AS "iwNumber" FROM tblinkwells i
+        WHERE i.iwssid = p.pjssidfront ORDER BY i.iwnumber;
+    RETURN NEXT frontinks;
+    OPEN backinks FOR SELECT i.coname AS "coName", i.cogrname AS "cogrName", i.iwnumber AS "iwNumber" FROM tblinkwells i
+        WHERE i.iwssid = p.pjssidback ORDER BY i.iwnumber;
+    RETURN NEXT backinks;
+    OPEN frontside FOR SELECT s.cogrpapername AS "cogrName", s.copapername AS "coName", s.cbnametop AS "cbNameTop",
+        s.cbnamebottom AS "cbNameBottom", s.ssisgripper AS "ssIsGripper", s.sswidetolfactor AS "ssWideTolFactor", s.ssid AS "ssID"
+        FROM tblsheetsides s WHERE s.ssid = p.pjssidfront;
+    RETURN NEXT frontside;
+    OPEN backside FOR SELECT s.cogrpapername AS "cogrName", s.copapername AS "coName", s.cbnametop AS "cbNameTop",
+        s.cbnamebottom AS "cbNameBottom", s.ssisgripper AS "ssIsGripper", s.sswidetolfactor AS "ssWideTolFactor", s.ssid AS "ssID"
+        FROM tblsheetsides s WHERE s.ssid = p.pjssidback;
+    RETURN NEXT backside;
+    OPEN project FOR SELECT t.prname AS "prName", t.pjuseminuspaper AS "pjUseMinusPaper", t.pjdensitystatus AS "pjDensityStatus",
+        t.pjillumobs AS "pjIllumObs", t.pjrestateallsheetonok AS "pjReStateAllSheetOnOK",
+        t.pjusedensityonlyduringmakeready AS "pjUseDensityOnlyDuringMakeReady", t.pjassumepaperbeforefirstpatch AS "pjAssumePaperBeforeFirstPatch",
+        t.pjdefaultdeltaecalc AS "pjDefaultDeltaECalc", t.pjldeltaecmc AS "pjLDeltaECMC", t.pjcdeltaecmc AS "pjCDeltaECMC",
+        t.pjkldeltaecie94 AS "pjKLDeltaECIE94", t.pjkcdeltaecie94 AS "pjKCDeltaECIE94", t.pjkldeltaecie2000 AS "pjKLDeltaECIE2000",
+        t.pjkcdeltaecie2000 AS "pjKCDeltaECIE2000", t.pjcompensationfactorfordotgain AS "pjCompensationFactorForDotGain",
+        t.pjprofilingtargetid AS "pjProfilingTargetID", t.pjverbalcolortype AS "pjVerbalColorType", t.pjsheetlength AS "pjSheetLength",
+        t.pjpaperalignmentoffset AS "pjPaperAlignmentOffset", t.pjpaperalignmentonpress AS "pjPaperAlignmentOnPress", t.pjid AS "pjID"
+        FROM tblprojects t WHERE t.pjid = p.pjid;
+    RETURN NEXT project;
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_listtemplateprojects() RETURNS TABLE ("pjName" text) LANGUAGE sql AS
+$$ SELECT t.pjname FROM tblprojects t WHERE t.jbid IS NULL ORDER BY t.pjname $$;
+
+CREATE OR REPLACE FUNCTION sp_templateprojectsrename(pjname text, pjnewname text) RETURNS integer LANGUAGE sql AS
+$$ WITH r AS (UPDATE tblprojects t SET pjname = sp_templateprojectsrename.pjnewname
+       WHERE t.pjname = sp_templateprojectsrename.pjname AND t.jbid IS NULL RETURNING 1)
+   SELECT count(*)::integer FROM r $$;
+
+-- The project with its sheet sides (and so its ink wells), notes and profiling rows.
+CREATE OR REPLACE FUNCTION sp_templateprojectsdelete(pjname text) RETURNS void LANGUAGE sql AS
+$$ WITH p AS (DELETE FROM tblprojects t WHERE t.pjname = sp_templateprojectsdelete.pjname AND t.jbid IS NULL
+       RETURNING t.pjssidfront, t.pjssidback)
+   DELETE FROM tblsheetsides s USING p WHERE s.ssid IN (p.pjssidfront, p.pjssidback) $$;
+
+CREATE OR REPLACE FUNCTION sp_templateprojectnotesdelete(pnpjid integer) RETURNS void LANGUAGE sql AS
+$$ DELETE FROM tblprojectnotes n WHERE n.pnpjid = sp_templateprojectnotesdelete.pnpjid $$;
+
+CREATE OR REPLACE FUNCTION sp_templateprojectnotesinsert(nottext text, nottype integer, pnpjid integer) RETURNS void LANGUAGE sql AS
+$$ INSERT INTO tblprojectnotes VALUES (pnpjid, nottext, nottype) $$;
+
+CREATE OR REPLACE FUNCTION sp_templateprojectnotesselect(pnpjid integer) RETURNS TABLE ("notText" text) LANGUAGE sql AS
+$$ SELECT n.nottext FROM tblprojectnotes n WHERE n.pnpjid = sp_templateprojectnotesselect.pnpjid $$;
+
+CREATE OR REPLACE FUNCTION sp_templateprofilingenvironmentsinsert(pjid integer) RETURNS void LANGUAGE sql AS
+$$ INSERT INTO tblprofilingenvironments VALUES (pjid) $$;
+
+CREATE OR REPLACE FUNCTION sp_templateprofilingenvironmentsselect(pjid integer) RETURNS TABLE ("pjID" integer) LANGUAGE sql AS
+$$ SELECT e.pjid FROM tblprofilingenvironments e WHERE e.pjid = sp_templateprofilingenvironmentsselect.pjid $$;
+
+CREATE OR REPLACE FUNCTION sp_templateprofilingoptionsinsert(pjid integer) RETURNS void LANGUAGE sql AS
+$$ INSERT INTO tblprofilingoptions VALUES (pjid) $$;
+
+CREATE OR REPLACE FUNCTION sp_templateprofilingoptionsselect(pjid integer) RETURNS TABLE ("pjID" integer) LANGUAGE sql AS
+$$ SELECT o.pjid FROM tblprofilingoptions o WHERE o.pjid = sp_templateprofilingoptionsselect.pjid $$;
+
+CREATE OR REPLACE FUNCTION sp_templateprofilingtargetsselect(ptid integer) RETURNS TABLE ("ptID" integer) LANGUAGE sql AS
+$$ SELECT t.ptid FROM tblprofilingtargets t WHERE t.ptid = sp_templateprofilingtargetsselect.ptid $$;

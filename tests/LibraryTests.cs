@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Reflection;
 using System.Data.SqlClient;
 using ATSIICore;
 using ATSIICore.ColorLibrary;
@@ -13,6 +14,11 @@ using AlraLio.ColorEnumerations.ColorStructs;
 using AlraLio.Utility.DB;
 using ATSIICore.Notes;
 using ColorBar;
+using JobData;
+using ProjectLibrary;
+using ATSIICore.Jobs;
+using ATSIICore.Util;
+using AlraLio.Utility.IniFile;
 using PressInterface;
 using PressLibrary.Data;
 using NUnit.Framework;
@@ -56,6 +62,48 @@ namespace ATSIITests
                 dRefls[i] = Math.Min(100, CYAN[bReversed ? 30 - i : i] * dFactor);
             }
             return new ColorData(dRefls, EIllumObs.D50, EDensityStatus.STATUS_T);
+        }
+
+        [Test]
+        public void TemplateProject()
+        {
+            // ProjectDataSourceFactory is not built yet (it also makes the XML and colour-correcting sources).
+            PressToolOptionsFromIniFile pressTool = new PressToolOptionsFromIniFile(new TestingINIFileFactory());
+            ProjectDataSource projects = (ProjectDataSource)Activator.CreateInstance(typeof(DBTemplateProjectDataSource),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { DataBaseConnectionSingleton.GetSqlConnection(),
+                ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX), pressTool,
+                new ATS2IniFile(new TestingINIFileFactory()) }, null);
+            Project project = new Project(new PressToolGraphOptions(pressTool));
+            project.StrName = m_strName;
+            project.StrPress = "Press 1";
+            project.StrPaperReflLibName = "Papers";
+            project.StrPaperReflColName = "White";
+            project.StrColorBarFrontBottom = "Bar";
+            project.EColorBarLocationFront = EColorbarLocation.COLORBAR_GRIPPER;
+            project.dWideToleranceFactorFront = 1.5;
+            project.ArrStrFrontInkColorNames[2] = "Cyan";
+            project.ArrStrFrontColorLibraryNames[2] = "Process";
+            project.ArrStrTags[0] = "rush";
+            project.DSheetLength = 70.5;
+            projects.StoreProject(project);
+
+            CollectionAssert.Contains(projects.ListProjectNames(), m_strName);
+            Project loaded = projects.LoadProject(m_strName);
+            Assert.AreEqual("Press 1", loaded.StrPress);
+            Assert.AreEqual("White", loaded.StrPaperReflColName);
+            Assert.AreEqual("Bar", loaded.StrColorBarFrontBottom);
+            Assert.IsNull(loaded.StrColorBarFrontTop);
+            Assert.AreEqual(EColorbarLocation.COLORBAR_GRIPPER, loaded.EColorBarLocationFront);
+            Assert.AreEqual(1.5, loaded.dWideToleranceFactorFront);
+            CollectionAssert.AreEqual(project.ArrStrFrontInkColorNames, loaded.ArrStrFrontInkColorNames);
+            CollectionAssert.AreEqual(project.ArrStrFrontColorLibraryNames, loaded.ArrStrFrontColorLibraryNames);
+            CollectionAssert.AreEqual(project.ArrStrTags, loaded.ArrStrTags);
+            Assert.AreEqual(70.5, loaded.DSheetLength);
+
+            Assert.AreEqual(1, projects.RenameProject(m_strName, m_strName + "b"));
+            projects.RemoveProject(m_strName + "b");
+            CollectionAssert.DoesNotContain(projects.ListProjectNames(), m_strName + "b");
+            CollectionAssert.DoesNotContain(projects.ListProjectNames(), m_strName);
         }
 
         [Test]

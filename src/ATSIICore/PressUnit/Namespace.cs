@@ -1,0 +1,4 @@
+// The namespace DBCurrentProjectDataSource imports; nothing in it is used.
+namespace ATSIICore.PressUnit
+{
+}
