@@ -292,9 +292,10 @@ $$ SELECT count(*)::integer FROM tblpresses p WHERE p.jbid IS NOT NULL AND p.psn
 -- Projects (templates, jbid NULL): the project row, a sheet side row for the front and one for the back
 -- (paper, colour bars by name, gripper side, wide tolerance factor), the ink wells of each side and the notes.
 CREATE TABLE IF NOT EXISTS tblsheetsides (ssid serial PRIMARY KEY, ssisgripper boolean, sscbalignment integer,
-    sswidetolfactor double precision, cbnametop text, cbnamebottom text, cogrpapername text, copapername text);
+    sswidetolfactor double precision, cbnametop text, cbnamebottom text, cogrpapername text, copapername text,
+    sscbidtop integer, sscbidbottom integer, sscopaperid integer, jbid integer, pssisfront boolean);
 CREATE TABLE IF NOT EXISTS tblinkwells (iwssid integer NOT NULL REFERENCES tblsheetsides ON DELETE CASCADE, iwnumber integer,
-    iwison boolean, coname text, cogrname text);
+    iwison boolean, coname text, cogrname text, iwisselectedformakeok boolean, iwcoid integer);
 CREATE TABLE IF NOT EXISTS tblprojects (pjid serial PRIMARY KEY, pjname text NOT NULL, prname text, jbid integer,
     pjuseminuspaper boolean, pjtrackinginfo text, pjdensitystatus integer, pjillumobs integer, pjrestateallsheetonok boolean,
     pjdefaultdeltaecalc integer, pjusedensityonlyduringmakeready boolean, pjassumepaperbeforefirstpatch boolean,
@@ -302,7 +303,7 @@ CREATE TABLE IF NOT EXISTS tblprojects (pjid serial PRIMARY KEY, pjname text NOT
     pjjbtgid integer, pjldeltaecmc double precision, pjcdeltaecmc double precision, pjkldeltaecie94 double precision,
     pjkcdeltaecie94 double precision, pjkldeltaecie2000 double precision, pjkcdeltaecie2000 double precision,
     pjcompensationfactorfordotgain double precision, pjverbalcolortype integer, pjsheetlength double precision,
-    pjpaperalignmentoffset double precision, pjpaperalignmentonpress integer, pjprofilingtargetid integer);
+    pjpaperalignmentoffset double precision, pjpaperalignmentonpress integer, pjprofilingtargetid integer, pjprid integer);
 CREATE TABLE IF NOT EXISTS tblprojectnotes (pnpjid integer NOT NULL REFERENCES tblprojects ON DELETE CASCADE, nottext text, nottype integer);
 CREATE TABLE IF NOT EXISTS tblprofilingenvironments (pjid integer NOT NULL REFERENCES tblprojects ON DELETE CASCADE);
 CREATE TABLE IF NOT EXISTS tblprofilingoptions (pjid integer NOT NULL REFERENCES tblprojects ON DELETE CASCADE);
@@ -315,7 +316,7 @@ $$ INSERT INTO tblsheetsides (ssisgripper, sscbalignment, sswidetolfactor, cbnam
 
 CREATE OR REPLACE FUNCTION sp_templateinkwellsinsert(iwssid integer, iwnumber integer, iwison boolean, coname text, cogrname text)
     RETURNS void LANGUAGE sql AS
-$$ INSERT INTO tblinkwells VALUES (iwssid, iwnumber, iwison, coname, cogrname) $$;
+$$ INSERT INTO tblinkwells (iwssid, iwnumber, iwison, coname, cogrname) VALUES (iwssid, iwnumber, iwison, coname, cogrname) $$;
 
 CREATE OR REPLACE FUNCTION sp_templateprojectsinsert(pjname text, pjuseminuspaper boolean, pjtrackinginfo text, pjdensitystatus integer,
     pjillumobs integer, pjrestateallsheetonok boolean, pjdefaultdeltaecalc integer, pjusedensityonlyduringmakeready boolean,
@@ -409,3 +410,54 @@ $$ SELECT o.pjid FROM tblprofilingoptions o WHERE o.pjid = sp_templateprofilingo
 
 CREATE OR REPLACE FUNCTION sp_templateprofilingtargetsselect(ptid integer) RETURNS TABLE ("ptID" integer) LANGUAGE sql AS
 $$ SELECT t.ptid FROM tblprofilingtargets t WHERE t.ptid = sp_templateprofilingtargetsselect.ptid $$;
+
+-- A job's project (jbid), stored when the job is created: its sheet sides name the job's colour bars and paper by id.
+CREATE OR REPLACE FUNCTION sp_sheetsidesinsert(sscbidtop integer, sscbidbottom integer, sscopaperid integer, jbid integer,
+    pssisfront boolean, ssisgripper boolean, sscbalignment integer, sswidetolfactor double precision) RETURNS integer LANGUAGE sql AS
+$$ INSERT INTO tblsheetsides (sscbidtop, sscbidbottom, sscopaperid, jbid, pssisfront, ssisgripper, sscbalignment, sswidetolfactor)
+   VALUES (sscbidtop, sscbidbottom, sscopaperid, jbid, pssisfront, ssisgripper, sscbalignment, sswidetolfactor) RETURNING ssid $$;
+
+CREATE OR REPLACE FUNCTION sp_inkwellsinsert(iwssid integer, iwnumber integer, iwison boolean, iwisselectedformakeok boolean,
+    iwcoid integer) RETURNS void LANGUAGE sql AS
+$$ INSERT INTO tblinkwells (iwssid, iwnumber, iwison, iwisselectedformakeok, iwcoid) VALUES (iwssid, iwnumber, iwison,
+       iwisselectedformakeok, iwcoid) $$;
+
+CREATE OR REPLACE FUNCTION sp_projectsinsert(pjname text, pjuseminuspaper boolean, pjtrackinginfo text, pjdensitystatus integer,
+    pjillumobs integer, pjrestateallsheetonok boolean, pjdefaultdeltaecalc integer, pjusedensityonlyduringmakeready boolean,
+    pjassumepaperbeforefirstpatch boolean, pjssidfront integer, pjssidback integer, pjjbtgid integer, pjldeltaecmc double precision,
+    pjcdeltaecmc double precision, pjkldeltaecie94 double precision, pjkcdeltaecie94 double precision, pjkldeltaecie2000 double precision,
+    pjkcdeltaecie2000 double precision, pjcompensationfactorfordotgain double precision, pjverbalcolortype integer,
+    pjsheetlength double precision, pjpaperalignmentoffset integer, pjpaperalignmentonpress integer, jbid integer, pjprid integer, pjprofilingtargetid integer)
+    RETURNS integer LANGUAGE sql AS
+$$ INSERT INTO tblprojects (pjname, pjuseminuspaper, pjtrackinginfo, pjdensitystatus, pjillumobs, pjrestateallsheetonok, pjdefaultdeltaecalc, pjusedensityonlyduringmakeready, pjassumepaperbeforefirstpatch, pjssidfront, pjssidback, pjjbtgid, pjldeltaecmc, pjcdeltaecmc, pjkldeltaecie94, pjkcdeltaecie94, pjkldeltaecie2000, pjkcdeltaecie2000, pjcompensationfactorfordotgain, pjverbalcolortype, pjsheetlength, pjpaperalignmentoffset, pjpaperalignmentonpress, jbid, pjprid, pjprofilingtargetid)
+   VALUES (pjname, pjuseminuspaper, pjtrackinginfo, pjdensitystatus, pjillumobs, pjrestateallsheetonok, pjdefaultdeltaecalc, pjusedensityonlyduringmakeready, pjassumepaperbeforefirstpatch, pjssidfront, pjssidback, pjjbtgid, pjldeltaecmc, pjcdeltaecmc, pjkldeltaecie94, pjkcdeltaecie94, pjkldeltaecie2000, pjkcdeltaecie2000, pjcompensationfactorfordotgain, pjverbalcolortype, pjsheetlength, pjpaperalignmentoffset, pjpaperalignmentonpress, jbid, pjprid, pjprofilingtargetid) RETURNING pjid $$;
+
+CREATE OR REPLACE FUNCTION sp_profilingenvironmentsinsert(pjid integer) RETURNS void LANGUAGE sql AS
+$$ INSERT INTO tblprofilingenvironments VALUES (pjid) $$;
+
+CREATE OR REPLACE FUNCTION sp_profilingoptionsinsert(pjid integer) RETURNS void LANGUAGE sql AS
+$$ INSERT INTO tblprofilingoptions VALUES (pjid) $$;
+
+CREATE OR REPLACE FUNCTION sp_profilingtargetsinsert() RETURNS integer LANGUAGE sql AS
+$$ INSERT INTO tblprofilingtargets DEFAULT VALUES RETURNING ptid $$;
+
+CREATE OR REPLACE FUNCTION sp_profilingtargetsselect(ptid integer) RETURNS TABLE ("ptID" integer) LANGUAGE sql AS
+$$ SELECT t.ptid FROM tblprofilingtargets t WHERE t.ptid = sp_profilingtargetsselect.ptid $$;
+
+-- A job's colour bar on a tier and side, through the job's sheet side: the bar, then its patches.
+CREATE OR REPLACE FUNCTION sp_colorbarsselect(jbid integer, istop boolean, isfront boolean) RETURNS SETOF refcursor LANGUAGE plpgsql AS $$
+DECLARE
+    id integer;
+    bar refcursor;
+    patches refcursor;
+BEGIN
+    SELECT CASE WHEN istop THEN s.sscbidtop ELSE s.sscbidbottom END INTO id FROM tblsheetsides s
+        WHERE s.jbid = sp_colorbarsselect.jbid AND s.pssisfront = sp_colorbarsselect.isfront;
+    OPEN bar FOR SELECT b.cbname AS "cbName", b.cbtype AS "cbType", b.cbcomments AS "cbComments", b.cbheight AS "cbHeight",
+        b.cbpatchwidth AS "cbPatchWidth" FROM tblcolorbars b WHERE b.cbid = id;
+    RETURN NEXT bar;
+    OPEN patches FOR SELECT p.panumber AS "paNumber", p.patype AS "paType", p.painkwell1 AS "paInkWell1", p.painkwell2 AS "paInkWell2",
+        p.painkwell3 AS "paInkWell3", p.patint1 AS "paTint1", p.patint2 AS "paTint2", p.patint3 AS "paTint3", p.pawidth AS "paWidth",
+        p.paheight AS "paHeight", p.paenabled AS "paEnabled" FROM tblpatches p WHERE p.cbid = id ORDER BY p.panumber;
+    RETURN NEXT patches;
+END $$;

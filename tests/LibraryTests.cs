@@ -14,6 +14,7 @@ using AlraLio.ColorEnumerations.ColorStructs;
 using AlraLio.Utility.DB;
 using ATSIICore.Notes;
 using ColorBar;
+using ColorBarEditor;
 using JobData;
 using ProjectLibrary;
 using ATSIICore.Jobs;
@@ -70,21 +71,8 @@ namespace ATSIITests
             // ProjectDataSourceFactory is not built yet (it also makes the XML and colour-correcting sources).
             PressToolOptionsFromIniFile pressTool = new PressToolOptionsFromIniFile(new TestingINIFileFactory());
             ProjectDataSource projects = (ProjectDataSource)Activator.CreateInstance(typeof(DBTemplateProjectDataSource),
-                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { DataBaseConnectionSingleton.GetSqlConnection(),
-                ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX), pressTool,
-                new ATS2IniFile(new TestingINIFileFactory()) }, null);
-            Project project = new Project(new PressToolGraphOptions(pressTool));
-            project.StrName = m_strName;
-            project.StrPress = "Press 1";
-            project.StrPaperReflLibName = "Papers";
-            project.StrPaperReflColName = "White";
-            project.StrColorBarFrontBottom = "Bar";
-            project.EColorBarLocationFront = EColorbarLocation.COLORBAR_GRIPPER;
-            project.dWideToleranceFactorFront = 1.5;
-            project.ArrStrFrontInkColorNames[2] = "Cyan";
-            project.ArrStrFrontColorLibraryNames[2] = "Process";
-            project.ArrStrTags[0] = "rush";
-            project.DSheetLength = 70.5;
+                BindingFlags.Instance | BindingFlags.NonPublic, null, ProjectArguments(pressTool, DataBaseConnectionSingleton.GetSqlConnection()), null);
+            Project project = NewProject(pressTool);
             projects.StoreProject(project);
 
             CollectionAssert.Contains(projects.ListProjectNames(), m_strName);
@@ -232,6 +220,65 @@ namespace ATSIITests
             Assert.IsNull(new NotesDataSourceFactory().CreateCurrentNotesDataSource(1).GetJobNoteByNoteText(m_strName));
             notes.RemoveNote(notes.GetJobNoteByNoteText(m_strName));
             Assert.IsNull(notes.GetJobNoteByNoteText(m_strName));
+        }
+
+        [Test]
+        public void ColorBarForAJob()
+        {
+            // As the job's upload stores them: the bar, the paper, then the job's project naming both by id.
+            int iJobID = new Random().Next(1000, int.MaxValue);
+            SqlConnection connection = DataBaseConnectionSingleton.GetSqlConnection();
+            DBColorBarDataSource bars = new ColorBarDataSourceFactory().CreateCurrentColorBarDataSource(iJobID);
+            ColorBarDefinition bar = new ColorBarDefinition(m_strName, EColorbarType.NormalBar, "", 5, 6, new ColorBarSegment(), new TestableApplicationOptions());
+            bar.AddPatch(Patch.CreateTint(2, 50, 6, 5, true, 1));
+            PressToolOptionsFromIniFile pressTool = new PressToolOptionsFromIniFile(new TestingINIFileFactory());
+            Project project = NewProject(pressTool);
+            project.StrColorBarFrontBottom = m_strName;
+            SqlTransaction trans = connection.BeginTransaction();
+            Hashtable htCbIDs = new Hashtable();
+            htCbIDs[new TColorBarIdentifier(m_strName, EColorBarTier.BOTTOM, true)] = bars.StoreColorBarDefinition(bar, trans);
+            Hashtable htCoIDs = new Hashtable();
+            DBColorDataSource colors = new ColorDataSourceFactory().CreateCurrentColorDataSource(iJobID, EIllumObs.D50, EDensityStatus.STATUS_T, EApplicationType.EASYTRAX);
+            htCoIDs[new ColorKey("White", "Papers")] = colors.StoreTargetColor(TargetColor.CreatePaper("White", "Papers", Spectrum(1, false)), trans);
+            htCoIDs[new ColorKey("Cyan", "Process")] = colors.StoreTargetColor(TargetColor.CreateSolid("Cyan", "Process", Spectrum(1, false)), trans);
+            DBProjectDataSource current = (DBProjectDataSource)Activator.CreateInstance(typeof(DBCurrentProjectDataSource), BindingFlags.Instance | BindingFlags.NonPublic,
+                null, ProjectArguments(pressTool, connection, "job", iJobID, 1, htCoIDs, htCbIDs), null);
+            current.StoreProject(project, trans);
+            trans.Commit();
+
+            ColorBarDefinition loaded = bars.LoadColorBarDefinition(null, EColorBarTier.BOTTOM, true);
+            Assert.AreEqual(m_strName, loaded.Name);
+            Assert.AreEqual(bar.GetPatches()[0].GetTPatchSignature(), loaded.GetPatches()[0].GetTPatchSignature());
+            Assert.IsNull(bars.LoadColorBarDefinition(null, EColorBarTier.BOTTOM, false));
+        }
+
+        /// <summary>
+        /// A project with a front side (paper, bottom colour bar, a cyan in well 3) and a note.
+        /// </summary>
+        private static Project NewProject(PressToolOptionsFromIniFile pressTool)
+        {
+            Project project = new Project(new PressToolGraphOptions(pressTool));
+            project.StrName = m_strName;
+            project.StrPress = "Press 1";
+            project.StrPaperReflLibName = "Papers";
+            project.StrPaperReflColName = "White";
+            project.StrColorBarFrontBottom = "Bar";
+            project.EColorBarLocationFront = EColorbarLocation.COLORBAR_GRIPPER;
+            project.dWideToleranceFactorFront = 1.5;
+            project.ArrStrFrontInkColorNames[2] = "Cyan";
+            project.ArrStrFrontColorLibraryNames[2] = "Process";
+            project.ArrStrTags[0] = "rush";
+            project.DSheetLength = 70.5;
+            return project;
+        }
+
+        private static object[] ProjectArguments(PressToolOptionsFromIniFile pressTool, params object[] arguments)
+        {
+            ArrayList all = new ArrayList(arguments);
+            all.Add(ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX));
+            all.Add(pressTool);
+            all.Add(new ATS2IniFile(new TestingINIFileFactory()));
+            return all.ToArray();
         }
 
         /// <summary>Tints 50 and 75; tolerances 0.05/0.1 for density, 3/6 otherwise.</summary>
