@@ -12,7 +12,11 @@ SKIPPED="test != ATSIICore.ColorDataTest.TestGetDensityLabSet and test != ATSIIC
 # --inprocess: under Mono the runner's separate agent process now and then drops its connection
 # as it ends, after the tests have passed.
 set +e
-xvfb-run -a mono ~/.nuget/packages/nunit.consolerunner/3.16.3/tools/nunit3-console.exe \
+# A home of their own for the tests: Mono's file dialog remembers its last folder there, and a
+# remembered folder that is gone stops the dialog.
+NUNIT=~/.nuget/packages/nunit.consolerunner/3.16.3/tools/nunit3-console.exe
+rm -rf tests/bin/home && mkdir -p tests/bin/home
+HOME=$PWD/tests/bin/home xvfb-run -a mono $NUNIT \
     src/bin/Debug/net48/ATSIICore.dll tests/bin/Debug/net48/ATSIITests.dll \
     --skipnontestassemblies --inprocess --where "$SKIPPED" --result=tests/bin/TestResult.xml | tee tests/bin/nunit.out
 status=${PIPESTATUS[0]}
