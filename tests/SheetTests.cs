@@ -23,7 +23,7 @@ namespace ATSIITests
     [TestFixture]
     public class SheetTests
     {
-        private static ColorData Refls(double dLevel)
+        internal static ColorData Refls(double dLevel)
         {
             double[] darrRefls = new double[31];
             for (int i = 0; i < darrRefls.Length; i++)
@@ -36,13 +36,13 @@ namespace ATSIITests
         /// <summary>
         /// A one-sided job on a 24-zone press, cyan in well 1 and magenta in well 2.
         /// </summary>
-        private static Job CreateJob()
+        internal static Job CreateJob(int iJobID = 7)
         {
             InkWellsInterface inkWells = new InkWellsInterface(1, 16);
             inkWells.FillInk(new Ink(TargetColor.CreateSolid("Cyan", "Process", Refls(20))), 1);
             inkWells.FillInk(new Ink(TargetColor.CreateSolid("Magenta", "Process", Refls(30))), 2);
             Press press = PressFactory.Create("Press 1", "", EPressType.PRESS_NONPERFECTED, 4, 32.5, 32.5, 24, true, false, -1);
-            return new Job(7, "Project 1", new AttributeTracker(), inkWells, press, 700, EDensityStatus.STATUS_T,
+            return new Job(iJobID, "Project 1", new AttributeTracker(), inkWells, press, 700, EDensityStatus.STATUS_T,
                 EIllumObs.D50_2, EDeltaECalculation.CMC, true, true, true, new ColorBarDefinition(), null,
                 new InkWellKeyStatusTracker(24, inkWells), TargetColor.CreatePaper("White", "Papers", Refls(80)),
                 2, 1, 1, 1, 1, 1, EVerbalColorType.LCH, 1.2, new PressSheet(ESheetAlignment.EsheetLay_RIGHT, 700, 3),
