@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Xml;
-using AlraLio.Collections;
 using AlraLio.Utility.DB;
 using ATSIICore;
 using ATSIICore.Jobs;
-using ATSIICore.Report;
 using ATSIICore.Sheets;
-using ATSIICore.TargetTolerance;
 using ColorBar;
 using NUnit.Framework;
 
@@ -183,11 +180,13 @@ namespace ATSIITests
             SheetStateController controller = new SheetStateController(m_job.GetSheetsModelVisitor(), true, m_job.GetSheetStateMode());
             MeasureAndStore(controller, 1.30, double.NaN, 1.52);
 
+            // Job > Sheet report, as the main window writes it for its open job.
+            string strFile = System.IO.Path.GetTempFileName();
+            ATSII.FrmMain.WriteSheetReport(m_job, strFile);
             XmlDocument document = new XmlDocument();
-            DBSheetReportDataSource report = new DBSheetReportDataSource(m_connection, document, new RetargetContext(),
-                ResourceBundleATSIICore.GetResourceBundle());
-            Set attributes = new Set(new[] { EAttributeType.ATTRIBUTE_DENSITY, EAttributeType.ATTRIBUTE_DOT_GAIN });
-            XmlElement root = report.Generate(m_job.JobID, true, 1, attributes, true);
+            document.Load(strFile);
+            System.IO.File.Delete(strFile);
+            XmlElement root = document.DocumentElement;
 
             Assert.AreEqual("1", root["MinPrintedZone"].InnerText);
             Assert.AreEqual("3", root["MaxPrintedZone"].InnerText);

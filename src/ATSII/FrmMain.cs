@@ -1,12 +1,18 @@
 using System;
 using System.Windows.Forms;
+using System.Xml;
 using ATSIICore;
 using ATSIICore.Connection;
 using ATSIICore.Connection.Capricorn;
 using ATSIICore.Connection.Handheld;
+using ATSIICore.Jobs;
+using ATSIICore.Report;
+using ATSIICore.TargetTolerance;
 using ATSIICore.Util;
 using AlraLio.Help.UI;
+using AlraLio.Collections;
 using AlraLio.Utility;
+using AlraLio.Utility.DB;
 using GenericGUI;
 using Handheld;
 
@@ -32,6 +38,8 @@ namespace ATSII
             Height = 600;
             ToolStripMenuItem file = AddMenu("&File");
             AddItem(file, "E&xit", delegate { Close(); });
+            ToolStripMenuItem job = AddMenu("&Job");
+            AddItem(job, "&Sheet report", delegate { SaveSheetReport(); });
             ToolStripMenuItem instrument = AddMenu("&Instrument");
             AddItem(instrument, "&Handheld connection", delegate
             {
@@ -53,6 +61,52 @@ namespace ATSII
             AddItem(help, "&About", delegate { ShowAbout(); });
             MainMenuStrip = m_menu;
             Controls.Add(m_menu);
+        }
+
+        /// <summary>
+        /// The open job; none until a job is opened.
+        /// </summary>
+        public Job Job { get; set; }
+
+        /// <summary>
+        /// Job > Sheet report: the report of the open job's current sheet, to a file the user picks.
+        /// </summary>
+        private void SaveSheetReport()
+        {
+            if (Job == null || Job.GetSheetsModelVisitor().GetNumOfElement() == 0)
+            {
+                MessageBox.Show(this, ResourceBundleATSIICore.GetResourceBundle().GetString("There is no sheet to report."), Text);
+                return;
+            }
+            using (SaveFileDialog dlgSave = new SaveFileDialog())
+            {
+                dlgSave.Filter = "XML (*.xml)|*.xml";
+                if (dlgSave.ShowDialog(this) == DialogResult.OK)
+                {
+                    WriteSheetReport(Job, dlgSave.FileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes the sheet report XML of the job's current sheet (its newest on the side it is on),
+        /// as stored in the database, with the attributes that have zone averages and the job's delta E.
+        /// </summary>
+        public static void WriteSheetReport(Job job, string strFileName)
+        {
+            XmlDocument document = new XmlDocument();
+            DBSheetReportDataSource report = new DBSheetReportDataSource(DataBaseConnectionSingleton.GetSqlConnection(),
+                document, new RetargetContext(), ResourceBundleATSIICore.GetResourceBundle());
+            Set attributes = new Set(new[]
+            {
+                EAttributeType.ATTRIBUTE_DENSITY, EAttributeType.ATTRIBUTE_DOT_GAIN, EAttributeType.ATTRIBUTE_TRAPPING,
+                EAttributeType.ATTRIBUTE_PRINT_CONTRAST, EAttributeType.ATTRIBUTE_HUE_ERROR, EAttributeType.ATTRIBUTE_GRAY_BALANCE,
+                EAttributeType.ATTRIBUTE_L, EAttributeType.ATTRIBUTE_A, EAttributeType.ATTRIBUTE_B,
+                AttributeTracker.GetAttributeTypeForDeltaECalculation(job.GetDefaultDeltaECalculation())
+            });
+            document.AppendChild(report.Generate(job.GetJobID(), job.IsSheetFront(), job.GetSheetsModelVisitor().GetNumOfElement(),
+                attributes, true));
+            document.Save(strFileName);
         }
 
         /// <summary>
