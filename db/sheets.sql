@@ -45,8 +45,12 @@ CREATE OR REPLACE FUNCTION sp_getcurrentsheetidbyjobidsheetsideidsheetnumber(jbi
 $$ SELECT s.shid FROM tblsheets s JOIN tblsheetsides d ON d.ssid = s.ssid
    WHERE d.jbid = $1 AND s.ssid = $2 AND s.snnumber = $3 $$;
 
-CREATE OR REPLACE FUNCTION sp_setsheetmode(ssid integer, snnumber integer, shstate integer) RETURNS void LANGUAGE sql AS
-$$ UPDATE tblsheets s SET shstate = $3 WHERE s.ssid = $1 AND s.snnumber = $2 $$;
+-- A sheet that is no longer in the OK state is no longer its side's OK sheet.
+CREATE OR REPLACE FUNCTION sp_setsheetmode(ssid integer, snnumber integer, shstate integer) RETURNS void LANGUAGE sql AS $$
+    UPDATE tblsheets s SET shstate = $3 WHERE s.ssid = $1 AND s.snnumber = $2;
+    UPDATE tblsheetsides d SET ssoksheetid = NULL FROM tblsheets s
+    WHERE d.ssid = $1 AND s.shid = d.ssoksheetid AND s.snnumber = $2 AND $3 <> 3;
+$$;
 
 CREATE OR REPLACE FUNCTION sp_setsheetmemo(ssid integer, snnumber integer, shmemo text) RETURNS void LANGUAGE sql AS
 $$ UPDATE tblsheets s SET shmemo = $3 WHERE s.ssid = $1 AND s.snnumber = $2 $$;

@@ -172,6 +172,15 @@ namespace ATSIITests
                 "1 3 OK zone 3 patches 31,32 refls 2 density Cyan=1.4",
             }, StoredSheets());
             Assert.AreEqual(1, DataSource().GetOKSheetNumber(m_job.JobID, true));
+
+            // As the sheet is also taken from the job's sheets, the tracker follows; the OK sheet
+            // made a production sheet loses its reflectances and the side is in make-ready again.
+            model.DeleteElement(0);
+            tracker.UpdateOkSheetNumberForTracker();
+            tracker.SetSheetMode(ESheetState.EProduction, 1);
+            Assert.AreEqual("1 2 make-ready zone 1 patches 11,12 refls 0 density Cyan=1.38", StoredSheets()[0]);
+            Assert.AreEqual(0, DataSource().GetOKSheetNumber(m_job.JobID, true));
+            Assert.AreEqual(ESheetState.EMakeReady, controller.GetCurrentMode());
         }
 
         [Test]
