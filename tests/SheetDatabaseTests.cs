@@ -183,6 +183,20 @@ namespace ATSIITests
             Assert.AreEqual(ESheetState.EMakeReady, controller.GetCurrentMode());
         }
 
+        /// <summary>
+        /// A sheet is stored whole or not at all: one whose averages were never calculated fails
+        /// after its sheet and zone rows went in, and none of them stay.
+        /// </summary>
+        [Test]
+        public void SheetWithoutZoneAverages_IsNotStored()
+        {
+            Sheet sheet = new Sheet(ESheetState.EMakeReady, DateTime.Now, false, "");
+            sheet.AppendNewZone(1, new[] { new MeasuredColorBarSegment(), null });
+            ApplicationException e = Assert.Throws<ApplicationException>(delegate { DataSource().AddSheet(m_job, m_job, sheet, 1); });
+            Assert.AreEqual("Zone averages not set.", e.Message);
+            CollectionAssert.IsEmpty(StoredSheets());
+        }
+
         [Test]
         public void SheetReport_HoldsTargetsActualsDifferencesAndToleranceFlags()
         {
