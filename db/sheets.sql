@@ -153,7 +153,7 @@ CREATE TABLE IF NOT EXISTS tblcolorgroups (cogrid serial PRIMARY KEY, cogrname t
 CREATE TABLE IF NOT EXISTS tblcolors (coid serial PRIMARY KEY, cogrid integer NOT NULL REFERENCES tblcolorgroups ON DELETE CASCADE,
     coname text NOT NULL, cottype integer NOT NULL, costandardtype integer, codensityresponse integer,
     copercent1 integer, copercent2 integer, copercent3 integer, cocolor1id integer, cocolor2id integer, cocolor3id integer,
-    codl numeric, coda numeric, codb numeric, codillumobs integer, coddensitystatus integer, codrefls numeric[]);
+    codl numeric, coda numeric, codb numeric, codillumobs smallint, coddensitystatus smallint, codrefls numeric[]);
 CREATE TABLE IF NOT EXISTS tbltartols (coid integer NOT NULL REFERENCES tblcolors ON DELETE CASCADE, atttype integer NOT NULL,
     tttarget double precision, ttactiontolerance double precision, ttcontroltolerance double precision);
 
