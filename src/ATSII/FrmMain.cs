@@ -7,6 +7,7 @@ using ATSIICore.Connection.Capricorn;
 using ATSIICore.Connection.Handheld;
 using ATSIICore.Jobs;
 using ATSIICore.Report;
+using ATSIICore.Targets;
 using ATSIICore.TargetTolerance;
 using ATSIICore.Util;
 using AlraLio.Help.UI;
@@ -57,6 +58,12 @@ namespace ATSII
             {
                 AddCapricornItems(instrument);
             }
+            ToolStripMenuItem targets = AddMenu("&Targets");
+            AddItem(targets, "&Ink", delegate { ShowTargets(ETargetType.INK); });
+            AddItem(targets, "&Paper", delegate { ShowTargets(ETargetType.PAPER); });
+            AddItem(targets, "&Overprint", delegate { ShowTargets(ETargetType.TWO_COLOR_OVERPRINT); });
+            AddItem(targets, "&3-colour overprint", delegate { ShowTargets(ETargetType.THREE_COLOR_OVERPRINT); });
+            AddItem(targets, "&Gray balance", delegate { ShowTargets(ETargetType.GRAY_BALANCE); });
             ToolStripMenuItem help = AddMenu("&Help");
             AddItem(help, "&About", delegate { ShowAbout(); });
             MainMenuStrip = m_menu;
@@ -64,9 +71,25 @@ namespace ATSII
         }
 
         /// <summary>
-        /// The open job; none until a job is opened.
+        /// The open job, or null when no job is open.
         /// </summary>
         public Job Job { get; set; }
+
+        /// <summary>
+        /// Targets > Ink, Paper, ...: the open job's targets of that kind, their details and editors.
+        /// </summary>
+        private void ShowTargets(ETargetType eTargetType)
+        {
+            if (Job == null)
+            {
+                new Shower(this).PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString("There is no open job."));
+                return;
+            }
+            using (DlgJobTargets dlgJobTargets = new DlgJobTargets(Job, eTargetType, Program.InstrumentOptions, Program.ATS2IniFile))
+            {
+                dlgJobTargets.ShowDialog(this);
+            }
+        }
 
         /// <summary>
         /// Job > Sheet report: the report of the open job's current sheet, to a file the user picks.
@@ -75,7 +98,7 @@ namespace ATSII
         {
             if (Job == null || Job.GetSheetsModelVisitor().GetNumOfElement() == 0)
             {
-                MessageBox.Show(this, ResourceBundleATSIICore.GetResourceBundle().GetString("There is no sheet to report."), Text);
+                new Shower(this).PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString("There is no sheet to report."));
                 return;
             }
             using (SaveFileDialog dlgSave = new SaveFileDialog())
