@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using System.Xml;
 using ATSIICore;
 using ATSIICore.Connection;
 using ATSIICore.Connection.Capricorn;
@@ -8,10 +9,14 @@ using ATSIICore.Density;
 using ATSIICore.Jobs;
 using ATSIICore.OutputGenerator;
 using ATSIICore.Sheets;
+using ATSIICore.Report;
 using ATSIICore.Targets;
+using ATSIICore.TargetTolerance;
 using ATSIICore.Util;
 using AlraLio.Help.UI;
+using AlraLio.Collections;
 using AlraLio.Utility;
+using AlraLio.Utility.DB;
 using GenericGUI;
 using Handheld;
 
@@ -37,6 +42,8 @@ namespace ATSII
             Height = 600;
             ToolStripMenuItem file = AddMenu("&File");
             AddItem(file, "E&xit", delegate { Close(); });
+            ToolStripMenuItem job = AddMenu("&Job");
+            AddItem(job, "&Sheet report", delegate { SaveSheetReport(); });
             ToolStripMenuItem instrument = AddMenu("&Instrument");
             AddItem(instrument, "&Handheld connection", delegate
             {
@@ -60,7 +67,6 @@ namespace ATSII
             AddItem(targets, "&Overprint", delegate { ShowTargets(ETargetType.TWO_COLOR_OVERPRINT); });
             AddItem(targets, "&3-colour overprint", delegate { ShowTargets(ETargetType.THREE_COLOR_OVERPRINT); });
             AddItem(targets, "&Gray balance", delegate { ShowTargets(ETargetType.GRAY_BALANCE); });
-            ToolStripMenuItem job = AddMenu("&Job");
             AddItem(job, "&Write output files", delegate
             {
                 if (Job == null)
@@ -120,6 +126,47 @@ namespace ATSII
                 new FileLocationHelper());
             visitor.OnMeasurementDoneEvent(-1, -1);
             visitor.WriteTVFFile(iniFile.IsTVFTargetMode() ? EValueFileFormat.TVFTarget : EValueFileFormat.TVFSetup, job.IsSheetFront());
+        }
+
+        /// <summary>
+        /// Job > Sheet report: the report of the open job's current sheet, to a file the user picks.
+        /// </summary>
+        private void SaveSheetReport()
+        {
+            if (Job == null || Job.GetSheetsModelVisitor().GetNumOfElement() == 0)
+            {
+                new Shower(this).PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString("There is no sheet to report."));
+                return;
+            }
+            using (SaveFileDialog dlgSave = new SaveFileDialog())
+            {
+                dlgSave.Filter = "XML (*.xml)|*.xml";
+                if (dlgSave.ShowDialog(this) == DialogResult.OK)
+                {
+                    WriteSheetReport(Job, dlgSave.FileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes the sheet report XML of the job's current sheet (its newest on the side it is on),
+        /// as stored in the database, with the attributes that have zone averages and the job's delta E.
+        /// </summary>
+        public static void WriteSheetReport(Job job, string strFileName)
+        {
+            XmlDocument document = new XmlDocument();
+            DBSheetReportDataSource report = new DBSheetReportDataSource(DataBaseConnectionSingleton.GetSqlConnection(),
+                document, new RetargetContext(), ResourceBundleATSIICore.GetResourceBundle());
+            Set attributes = new Set(new[]
+            {
+                EAttributeType.ATTRIBUTE_DENSITY, EAttributeType.ATTRIBUTE_DOT_GAIN, EAttributeType.ATTRIBUTE_TRAPPING,
+                EAttributeType.ATTRIBUTE_PRINT_CONTRAST, EAttributeType.ATTRIBUTE_HUE_ERROR, EAttributeType.ATTRIBUTE_GRAY_BALANCE,
+                EAttributeType.ATTRIBUTE_L, EAttributeType.ATTRIBUTE_A, EAttributeType.ATTRIBUTE_B,
+                AttributeTracker.GetAttributeTypeForDeltaECalculation(job.GetDefaultDeltaECalculation())
+            });
+            document.AppendChild(report.Generate(job.GetJobID(), job.IsSheetFront(), job.GetSheetsModelVisitor().GetNumOfElement(),
+                attributes, true));
+            document.Save(strFileName);
         }
 
         /// <summary>
