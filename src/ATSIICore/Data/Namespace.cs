@@ -1,0 +1,6 @@
+/// <summary>
+/// ATSIICore.Data: imported by ATSIICore/ControllerJobChooser.cs, which uses nothing from it.
+/// </summary>
+namespace ATSIICore.Data
+{
+}

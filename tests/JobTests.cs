@@ -1,0 +1,102 @@
+using System;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using ATSIICore;
+using ATSIICore.JobList;
+using ATSIICore.UI;
+using AlraLio.Utility.DB;
+using GenericGUI;
+using NUnit.Framework;
+
+namespace ATSIITests
+{
+    /// <summary>
+    /// J11 to J14, the stored jobs: through the SQL Server stand-in to the procedures in db/jobs.sql.
+    /// </summary>
+    [TestFixture]
+    public class JobTests
+    {
+        private SqlConnection m_connection;
+
+        [SetUp]
+        public void OpenConnection()
+        {
+            m_connection = DataBaseConnectionSingleton.GetSqlConnection();
+            if (m_connection.State != System.Data.ConnectionState.Open)
+            {
+                m_connection.Open();
+            }
+        }
+
+        /// <summary>
+        /// Stores a job through sp_JobsInsert and files it under the project (the current project row that the
+        /// project store writes, put in here straight into PostgreSQL).
+        /// </summary>
+        private int StoreJob(string strProject, string strJob)
+        {
+            SqlCommand cmd = DBDataSourceHelper.CreateAndGetCommand(m_connection, "sp_JobsInsert");
+            cmd.Parameters.AddWithValue("@jbName", strJob);
+            cmd.Parameters.AddWithValue("@jbIsActualMode", true);
+            cmd.Parameters.AddWithValue("@jbSheetLength", 28.0);
+            cmd.Parameters.AddWithValue("@jbIsDensityOnly", false);
+            cmd.Parameters.AddWithValue("@jbIsPolarized", false);
+            DBDataSourceHelper.AddRetValParamToCommand(cmd);
+            cmd.ExecuteNonQuery();
+            int iJobID = (int)cmd.Parameters["@RetVal"].Value;
+            Psql(string.Format("INSERT INTO tblcurrentprojects (pjname, jbid) VALUES ('{0}', {1})", strProject, iJobID));
+            return iJobID;
+        }
+
+        private static void Psql(string strSql)
+        {
+            string root = Path.GetFullPath(Path.Combine(TestContext.CurrentContext.TestDirectory, "../../../.."));
+            string pgData = Path.Combine(root, ".run/pg");
+            if (!File.Exists(Path.Combine(pgData, "PG_VERSION")))
+            {
+                byte[] hash = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(root + "\n"));
+                pgData = "/tmp/atsii-pg-" + string.Concat(hash.Select(b => b.ToString("x2"))).Substring(0, 8);
+            }
+            string psql = Directory.GetDirectories("/usr/lib/postgresql").OrderBy(d => d).Last() + "/bin/psql";
+            ProcessStartInfo info = new ProcessStartInfo(psql, "-q -X -v ON_ERROR_STOP=1 -h " + pgData + " -U atsii -d atsii -c \"" + strSql + "\"")
+            {
+                UseShellExecute = false
+            };
+            using (Process process = Process.Start(info))
+            {
+                process.WaitForExit();
+                Assert.AreEqual(0, process.ExitCode, strSql);
+            }
+        }
+
+        /// <summary>
+        /// J12: the job chooser lists the projects that have jobs and the chosen project's jobs, and raises the job
+        /// chosen with its ID found.
+        /// </summary>
+        [Test]
+        public void ChooserListsProjectsAndJobsAndRaisesTheChosenJob()
+        {
+            string strProject = "P" + Guid.NewGuid().ToString("N");
+            StoreJob(strProject, "Run 1");
+            int iJobID = StoreJob(strProject, "Run 2");
+
+            ModelJobChooser model = new ModelJobChooser(new JobListFactory().CreateJobListFromDB());
+            using (FrmJobChooser frm = new FrmJobChooser())
+            {
+                frm.Show();
+                string strRaised = null;
+                ControllerJobChooser controller = new ControllerJobChooser(frm, model, new Shower());
+                controller.eJobSelectedDelegate += delegate(string strJob) { strRaised = strJob; };
+                // Each choice below finds its item only in what the controller put in the form's lists.
+                frm.SelectProject(strProject);
+                frm.OpenJob("Run 2");
+
+                Assert.AreEqual("Run 2", strRaised);
+                Assert.AreEqual(iJobID, model.JobID);
+            }
+        }
+    }
+}
