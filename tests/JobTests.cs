@@ -7,6 +7,7 @@ using System.Security.Cryptography;
 using System.Text;
 using ATSIICore;
 using ATSIICore.JobList;
+using ATSIICore.Jobs;
 using ATSIICore.UI;
 using AlraLio.Utility.DB;
 using GenericGUI;
@@ -96,6 +97,57 @@ namespace ATSIITests
 
                 Assert.AreEqual("Run 2", strRaised);
                 Assert.AreEqual(iJobID, model.JobID);
+            }
+        }
+
+        /// <summary>
+        /// J14: opening a job locks it for this station, again as often as it opens it; a job another station holds
+        /// is not locked and the user is told why.
+        /// </summary>
+        [Test]
+        public void JobLockedForThisStationOnlyWhileNoOtherHoldsIt()
+        {
+            string strProject = "P" + Guid.NewGuid().ToString("N");
+            StoredJob job = new StoredJob(StoreJob(strProject, "Run 1"));
+            StoredJob jobHeldElsewhere = new StoredJob(StoreJob(strProject, "Run 2"));
+            Psql("UPDATE tbljobs SET jblockedby = 'PRESS2' WHERE jbid = " + jobHeldElsewhere.GetJobID());
+            ErrorRecorder shower = new ErrorRecorder();
+            JobLocker locker = new JobLocker(new JobDataSourceFactory().CreateJobDataSource(), shower);
+
+            Assert.IsTrue(locker.Lock(job).IsLocked);
+            Assert.IsTrue(locker.Lock(job).IsLocked);
+            Assert.IsNull(shower.Error);
+            Assert.IsFalse(locker.Lock(jobHeldElsewhere).IsLocked);
+            StringAssert.Contains("PRESS2", shower.Error.Message);
+        }
+
+        private class StoredJob : IJobInfo
+        {
+            private readonly int m_iJobID;
+
+            public StoredJob(int iJobID)
+            {
+                m_iJobID = iJobID;
+            }
+
+            public int GetJobID()
+            {
+                return m_iJobID;
+            }
+
+            public int[] GetSheetSideIDs()
+            {
+                return new int[0];
+            }
+        }
+
+        private class ErrorRecorder : ShowerWaitDialog
+        {
+            public Exception Error;
+
+            public override void PopupErrorMessageBox(Exception ex)
+            {
+                Error = ex;
             }
         }
     }

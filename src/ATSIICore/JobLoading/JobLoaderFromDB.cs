@@ -129,7 +129,7 @@ namespace ATSIICore.JobLoading
 		{
 			ProjectDataSourceFactory dsf = new ProjectDataSourceFactory();
 
-			DBProjectDataSource templateProjectDataSource = dsf.CreateTemplateProjectDataSource( configurationSettings, pressToolIniFile, ats2INIFile );
+			DBProjectDataSource templateProjectDataSource = (DBProjectDataSource)dsf.CreateTemplateProjectDataSource( configurationSettings, pressToolIniFile, ats2INIFile );
 			Job job = templateProjectDataSource.CreateJobFromProject( strProject, strNewProjectName, new DBTemplatePressLoader(), 
 				LoadUseDensityOnlyDuringMakeReady( strProject ), bIsAppDensityOnlyMode, m_inkShiftOptions.GetInkBumpEnabled(ApplicationOptions.IsBelrero()), applicationType, opticsType );
 
@@ -404,9 +404,7 @@ namespace ATSIICore.JobLoading
 				{
 					ExtractZoneAveragesForASheet( connection, oSheet, iSheetID );
 				}
-				// The imported OK sheet uses the front-side key tracker (the overload with no
-				// side) even when it is loaded for the back.
-				oSheet.InitializePatchEnablerWithKeysOnOffStatus( job.GetInkWellKeyStatusTracker() );
+				oSheet.InitializePatchEnablerWithKeysOnOffStatus( bIsFront || !( job is JobPerfecting ) ? job.GetInkWellKeyStatusTracker() : ( (JobPerfecting)job ).GetInkWellKeyStatusTracker( false ) );
 				// this is actually a new sheet.
 				job.GetSheetsModelVisitor().AddImportedOKSheet( oSheet, bIsFront );
 			}
@@ -475,7 +473,7 @@ namespace ATSIICore.JobLoading
 				{
 					ExtractZoneAveragesForASheet( connection, sheetJobDB, (int)alSheetIDJobDB[i] );
 				}
-				sheetJobDB.InitializePatchEnablerWithKeysOnOffStatus( job.GetInkWellKeyStatusTracker() );
+				sheetJobDB.InitializePatchEnablerWithKeysOnOffStatus( bIsFront || !( job is JobPerfecting ) ? job.GetInkWellKeyStatusTracker() : ( (JobPerfecting)job ).GetInkWellKeyStatusTracker( false ) );
 				job.GetSheetsModelVisitor().AddSheet( sheetJobDB, bIsFront, (int)alSheetNumberJobDB[i] );
 			}
 			
