@@ -11,10 +11,12 @@ CREATE TABLE IF NOT EXISTS tbljobs (jbid serial PRIMARY KEY, jbname text, pjid i
     jbispolarized boolean NOT NULL DEFAULT false, jbcurrentsheetnum integer);
 CREATE TABLE IF NOT EXISTS tblsheetsides (ssid serial PRIMARY KEY, jbid integer NOT NULL REFERENCES tbljobs ON DELETE CASCADE,
     pssisfront boolean NOT NULL, ssisinmakereadymode boolean NOT NULL DEFAULT true, ssoksheetid integer);
--- The project and sheet-side tables may come from library.sql first: the columns the sheets need.
+-- The job, project and sheet-side tables may come from jobs.sql or library.sql first: the columns the sheets need.
 ALTER TABLE tblprojects ADD COLUMN IF NOT EXISTS pjldeltaecmc double precision, ADD COLUMN IF NOT EXISTS pjcdeltaecmc double precision,
     ADD COLUMN IF NOT EXISTS pjkldeltaecie94 double precision, ADD COLUMN IF NOT EXISTS pjkcdeltaecie94 double precision,
     ADD COLUMN IF NOT EXISTS pjkldeltaecie2000 double precision, ADD COLUMN IF NOT EXISTS pjkcdeltaecie2000 double precision;
+ALTER TABLE tbljobs ADD COLUMN IF NOT EXISTS pjid integer REFERENCES tblprojects,
+    ADD COLUMN IF NOT EXISTS jbispolarized boolean NOT NULL DEFAULT false, ADD COLUMN IF NOT EXISTS jbcurrentsheetnum integer, ALTER COLUMN jbispolarized SET DEFAULT false;
 ALTER TABLE tblsheetsides ADD COLUMN IF NOT EXISTS ssisinmakereadymode boolean NOT NULL DEFAULT true,
     ADD COLUMN IF NOT EXISTS ssoksheetid integer;
 CREATE TABLE IF NOT EXISTS tblsheets (shid serial PRIMARY KEY, ssid integer REFERENCES tblsheetsides ON DELETE CASCADE,
