@@ -9,6 +9,9 @@ using ATSIICore.Targets;
 using ATSIICore.Util;
 using AlraLio.Help.UI;
 using AlraLio.Utility;
+using ATSIICore.ColorLibrary;
+using ColorBarEditor;
+using ColorLibrary.UI;
 using GenericGUI;
 using Handheld;
 
@@ -34,6 +37,8 @@ namespace ATSII
             Height = 600;
             ToolStripMenuItem file = AddMenu("&File");
             AddItem(file, "E&xit", delegate { Close(); });
+            ToolStripMenuItem job = AddMenu("&Job");
+            AddItem(job, "Ink &colours", delegate { ShowInkColorChanger(); });
             ToolStripMenuItem instrument = AddMenu("&Instrument");
             AddItem(instrument, "&Handheld connection", delegate
             {
@@ -81,6 +86,24 @@ namespace ATSII
             using (DlgJobTargets dlgJobTargets = new DlgJobTargets(Job, eTargetType, Program.InstrumentOptions, Program.ATS2IniFile))
             {
                 dlgJobTargets.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Job > Ink colours: the changer sets the open job's inks from the template colour library.
+        /// </summary>
+        private void ShowInkColorChanger()
+        {
+            if (Job == null)
+            {
+                new Shower(this).PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString("There is no open job."));
+                return;
+            }
+            using (FrmInkColorChanger frmInkColorChanger = new FrmInkColorChanger(true))
+            {
+                new InkColorChangerConstructor().GetInkColorChangerPresenter(frmInkColorChanger, new InkColorChangerModel(Job.GetInkWellsInterface(),
+                    Job.GetIllumOBS(), Job.GetDensityStatus(), new ApplicationTypeModel().ApplicationType), new ColorDataSourceFactory(), Program.ATS2IniFile);
+                frmInkColorChanger.ShowDialog(this);
             }
         }
 
