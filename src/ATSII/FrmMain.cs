@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Xml;
 using ATSIICore;
+using ATSIICore.ColorLibrary;
 using ATSIICore.Connection;
 using ATSIICore.Connection.Capricorn;
 using ATSIICore.Connection.Handheld;
@@ -17,6 +18,8 @@ using AlraLio.Help.UI;
 using AlraLio.Collections;
 using AlraLio.Utility;
 using AlraLio.Utility.DB;
+using ColorBarEditor;
+using ColorLibrary.UI;
 using GenericGUI;
 using Handheld;
 
@@ -76,6 +79,7 @@ namespace ATSII
                 }
                 WriteOutputFiles(Job);
             });
+            AddItem(job, "Ink &colours", delegate { ShowInkColorChanger(); });
             ToolStripMenuItem help = AddMenu("&Help");
             AddItem(help, "&About", delegate { ShowAbout(); });
             MainMenuStrip = m_menu;
@@ -145,6 +149,24 @@ namespace ATSII
                 {
                     WriteSheetReport(Job, dlgSave.FileName);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Job > Ink colours: the changer sets the open job's inks from the template colour library.
+        /// </summary>
+        private void ShowInkColorChanger()
+        {
+            if (Job == null)
+            {
+                new Shower(this).PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString("There is no open job."));
+                return;
+            }
+            using (FrmInkColorChanger frmInkColorChanger = new FrmInkColorChanger(true))
+            {
+                new InkColorChangerConstructor().GetInkColorChangerPresenter(frmInkColorChanger, new InkColorChangerModel(Job.GetInkWellsInterface(),
+                    Job.GetIllumOBS(), Job.GetDensityStatus(), new ApplicationTypeModel().ApplicationType), new ColorDataSourceFactory(), Program.ATS2IniFile);
+                frmInkColorChanger.ShowDialog(this);
             }
         }
 
