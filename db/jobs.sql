@@ -57,3 +57,11 @@ $$ SELECT j.jbname FROM tblcurrentprojects p JOIN tbljobs j ON j.jbid = p.jbid
 CREATE OR REPLACE FUNCTION sp_jobidselect(jbname text, pjname text) RETURNS TABLE ("jbID" integer) LANGUAGE sql AS
 $$ SELECT max(j.jbid) FROM tblcurrentprojects p JOIN tbljobs j ON j.jbid = p.jbid
    WHERE p.pjname = sp_jobidselect.pjname AND j.jbname = sp_jobidselect.jbname $$;
+
+-- JobLoader: whether a template project measures density only until an OK sheet is set.
+CREATE OR REPLACE FUNCTION sp_templateprojectusedensityonlyduringmakereadyselect(pjname text)
+    RETURNS TABLE ("pjUseDensityOnlyDuringMakeReady" boolean) LANGUAGE plpgsql AS
+$$ BEGIN
+    RETURN QUERY SELECT p.pjusedensityonlyduringmakeready FROM tblprojects p
+        WHERE p.pjname = sp_templateprojectusedensityonlyduringmakereadyselect.pjname AND p.jbid IS NULL LIMIT 1;
+END $$;

@@ -311,6 +311,14 @@ namespace ATSIICore.Jobs
         }
 
         /// <summary>
+        /// Which tint carries a print contrast: the one the default settings name.
+        /// </summary>
+        public IValidPrintContrast GetValidPrintContrast()
+        {
+            return new ValidPrintContrast(new ATSIICore.DefaultSettings.DefaultSettingsDataSourceFactory().CreateDefaultSettingsDataSource().GetDefaultPrintContrast());
+        }
+
+        /// <summary>
         /// Bottom and top colour bar, the top one null on a job with one tier.
         /// </summary>
         public ColorBarDefinition[] GetColorBarDefinitions()

@@ -190,6 +190,14 @@ namespace ATSIICore.Jobs
             return bFront ? GetWideToleranceFactor() : m_wideToleranceFactorBack;
         }
 
+        /// <summary>
+        /// The default settings name one print contrast tint for both sides.
+        /// </summary>
+        public IValidPrintContrast GetValidPrintContrast(bool bFront)
+        {
+            return GetValidPrintContrast();
+        }
+
         public EStandardType GetSideStandardType(bool bFront)
         {
             return bFront ? base.CurrentSideStandardType : m_eStandardTypeBack;

@@ -1,0 +1,13 @@
+namespace ATSIICore.DefaultSettings
+{
+	/// <summary>
+	/// Builds the default settings source the program uses.
+	/// </summary>
+	public class DefaultSettingsDataSourceFactory
+	{
+		public IDefaultSettingsDataSource CreateDefaultSettingsDataSource()
+		{
+			return new DBDefaultSettingsDataSource();
+		}
+	}
+}
