@@ -10,6 +10,21 @@ using ATSIICore.JobList;
 using ATSIICore.Jobs;
 using ATSIICore.UI;
 using AlraLio.Utility.DB;
+using ATSIICore.ColorLibrary;
+using ATSIICore.Inks;
+using ATSIICore.JobLoading;
+using ATSIICore.Measurement.Capricorn;
+using ATSIICore.Targets;
+using ATSIICore.TargetTolerance;
+using ATSIICore.Util;
+using AlraLio.ColorEnumerations;
+using AlraLio.Utility;
+using AlraLio.Utility.IniFile;
+using ColorBar;
+using ColorBarEditor;
+using JobData;
+using PressInterface;
+using PressLibrary.Data;
 using GenericGUI;
 using NUnit.Framework;
 
@@ -48,7 +63,7 @@ namespace ATSIITests
             DBDataSourceHelper.AddRetValParamToCommand(cmd);
             cmd.ExecuteNonQuery();
             int iJobID = (int)cmd.Parameters["@RetVal"].Value;
-            Psql(string.Format("INSERT INTO tblcurrentprojects (pjname, jbid) VALUES ('{0}', {1})", strProject, iJobID));
+            Psql(string.Format("INSERT INTO tblprojects (pjname, jbid) VALUES ('{0}', {1})", strProject, iJobID));
             return iJobID;
         }
 
@@ -138,6 +153,67 @@ namespace ATSIITests
             public int[] GetSheetSideIDs()
             {
                 return new int[0];
+            }
+        }
+
+        /// <summary>
+        /// J15: a job created from a template project (press, cyan, paper and a bar with the cyan's solid and 50%
+        /// tint) is stored and loaded back with its ID, its press and a tolerance for the tint.
+        /// </summary>
+        [Test]
+        public void CreateJobFromTemplateProjectAndLoadItBack()
+        {
+            string strName = "P" + Guid.NewGuid().ToString("N");
+            PressToolOptionsFromIniFile pressTool = new PressToolOptionsFromIniFile(new TestingINIFileFactory());
+            ATS2IniFile ats2 = new ATS2IniFile(new TestingINIFileFactory());
+            IConfigurationSettings settings = ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX);
+            double[] dCyan = new double[31], dWhite = new double[31];
+            for (int i = 0; i < 31; i++)
+            {
+                dCyan[i] = i < 15 ? 70 : 10;
+                dWhite[i] = 80 + i * 0.3;
+            }
+            new PressDataSourceFactory().CreateTemplatePressDataSource().StorePress(
+                PressFactory.Create(strName, "", EPressType.PRESS_NONPERFECTED, 4, 32.5, 0, 28, true, true, 0));
+            DBColorDataSource colors = new ColorDataSourceFactory().CreateDBTemplateColorDataSource(EIllumObs.D50, EDensityStatus.STATUS_T, EApplicationType.EASYTRAX);
+            InkDefinition inks = new InkDefinition(strName);
+            inks.AddInk(new Ink("Cyan", strName, EDensityResponse.DENSITY_RESPONSE_C, new ColorData(dCyan, EIllumObs.D50, EDensityStatus.STATUS_T), EStandardType.NONE));
+            colors.StoreInkDefinition(inks);
+            SqlTransaction trans = m_connection.BeginTransaction();
+            colors.StoreTargetColor(TargetColor.CreatePaper("White", strName, new ColorData(dWhite, EIllumObs.D50, EDensityStatus.STATUS_T), EDensityResponse.DENSITY_RESPONSE_VISUAL), trans);
+            trans.Commit();
+            ColorBarDefinition bar = new ColorBarDefinition(strName, EColorbarType.NormalBar, "", 5, 6, new ColorBarSegment(), new TestableApplicationOptions());
+            bar.AddPatch(Patch.CreateSolid(3, 6, 5, true, 1));
+            bar.AddPatch(Patch.CreateTint(3, 50, 6, 5, true, 2));
+            bar.AddPatch(Patch.CreatePaper(6, 5, true, 3));
+            new ColorBarDataSourceFactory().CreateTemplateColorBarDataSource().StoreColorBarDefinition(bar);
+            Project project = new Project(new PressToolGraphOptions(pressTool));
+            project.StrName = strName;
+            project.StrPress = strName;
+            project.StrPaperReflLibName = strName;
+            project.StrPaperReflColName = "White";
+            project.StrColorBarFrontBottom = strName;
+            project.EDensityStatus = EDensityStatus.STATUS_T;
+            project.EColorBarLocationFront = EColorbarLocation.COLORBAR_GRIPPER;
+            project.ArrStrFrontInkColorNames[2] = "Cyan";
+            project.ArrStrFrontColorLibraryNames[2] = strName;
+            new ProjectDataSourceFactory().CreateTemplateProjectDataSource(settings, pressTool, ats2).StoreProject(project);
+
+            Job job = new JobLoaderFromDB(new JobValidator(new ErrorRecorder()), pressTool).CreateJob(strName, strName, "job 1", false,
+                EApplicationType.EASYTRAX, settings, new Optics(), pressTool, ats2);
+
+            Assert.AreEqual("job 1", job.GetJobName());
+            Assert.Greater(job.JobID, 0);
+            Assert.AreEqual(strName, job.Press.GetPressName());
+            Assert.IsTrue(job.GetTarTolsWrapper().HasTarTol(TargetColorNamer.CreateCombinedColorName(
+                new string[] { TargetColorNamer.CreateSheetSideInkWellSolidColorName("Cyan", true, 3) }, new int[] { 50 }), EAttributeType.ATTRIBUTE_DENSITY));
+        }
+
+        private class Optics : IInstrumentOpticsType
+        {
+            public EOpticsType InstrumentOpticsType
+            {
+                get { return EOpticsType.NON_POLARIZED; }
             }
         }
 

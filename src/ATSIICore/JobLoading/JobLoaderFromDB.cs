@@ -284,6 +284,12 @@ namespace ATSIICore.JobLoading
 		public static void LoadTarTols( Job job )
 		{
 			SqlConnection connection = DataBaseConnectionSingleton.GetSqlConnection();
+			// A job made from its project has no wrapper yet: it gets one with its sides' wide tolerance factors.
+			if( job.GetTarTolsWrapper() == null )
+			{
+				job.SetTarTolsWrapper( new TarTolsWrapper( job, new TarTolFactory( job.GetWideToleranceFactor(), job is JobPerfecting
+					? ((JobPerfecting)job).GetWideToleranceFactor( false ) : job.GetWideToleranceFactor(), new RetargetContext() ), null ) );
+			}
 			TarTolsWrapper ttWrapper = job.GetTarTolsWrapper();
 			
 			SqlCommand command = DBDataSourceHelper.CreateAndGetCommand( connection, "sp_ColorsSelectAllForJob" );
