@@ -68,10 +68,9 @@ namespace ATSIITests
         [Test]
         public void TemplateProject()
         {
-            // ProjectDataSourceFactory is not built yet (it also makes the XML and colour-correcting sources).
             PressToolOptionsFromIniFile pressTool = new PressToolOptionsFromIniFile(new TestingINIFileFactory());
-            ProjectDataSource projects = (ProjectDataSource)Activator.CreateInstance(typeof(DBTemplateProjectDataSource),
-                BindingFlags.Instance | BindingFlags.NonPublic, null, ProjectArguments(pressTool, DataBaseConnectionSingleton.GetSqlConnection()), null);
+            ProjectDataSource projects = new ProjectDataSourceFactory().CreateTemplateProjectDataSource(
+                ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX), pressTool, new ATS2IniFile(new TestingINIFileFactory()));
             Project project = NewProject(pressTool);
             projects.StoreProject(project);
 
