@@ -23,7 +23,8 @@ fi
 export PGOPTIONS="-c client_min_messages=warning"
 PSQL=("$PGBIN/psql" -q -X -v ON_ERROR_STOP=1 -h "$PGDATA" -U atsii)
 "${PSQL[@]}" -d postgres -tAc "SELECT 1 FROM pg_database WHERE datname = 'atsii'" | grep -q 1 || "${PSQL[@]}" -d postgres -c "CREATE DATABASE atsii"
-for f in db/*.sql; do "${PSQL[@]}" -d atsii -f "$f"; done
+# The library tables first: the other files build on them.
+for f in db/library.sql $(ls db/*.sql | grep -v "db/library.sql"); do "${PSQL[@]}" -d atsii -f "$f"; done
 
 # The stand-in, started afresh from its current build.
 dotnet build stubs/SqlServer/SqlServer.csproj -clp:ErrorsOnly -v q > /dev/null
