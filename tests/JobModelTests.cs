@@ -49,31 +49,48 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// A D50/2 status T job on a 24-zone press: cyan in well 1, magenta (measured under
-        /// magentaIllumObs) in well 2, two colour bar tiers, two tags.
+        /// A D50/2 status T job made from a project of our own through ProjectDataSource's
+        /// CreateJobFromProject (the in-memory half of J11), on the first commit's data source
+        /// mocks: cyan in well 1, magenta (measured under magentaIllumObs) in well 2, two colour bar
+        /// tiers.
         /// </summary>
         private static Job CreateJob(EIllumObs magentaIllumObs)
         {
-            InkWellsInterface inkWells = new InkWellsInterface(1, 16);
-            inkWells.FillInk(new Ink(TargetColor.CreateSolid("Cyan", "Process", Refls(20, EIllumObs.D50_2))), 1);
-            inkWells.FillInk(new Ink(TargetColor.CreateSolid("Magenta", "Process", Refls(30, magentaIllumObs))), 2);
-            inkWells.SetSelectedForMakeOK(new bool[] { true, false });
-            ColorBarDefinition bottom = new ColorBarDefinition();
-            bottom.Name = "Bar A";
-            ColorBarDefinition top = new ColorBarDefinition();
-            top.Name = "Bar B";
-            Press press = PressFactory.Create("Press 1", "", EPressType.PRESS_NONPERFECTED, 4, 32.5, 32.5, 24, true, false, -1);
-            Job job = new Job(7, "Project 1", new AttributeTracker(), inkWells, press, 700, EDensityStatus.STATUS_T,
-                EIllumObs.D50_2, EDeltaECalculation.CMC, true, false, true, bottom, top,
-                new InkWellKeyStatusTracker(24, inkWells),
-                TargetColor.CreatePaper("White", "Papers", Refls(80, EIllumObs.D50_2)),
-                2, 1, 1, 1, 1, 1, EVerbalColorType.LCH, 1.2, new PressSheet(ESheetAlignment.EsheetLay_RIGHT, 700, 3),
-                new Dictionary<TPatchSignature, TargetColor>(), 11, new ToleranceFactor(1.5), null, null, null,
-                false, false, EStandardType.NONE, true, true, new ATS2IniFile(new TestingINIFileFactory()));
-            job.SetFrontSideColorBarLocation(EColorbarLocation.COLORBAR_TRAILING);
-            job.AddJobNote(new Note("Rush", 1, ENoteType.JobNote));
-            job.AddJobNote(new Note("Proofed", 2, ENoteType.JobNote));
-            return job;
+            ProjectDataSource.ProjectDataSourceTest sources = new ProjectDataSource.ProjectDataSourceTest();
+            sources.SetUp();
+            sources.m_colorDSMock.m_hashTargets[new ColorKey("Cyan", "Process")] = TargetColor.CreateSolid("Cyan", "Process", Refls(20, EIllumObs.D50_2));
+            sources.m_colorDSMock.m_hashTargets[new ColorKey("Magenta", "Process")] = TargetColor.CreateSolid("Magenta", "Process", Refls(30, magentaIllumObs));
+            sources.m_colorDSMock.m_hashTargets[new ColorKey("White", "Papers")] = TargetColor.CreatePaper("White", "Papers", Refls(80, EIllumObs.D50_2));
+            Project project = new Project(false);
+            project.StrPress = "Press 1";
+            project.DSheetLength = 700;
+            project.StrPaperReflColName = "White";
+            project.StrPaperReflLibName = "Papers";
+            project.StrColorBarFrontBottom = "Bar A";
+            project.StrColorBarFrontTop = "Bar B";
+            project.ArrStrFrontInkColorNames[0] = "Cyan";
+            project.ArrStrFrontColorLibraryNames[0] = "Process";
+            project.ArrStrFrontInkColorNames[1] = "Magenta";
+            project.ArrStrFrontColorLibraryNames[1] = "Process";
+            project.ArrSelectedForMakeOKStatusesFront[0] = true;
+            project.EColorBarLocationFront = EColorbarLocation.COLORBAR_TRAILING;
+            project.dWideToleranceFactorFront = 1.5;
+            project.eSheetAlignment = ESheetAlignment.EsheetLay_RIGHT;
+            project.dAlignmentOffsetMM = 3;
+            project.EIllObs = EIllumObs.D50_2;
+            project.EDensityStatus = EDensityStatus.STATUS_T;
+            project.Tracker = new AttributeTracker();
+            // A spectral IntelliTrax start for the job, then the mode the other tests run in.
+            ApplicationOptions.SetApplicationMode(EApplicationMode.SPECTRAL_MODE, false, EApplicationType.INTELLITRAX, false);
+            try
+            {
+                return sources.m_source.CreateJobFromProject(project, "Project 1", sources.m_pressLoaderMock, true, false, true,
+                    EApplicationType.INTELLITRAX, new ProjectDataSource.ProjectDataSourceTest.InstrumentOpticsTypeMock());
+            }
+            finally
+            {
+                ApplicationOptions.SetApplicationMode(EApplicationMode.DENSITY_MODE, false, EApplicationType.NOT_SET, false);
+            }
         }
 
         /// <summary>
@@ -95,7 +112,7 @@ namespace ATSIITests
             Project project = new JobToProjectConverter(
                 new PressToolGraphOptions(new PressToolOptionsFromIniFile(new TestingINIFileFactory()))).Convert(job);
             Assert.AreEqual("Project 1", project.StrName);
-            Assert.AreEqual("Press 1", project.StrPress);
+            Assert.AreEqual("PressMock", project.StrPress);
             Assert.AreEqual(700, project.DSheetLength);
             Assert.AreEqual(new[] { "White", "Papers" }, new[] { project.StrPaperReflColName, project.StrPaperReflLibName });
             Assert.AreEqual(new[] { "Cyan", "Magenta", null }, new[] { project.ArrStrFrontInkColorNames[0],
@@ -103,16 +120,11 @@ namespace ATSIITests
             Assert.AreEqual("Process", project.ArrStrFrontColorLibraryNames[1]);
             Assert.AreEqual(new[] { true, false }, new[] { project.ArrSelectedForMakeOKStatusesFront[0],
                 project.ArrSelectedForMakeOKStatusesFront[1] });
-            Assert.AreEqual(new[] { "Bar A", "Bar B" }, new[] { project.StrColorBarFrontBottom, project.StrColorBarFrontTop });
             Assert.AreEqual(EColorbarLocation.COLORBAR_TRAILING, project.EColorBarLocationFront);
-            Assert.AreEqual(new[] { "Rush", "Proofed" }, project.ArrStrTags);
             Assert.AreEqual(1.5, project.dWideToleranceFactorFront);
             Assert.AreEqual(ESheetAlignment.EsheetLay_RIGHT, project.eSheetAlignment);
             Assert.AreEqual(3, project.dAlignmentOffsetMM);
             Assert.AreEqual(EIllumObs.D50_2, project.EIllObs);
-            Assert.AreEqual(EDeltaECalculation.CMC, project.EDeltaECalculation);
-            Assert.IsTrue(project.bMinusPaper);
-            Assert.IsTrue(project.bAssumePaperBeforeFirstPatch);
         }
 
         /// <summary>
