@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using AlraLio.ColorEnumerations.ColorStructs;
 using ATSIICore.CapricornPaperInfo;
+using ATSIICore.SpotMeasurement;
 
 namespace ATSIICore
 {
@@ -33,8 +34,8 @@ namespace ATSIICore
                 return false;
             }
             TCapricornPaperMeasurement other = (TCapricornPaperMeasurement)obj;
-            return TCapricornPaperInfo.AreArraysEqual(PaperUVIncludedRefls, other.PaperUVIncludedRefls)
-                && TCapricornPaperInfo.AreArraysEqual(PaperPolarizedRefls, other.PaperPolarizedRefls)
+            return TCapricornSpotMeasurement.AreArraysEqual(PaperUVIncludedRefls, other.PaperUVIncludedRefls)
+                && TCapricornSpotMeasurement.AreArraysEqual(PaperPolarizedRefls, other.PaperPolarizedRefls)
                 && DensityUVIncluded.Equals(other.DensityUVIncluded)
                 && DensityPolarized.Equals(other.DensityPolarized)
                 && PaperInfo.Equals(other.PaperInfo);

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using ATSIICore.SpotMeasurement;
 
 namespace ATSIICore.CapricornPaperInfo
 {
@@ -49,41 +50,18 @@ namespace ATSIICore.CapricornPaperInfo
                 return false;
             }
             TCapricornPaperInfo other = (TCapricornPaperInfo)obj;
-            return AreArraysEqual(PaperRefls, other.PaperRefls)
-                && AreArraysEqual(PaperNarrowbandLEDData, other.PaperNarrowbandLEDData)
+            return TCapricornSpotMeasurement.AreArraysEqual(PaperRefls, other.PaperRefls)
+                && TCapricornSpotMeasurement.AreArraysEqual(PaperNarrowbandLEDData, other.PaperNarrowbandLEDData)
                 && PaperWidebandRedLEDData == other.PaperWidebandRedLEDData
                 && PaperWidebandGreenLEDData == other.PaperWidebandGreenLEDData
                 && PaperWidebandBlueLEDData == other.PaperWidebandBlueLEDData
-                && AreArraysEqual(PaperPixelData, other.PaperPixelData)
-                && AreArraysEqual(PaperPolarizedPixelData, other.PaperPolarizedPixelData);
+                && TCapricornSpotMeasurement.AreArraysEqual(PaperPixelData, other.PaperPixelData)
+                && TCapricornSpotMeasurement.AreArraysEqual(PaperPolarizedPixelData, other.PaperPolarizedPixelData);
         }
 
         public override int GetHashCode()
         {
             return PaperWidebandRedLEDData.GetHashCode() ^ PaperWidebandGreenLEDData.GetHashCode() ^ PaperWidebandBlueLEDData.GetHashCode();
-        }
-
-        /// <summary>
-        /// Null equals only null; otherwise the same values in the same order.
-        /// </summary>
-        internal static bool AreArraysEqual(double[] first, double[] second)
-        {
-            if (first == null || second == null)
-            {
-                return first == second;
-            }
-            if (first.Length != second.Length)
-            {
-                return false;
-            }
-            for (int ii = 0; ii < first.Length; ++ii)
-            {
-                if (first[ii] != second[ii])
-                {
-                    return false;
-                }
-            }
-            return true;
         }
     }
 }

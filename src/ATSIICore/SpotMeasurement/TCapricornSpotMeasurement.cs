@@ -104,7 +104,7 @@ namespace ATSIICore.SpotMeasurement
             return true;
         }
 
-        private static bool AreArraysEqual(double[] first, double[] second)
+        internal static bool AreArraysEqual(double[] first, double[] second)
         {
             if (null == first)
             {
