@@ -159,3 +159,45 @@ $$ BEGIN
                   WHERE s.coname = (SELECT c1.coname FROM tblcolors c1 WHERE c1.coid = c.cocolor1id) AND s.cogrid = c.cogrid), 0)
         FROM tbltartols t JOIN tblcolors c ON c.coid = t.coid WHERE t.coid = sp_tartolsselectforcolor.coid;
 END $$;
+
+-- A stored sheet, its zones, each zone's measured patches and its zone averages, for JobLoaderFromDB. A measured
+-- patch is stored by number and colour bar location (0 the side's bottom bar, 1 its top bar); what it is comes from
+-- that bar's patch of the number. An imported OK sheet belongs to the side whose OK sheet it is.
+CREATE OR REPLACE FUNCTION sp_sheetselect(shid integer) RETURNS TABLE ("shState" integer, "shScanningDateTime" timestamp,
+    "shIsEmpty" boolean, "shMemo" text) LANGUAGE plpgsql AS
+$$ BEGIN
+    RETURN QUERY SELECT s.shstate, s.shscanningdatetime, s.shisempty, s.shmemo FROM tblsheets s WHERE s.shid = sp_sheetselect.shid;
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_zonesselect(zoshid integer) RETURNS TABLE ("zoID" integer, "zoNumber" integer) LANGUAGE plpgsql AS
+$$ BEGIN
+    RETURN QUERY SELECT z.zoid, z.zonumber FROM tblzones z WHERE z.zoshid = sp_zonesselect.zoshid ORDER BY z.zonumber;
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_measuredpatchesselect(mpchzoid integer) RETURNS TABLE ("mpchWidth" numeric,
+    "mpchLocationFromBeginSheet" numeric, "mpchIsDud" boolean, "pchType" smallint, "pchEnabled" boolean, "pchInkWell1" integer,
+    "pchTint1" integer, "pchInkWell2" integer, "pchTint2" integer, "pchInkWell3" integer, "pchTint3" integer, "pchNumber" integer,
+    "codRefls400" numeric, "codRefls410" numeric, "codRefls420" numeric, "codRefls430" numeric, "codRefls440" numeric, "codRefls450" numeric, "codRefls460" numeric, "codRefls470" numeric, "codRefls480" numeric, "codRefls490" numeric, "codRefls500" numeric, "codRefls510" numeric, "codRefls520" numeric, "codRefls530" numeric, "codRefls540" numeric, "codRefls550" numeric, "codRefls560" numeric, "codRefls570" numeric, "codRefls580" numeric, "codRefls590" numeric, "codRefls600" numeric, "codRefls610" numeric, "codRefls620" numeric, "codRefls630" numeric, "codRefls640" numeric, "codRefls650" numeric, "codRefls660" numeric, "codRefls670" numeric, "codRefls680" numeric, "codRefls690" numeric, "codRefls700" numeric, "codDensityStatus" smallint, "codDensityV" numeric, "codDensityC" numeric, "codDensityM" numeric, "codDensityY" numeric,
+    "codL" numeric, "codA" numeric, "codB" numeric, "codIllumObs" smallint) LANGUAGE plpgsql AS
+$$ BEGIN
+    RETURN QUERY SELECT p.mpchwidth, p.mpchlocationfrombeginsheet, p.mpchisdud, pa.patype::smallint, pa.paenabled, pa.painkwell1,
+        pa.patint1, pa.painkwell2, pa.patint2, pa.painkwell3, pa.patint3, p.mpchnumber, c.codrefls[1] AS "codRefls400", c.codrefls[2] AS "codRefls410", c.codrefls[3] AS "codRefls420", c.codrefls[4] AS "codRefls430", c.codrefls[5] AS "codRefls440", c.codrefls[6] AS "codRefls450", c.codrefls[7] AS "codRefls460", c.codrefls[8] AS "codRefls470", c.codrefls[9] AS "codRefls480", c.codrefls[10] AS "codRefls490", c.codrefls[11] AS "codRefls500", c.codrefls[12] AS "codRefls510", c.codrefls[13] AS "codRefls520", c.codrefls[14] AS "codRefls530", c.codrefls[15] AS "codRefls540", c.codrefls[16] AS "codRefls550", c.codrefls[17] AS "codRefls560", c.codrefls[18] AS "codRefls570", c.codrefls[19] AS "codRefls580", c.codrefls[20] AS "codRefls590", c.codrefls[21] AS "codRefls600", c.codrefls[22] AS "codRefls610", c.codrefls[23] AS "codRefls620", c.codrefls[24] AS "codRefls630", c.codrefls[25] AS "codRefls640", c.codrefls[26] AS "codRefls650", c.codrefls[27] AS "codRefls660", c.codrefls[28] AS "codRefls670", c.codrefls[29] AS "codRefls680", c.codrefls[30] AS "codRefls690", c.codrefls[31] AS "codRefls700",
+        c.coddensitystatus::smallint, c.coddensityv, c.coddensityc, c.coddensitym, c.coddensityy, c.codl, c.coda, c.codb,
+        c.codillumobs::smallint
+        FROM tblmeasuredpatches p JOIN tblcolordata c ON c.codid = p.mpchcodid JOIN tblsheets s ON s.shid = p.shid
+        JOIN tblsheetsides d ON d.ssid = s.ssid OR (s.ssid IS NULL AND d.ssoksheetid = s.shid)
+        JOIN tblpatches pa ON pa.cbid = CASE WHEN p.cblocation = 0 THEN d.sscbidbottom ELSE d.sscbidtop END
+            AND pa.panumber = p.mpchnumber
+        WHERE p.mpchzoid = sp_measuredpatchesselect.mpchzoid ORDER BY p.mpchid;
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_zoneaveragesselect(shid integer) RETURNS TABLE ("zoNumber" integer, "coName" text, "cogrName" text,
+    "zaDensity" numeric, "zaDotGain" numeric, "zaTrapping" numeric, "zaPrintContrast" numeric, "zaHueError" numeric,
+    "zaGrayBalance" numeric, "zaGrayness" numeric, "zaBrightness" numeric, "zaL" numeric, "zaA" numeric, "zaB" numeric,
+    "zaG7NeutralDensity" numeric, "zaG7DeltaEAB" numeric, "zaG7NeutralTintDensity" numeric) LANGUAGE plpgsql AS
+$$ BEGIN
+    RETURN QUERY SELECT z.zonumber, a.coname, a.cogrname, a.zadensity, a.zadotgain, a.zatrapping, a.zaprintcontrast,
+        a.zahueerror, a.zagraybalance, a.zagrayness, a.zabrightness, a.zal, a.zaa, a.zab, a.zag7neutraldensity, a.zag7deltaeab,
+        a.zag7neutraltintdensity
+        FROM tblzoneaverages a JOIN tblzones z ON z.zoid = a.zazoid WHERE z.zoshid = sp_zoneaveragesselect.shid ORDER BY z.zonumber;
+END $$;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
@@ -9,6 +10,8 @@ using ATSIICore;
 using ATSIICore.JobList;
 using ATSIICore.Jobs;
 using ATSIICore.UI;
+using ATSIICore.Sheets;
+using ATSII;
 using AlraLio.Utility.DB;
 using ATSIICore.ColorLibrary;
 using ATSIICore.Inks;
@@ -157,20 +160,20 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J15: a job created from a template project (press, cyan, paper and a bar with the cyan's solid and 50%
-        /// tint) is stored and loaded back with its ID, its press and a tolerance for the tint.
+        /// Stores a template project (press, magenta, yellow and cyan in wells 1 to 3, paper and a bottom bar with the cyan's
+        /// solid, its 50% tint, the paper, the three solids over each other and a gray of their tints as patches 1 to 5),
+        /// all named as the project, which it gives back.
         /// </summary>
-        [Test]
-        public void CreateJobFromTemplateProjectAndLoadItBack()
+        private string StoreTemplateProject()
         {
             string strName = "P" + Guid.NewGuid().ToString("N");
             PressToolOptionsFromIniFile pressTool = new PressToolOptionsFromIniFile(new TestingINIFileFactory());
-            ATS2IniFile ats2 = new ATS2IniFile(new TestingINIFileFactory());
-            IConfigurationSettings settings = ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX);
-            double[] dCyan = new double[31], dWhite = new double[31];
+            double[] dCyan = new double[31], dMagenta = new double[31], dYellow = new double[31], dWhite = new double[31];
             for (int i = 0; i < 31; i++)
             {
                 dCyan[i] = i < 15 ? 70 : 10;
+                dMagenta[i] = i < 8 || i > 20 ? 60 : 8;
+                dYellow[i] = i < 10 ? 6 : 75;
                 dWhite[i] = 80 + i * 0.3;
             }
             new PressDataSourceFactory().CreateTemplatePressDataSource().StorePress(
@@ -178,14 +181,17 @@ namespace ATSIITests
             DBColorDataSource colors = new ColorDataSourceFactory().CreateDBTemplateColorDataSource(EIllumObs.D50, EDensityStatus.STATUS_T, EApplicationType.EASYTRAX);
             InkDefinition inks = new InkDefinition(strName);
             inks.AddInk(new Ink("Cyan", strName, EDensityResponse.DENSITY_RESPONSE_C, new ColorData(dCyan, EIllumObs.D50, EDensityStatus.STATUS_T), EStandardType.NONE));
+            inks.AddInk(new Ink("Magenta", strName, EDensityResponse.DENSITY_RESPONSE_M, new ColorData(dMagenta, EIllumObs.D50, EDensityStatus.STATUS_T), EStandardType.NONE));
+            inks.AddInk(new Ink("Yellow", strName, EDensityResponse.DENSITY_RESPONSE_Y, new ColorData(dYellow, EIllumObs.D50, EDensityStatus.STATUS_T), EStandardType.NONE));
             colors.StoreInkDefinition(inks);
             SqlTransaction trans = m_connection.BeginTransaction();
             colors.StoreTargetColor(TargetColor.CreatePaper("White", strName, new ColorData(dWhite, EIllumObs.D50, EDensityStatus.STATUS_T), EDensityResponse.DENSITY_RESPONSE_VISUAL), trans);
             trans.Commit();
             ColorBarDefinition bar = new ColorBarDefinition(strName, EColorbarType.NormalBar, "", 5, 6, new ColorBarSegment(), new TestableApplicationOptions());
-            bar.AddPatch(Patch.CreateSolid(3, 6, 5, true, 1));
-            bar.AddPatch(Patch.CreateTint(3, 50, 6, 5, true, 2));
-            bar.AddPatch(Patch.CreatePaper(6, 5, true, 3));
+            foreach (Patch patch in BarPatches())
+            {
+                bar.AddPatch(patch);
+            }
             new ColorBarDataSourceFactory().CreateTemplateColorBarDataSource().StoreColorBarDefinition(bar);
             Project project = new Project(new PressToolGraphOptions(pressTool));
             project.StrName = strName;
@@ -195,25 +201,156 @@ namespace ATSIITests
             project.StrColorBarFrontBottom = strName;
             project.EDensityStatus = EDensityStatus.STATUS_T;
             project.EColorBarLocationFront = EColorbarLocation.COLORBAR_GRIPPER;
+            project.ArrStrFrontInkColorNames[0] = "Magenta";
+            project.ArrStrFrontInkColorNames[1] = "Yellow";
             project.ArrStrFrontInkColorNames[2] = "Cyan";
-            project.ArrStrFrontColorLibraryNames[2] = strName;
-            new ProjectDataSourceFactory().CreateTemplateProjectDataSource(settings, pressTool, ats2).StoreProject(project);
-
-            Job job = new JobLoaderFromDB(new JobValidator(new ErrorRecorder()), pressTool).CreateJob(strName, strName, "job 1", false,
-                EApplicationType.EASYTRAX, settings, new Optics(), pressTool, ats2);
-
-            Assert.AreEqual("job 1", job.GetJobName());
-            Assert.Greater(job.JobID, 0);
-            Assert.AreEqual(strName, job.Press.GetPressName());
-            Assert.IsTrue(job.GetTarTolsWrapper().HasTarTol(TargetColorNamer.CreateCombinedColorName(
-                new string[] { TargetColorNamer.CreateSheetSideInkWellSolidColorName("Cyan", true, 3) }, new int[] { 50 }), EAttributeType.ATTRIBUTE_DENSITY));
+            for (int i = 0; i < 3; i++)
+            {
+                project.ArrStrFrontColorLibraryNames[i] = strName;
+            }
+            new ProjectDataSourceFactory().CreateTemplateProjectDataSource(ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX),
+                pressTool, new ATS2IniFile(new TestingINIFileFactory())).StoreProject(project);
+            return strName;
         }
 
-        private class Optics : IInstrumentOpticsType
+        private static Patch[] BarPatches()
         {
-            public EOpticsType InstrumentOpticsType
+            return new[] { Patch.CreateSolid(3, 6, 5, true, 1), Patch.CreateTint(3, 50, 6, 5, true, 2), Patch.CreatePaper(6, 5, true, 3),
+                Patch.CreateGraySolid(3, 1, 2, 6, 5, true, 4), Patch.CreateGrayTint(3, 1, 2, 50, 40, 40, 6, 5, true, 5) };
+        }
+
+        /// <summary>
+        /// The main window, with the settings the start reads.
+        /// </summary>
+        private static FrmMain OpenMainWindow()
+        {
+            Program.ReadSettings(new string[0]);
+            return new FrmMain();
+        }
+
+        /// <summary>
+        /// J11, Job > New job: a job made from a template project is stored, opened with its ID, press and tolerances for
+        /// the tint, the three-colour overprint and the gray, and named in the title.
+        /// </summary>
+        [Test]
+        public void NewJobFromTemplateProjectIsStoredAndOpened()
+        {
+            string strName = StoreTemplateProject();
+            using (FrmMain main = OpenMainWindow())
             {
-                get { return EOpticsType.NON_POLARIZED; }
+                main.CreateJob(new ErrorRecorder(), strName, "job 1");
+
+                Job job = main.Job;
+                Assert.AreEqual("job 1", job.GetJobName());
+                Assert.Greater(job.JobID, 0);
+                Assert.AreEqual(strName, job.Press.GetPressName());
+                string[] solids = { "Cyan", "Magenta", "Yellow" };
+                solids = solids.Select((strInk, i) => TargetColorNamer.CreateSheetSideInkWellSolidColorName(strInk, true, new[] { 3, 1, 2 }[i])).ToArray();
+                Assert.IsTrue(job.GetTarTolsWrapper().HasTarTol(TargetColorNamer.CreateCombinedColorName(
+                    new string[] { solids[0] }, new int[] { 50 }), EAttributeType.ATTRIBUTE_DENSITY));
+                Assert.IsTrue(job.GetTarTolsWrapper().HasTarTol(TargetColorNamer.CreateCombinedColorName(solids), EAttributeType.ATTRIBUTE_L));
+                Assert.IsTrue(job.GetTarTolsWrapper().HasTarTol(TargetColorNamer.CreateCombinedColorName(solids, new[] { 50, 40, 40 }), EAttributeType.ATTRIBUTE_GRAY_BALANCE));
+                StringAssert.EndsWith(" - job 1", main.Text);
+            }
+        }
+
+        /// <summary>
+        /// Makes "job 1" of a new template project and stores two measured sheets of it (zones 1 and 2, the bar's three
+        /// patches in each, cyan densities per zone as calculated), as the program does after each measurement; the
+        /// sheets' state controller and the tracker of their stored states are handed to the caller.
+        /// </summary>
+        private string CreateJobWithTwoSheets(FrmMain main, out SheetsTracker tracker)
+        {
+            string strName = StoreTemplateProject();
+            main.CreateJob(new ErrorRecorder(), strName, "job 1");
+            Job job = main.Job;
+            SheetsModel model = job.GetSheetsModelVisitor();
+            SheetStateController controller = new SheetStateController(model, job.ReStateAllSheetOnOK(), job.GetSheetStateMode());
+            foreach (double dCyan in new[] { 1.30, 1.42 })
+            {
+                model.OnNewMeasurement();
+                controller.OnNewSheetEvent();
+                AveragedCalculationItem density = new AveragedCalculationItem(EAttributeType.ATTRIBUTE_DENSITY, new ColorKey("Cyan", strName));
+                density.NewCalculatedZoneEvent(1, new AverageCalculatedValue(dCyan));
+                density.NewCalculatedZoneEvent(2, new AverageCalculatedValue(dCyan + 0.1));
+                model.SetAveragedCalculationItems(new[] { density });
+                for (int iZone = 1; iZone <= 2; iZone++)
+                {
+                    MeasuredColorBarSegment segment = new MeasuredColorBarSegment();
+                    foreach (Patch patch in BarPatches())
+                    {
+                        segment.AddPatchMeasured(new PatchMeasured(patch, SheetTests.Refls(10 * patch.PatchNumber), 0, 6, false, iZone));
+                    }
+                    model.OnNewZoneEvent(iZone, new[] { segment, null });
+                }
+                model.OnMeasurementDoneEvent();
+                ((DBSheetsDataSource)new SheetsDataSourceFactory().CreateDBSheetsDataSource()).AddSheet(job, job, model.GetSheet(model.GetNumOfElement() - 1), model.GetNumOfElement());
+            }
+            SheetsDataSourceFactory factory = new SheetsDataSourceFactory();
+            tracker = new SheetsTrackerFactory().CreateSheetsTracker(factory);
+            tracker.ReInit(controller, new OkSheetBusinessLogic(controller, factory, job, job), model, job, job);
+            return strName;
+        }
+
+        /// <summary>
+        /// "zone N: patch number and type, ..." for each zone of a sheet.
+        /// </summary>
+        private static string Zones(Sheet sheet)
+        {
+            return string.Join("; ", Enumerable.Range(1, sheet.GetMaxPrintedZone()).Select(iZone => "zone " + iZone + ": " + string.Join(", ",
+                sheet.GetZone(iZone)[0].Cast<PatchMeasured>().Select(patch => patch.PatchNumber + " " + patch.Type))));
+        }
+
+        /// <summary>
+        /// J12, Job > Open job: the stored job comes back locked, with its two sheets, each with its zones and the bar's
+        /// patches, and with its tolerances.
+        /// </summary>
+        [Test]
+        public void OpenedJobHasItsStoredSheetsZonesAndPatches()
+        {
+            using (FrmMain main = OpenMainWindow())
+            {
+                SheetsTracker tracker;
+                string strName = CreateJobWithTwoSheets(main, out tracker);
+                main.Job = null;
+
+                main.OpenJob(new ErrorRecorder(), strName, "job 1");
+
+                SheetsModel sheets = main.Job.GetSheetsModelVisitor();
+                Assert.AreEqual(2, sheets.GetNumOfElement());
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.AreEqual("zone 1: 1 SOLID, 2 TINT, 3 PAPER, 4 GRAYSOLID, 5 GRAYTINT; zone 2: 1 SOLID, 2 TINT, 3 PAPER, 4 GRAYSOLID, 5 GRAYTINT", Zones(sheets.GetSheet(i)));
+                }
+                Assert.IsTrue(main.Job.GetTarTolsWrapper().HasTarTol(TargetColorNamer.CreateSheetSideInkWellSolidColorName("Cyan", true, 3), EAttributeType.ATTRIBUTE_DENSITY));
+                StringAssert.EndsWith(" - job 1", main.Text);
+            }
+        }
+
+        /// <summary>
+        /// J13, Job > Run again: the job's OK sheet (sheet 2) is carried into the new job as its only sheet, with its
+        /// zones and patches, kept beside the job's sheets, of which it has none; opened again, it has its zone averages.
+        /// </summary>
+        [Test]
+        public void RunAgainCarriesTheOKSheet()
+        {
+            using (FrmMain main = OpenMainWindow())
+            {
+                SheetsTracker tracker;
+                string strName = CreateJobWithTwoSheets(main, out tracker);
+                tracker.SetSheetMode(ESheetState.EOKSheet, 2);
+
+                main.RunAgain(new ErrorRecorder(), strName, "job 1", "job 2");
+
+                SheetsModel sheets = main.Job.GetSheetsModelVisitor();
+                Assert.AreEqual("job 2", main.Job.GetJobName());
+                Assert.AreEqual(0, sheets.GetNumOfElement());
+                Assert.AreEqual(ESheetState.EOKSheet, sheets.GetOKSheet(true).GetState());
+                StringAssert.StartsWith("zone 1: 1 SOLID, 2 TINT, 3 PAPER, 4 GRAYSOLID, 5 GRAYTINT", Zones(sheets.GetOKSheet(true)));
+                main.OpenJob(new ErrorRecorder(), strName, "job 2");
+                Hashtable zone2 = main.Job.GetSheetsModelVisitor().GetOKSheet(true).ZoneAverages.GetHashtableForZoneNumber(2);
+                Assert.AreEqual(1.52, ((AverageCalculatedValue)zone2[new TColorKeyAndEAttribute(new ColorKey("Cyan", strName), EAttributeType.ATTRIBUTE_DENSITY)]).ActualValue.DValue1, 1e-9);
+                CollectionAssert.AreEquivalent(new[] { "job 1", "job 2" }, new JobListFactory().CreateJobListFromDB().GetJobNamesForProject(strName));
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
 using System.Xml;
 using ATSIICore;
@@ -7,7 +8,10 @@ using ATSIICore.Connection;
 using ATSIICore.Connection.Capricorn;
 using ATSIICore.Connection.Handheld;
 using ATSIICore.Density;
+using ATSIICore.JobList;
+using ATSIICore.JobLoading;
 using ATSIICore.Jobs;
+using ATSIICore.Measurement.Capricorn;
 using ATSIICore.OutputGenerator;
 using ATSIICore.Sheets;
 using ATSIICore.Report;
@@ -22,6 +26,9 @@ using ColorBarEditor;
 using ColorLibrary.UI;
 using GenericGUI;
 using Handheld;
+using LibraryUI;
+using ATSIICore.UI;
+using JobData;
 
 namespace ATSII
 {
@@ -37,6 +44,8 @@ namespace ATSII
         /// </summary>
         private CapricornConnection m_capricorn;
 
+        private Job m_job;
+
         public FrmMain()
         {
             // The title names the edition that the program's ApplicationType attribute sets.
@@ -46,6 +55,9 @@ namespace ATSII
             ToolStripMenuItem file = AddMenu("&File");
             AddItem(file, "E&xit", delegate { Close(); });
             ToolStripMenuItem job = AddMenu("&Job");
+            AddItem(job, "&New job", delegate { NewJob(); });
+            AddItem(job, "&Open job", delegate { ChooseJob(false); });
+            AddItem(job, "&Run again", delegate { ChooseJob(true); });
             AddItem(job, "&Sheet report", delegate { SaveSheetReport(); });
             ToolStripMenuItem instrument = AddMenu("&Instrument");
             AddItem(instrument, "&Handheld connection", delegate
@@ -87,9 +99,126 @@ namespace ATSII
         }
 
         /// <summary>
-        /// The open job, or null when no job is open.
+        /// The open job, or null when no job is open; the title names it.
         /// </summary>
-        public Job Job { get; set; }
+        public Job Job
+        {
+            get { return m_job; }
+            set
+            {
+                m_job = value;
+                Text = "ATSII " + new ApplicationTypeModel().ApplicationType + (value == null ? "" : " - " + value.GetJobName());
+            }
+        }
+
+        /// <summary>
+        /// Job > New job: a template project from the template list and a name for the job, not yet a job of that
+        /// project.
+        /// </summary>
+        private void NewJob()
+        {
+            ShowerWaitDialog shower = new ShowerWaitDialog(this);
+            ArrayList templates = new ProjectDataSourceFactory().CreateTemplateProjectDataSource(Program.ConfigurationSettings,
+                Program.PressToolOptions, Program.ATS2IniFile).ListProjectNames();
+            using (DlgChooseItem dlgTemplate = new DlgChooseItem("New job", templates))
+            {
+                string strJobName;
+                if (dlgTemplate.ShowDialog(this) == DialogResult.OK && AskJobName(shower, dlgTemplate.ItemChosen, out strJobName))
+                {
+                    RunJobLoading(shower, delegate { CreateJob(shower, dlgTemplate.ItemChosen, strJobName); });
+                }
+            }
+        }
+
+        /// <summary>
+        /// Job > Open job and Job > Run again: the job chooser; a job run again takes a new name in its project.
+        /// </summary>
+        private void ChooseJob(bool bRunAgain)
+        {
+            ShowerWaitDialog shower = new ShowerWaitDialog(this);
+            ModelJobChooser model = new ModelJobChooser(new JobListFactory().CreateJobListFromDB());
+            using (FrmJobChooser frmJobChooser = new FrmJobChooser())
+            using (new ControllerJobChooser(frmJobChooser, model, shower))
+            {
+                if (frmJobChooser.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+            }
+            string strNewJobName;
+            if (!bRunAgain)
+            {
+                RunJobLoading(shower, delegate { OpenJob(shower, model.NameOfProjectSelected, model.NameOfJobSelected); });
+            }
+            else if (AskJobName(shower, model.NameOfProjectSelected, out strNewJobName))
+            {
+                RunJobLoading(shower, delegate { RunAgain(shower, model.NameOfProjectSelected, model.NameOfJobSelected, strNewJobName); });
+            }
+        }
+
+        /// <summary>
+        /// A job made from the template project, stored under the template's name with the job name, and opened.
+        /// </summary>
+        public void CreateJob(ShowerWaitDialog shower, string strTemplate, string strJobName)
+        {
+            Job = CreateJobLoader(shower).CreateJob(strTemplate, strTemplate, strJobName, ApplicationOptions.IsDensityOnly(),
+                ApplicationOptions.ApplicationType, Program.ConfigurationSettings, GetOpticsType(), Program.PressToolOptions, Program.ATS2IniFile);
+        }
+
+        /// <summary>
+        /// The stored job, locked for this station, with its sheets.
+        /// </summary>
+        public void OpenJob(ShowerWaitDialog shower, string strProject, string strJobName)
+        {
+            Job = CreateJobLoader(shower).LoadExistingJob(strProject, strJobName, ApplicationOptions.IsDensityOnly(),
+                ApplicationOptions.ApplicationType, Program.ConfigurationSettings, GetOpticsType(), Program.PressToolOptions, Program.ATS2IniFile);
+        }
+
+        /// <summary>
+        /// A copy of the stored job under a new name in its project, with its OK sheets and no other sheet.
+        /// </summary>
+        public void RunAgain(ShowerWaitDialog shower, string strProject, string strJobName, string strNewJobName)
+        {
+            Job = CreateJobLoader(shower).LoadRunAgainJob(strProject, strJobName, strProject, strNewJobName, ApplicationOptions.IsDensityOnly(),
+                ApplicationOptions.ApplicationType, Program.ConfigurationSettings, GetOpticsType(), Program.PressToolOptions, Program.ATS2IniFile);
+        }
+
+        private static JobLoaderFromDB CreateJobLoader(ShowerWaitDialog shower)
+        {
+            return new JobLoaderFromDB(new JobValidator(shower), Program.PressToolOptions);
+        }
+
+        /// <summary>
+        /// The optics of the instrument: the Capricorn's in Capricorn mode; no other instrument tells it.
+        /// </summary>
+        private IInstrumentOpticsType GetOpticsType()
+        {
+            return ApplicationOptions.IsCapricorn() ? GetCapricorn().ConnectionCreator : null;
+        }
+
+        /// <summary>
+        /// Asks for a job name until it is one the project has no job of, or the user cancels.
+        /// </summary>
+        private static bool AskJobName(ShowerWaitDialog shower, string strProject, out string strJobName)
+        {
+            DlgItemName dlgItemName = new DlgItemName("Job name", "Job name", "");
+            bool bNamed = new GoodItemNameInformationShower(new JobNameModel(new JobListFactory().CreateJobListFromDB(), strProject),
+                shower).Show(dlgItemName.NameControl);
+            strJobName = dlgItemName.NameControl.ItemName.Trim();
+            return bNamed;
+        }
+
+        private void RunJobLoading(ShowerWaitDialog shower, MethodInvoker loading)
+        {
+            try
+            {
+                loading();
+            }
+            catch (Exception ex)
+            {
+                shower.PopupErrorMessageBox(ex);
+            }
+        }
 
         /// <summary>
         /// Targets > Ink, Paper, ...: the open job's targets of that kind, their details and editors.

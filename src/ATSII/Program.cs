@@ -27,7 +27,10 @@ namespace ATSII
         /// <summary>
         /// The edition's configuration settings, taken at the start.
         /// </summary>
-        public static IConfigurationSettings ConfigurationSettings { get; private set; }
+        public static IConfigurationSettings ConfigurationSettings
+        {
+            get { return ConfigurationSettingsFactory.GetConfigurationSettings(ApplicationOptions.ApplicationType); }
+        }
 
         [STAThread]
         public static void Main(string[] args)
@@ -42,7 +45,6 @@ namespace ATSII
             // Capricorn instrument from the instrument settings.
             EApplicationType applicationType = new ApplicationTypeModel().ApplicationType;
             IConfigurationSettings configurationSettings = ConfigurationSettingsFactory.GetConfigurationSettings(applicationType);
-            ConfigurationSettings = configurationSettings;
             ApplicationOptions.SetApplicationMode(configurationSettings.GetApplicationMode(),
                 configurationSettings.IsBelreroApplication(), applicationType, InstrumentOptions.GetIsCapricornMode());
             // The handheld named in the instrument settings (by default the VIRTUAL replay device).

@@ -379,7 +379,19 @@ namespace SqlServer
             while (reader.Read())
             {
                 object[] row = new object[reader.FieldCount];
-                reader.GetValues(row);
+                for (int i = 0; i < row.Length; i++)
+                {
+                    try
+                    {
+                        row[i] = reader.GetValue(i);
+                    }
+                    catch (OverflowException)
+                    {
+                        // A numeric with more digits than a decimal holds (a float parameter stored as numeric, such
+                        // as 5.55e-15) goes rounded, as SQL Server's decimal columns keep a fixed scale.
+                        row[i] = (decimal)reader.GetDouble(i);
+                    }
+                }
                 rows.Add(row);
             }
             if (reader.FieldCount == 0)

@@ -11,8 +11,8 @@ namespace ATSIICore.TargetTolerance
 	/// <summary>
 	/// Stores with a job the colours its colour bar patches print beyond the solids and the
 	/// paper (which JobUploaderToDB stores itself), each with a target and tolerances for every
-	/// valid attribute, taken from the generator. Tint and two-colour overprint patches are
-	/// stored; gray and three-colour patches are not yet.
+	/// valid attribute, taken from the generator: tints, two-colour overprints, three-colour
+	/// overprints (gray solids) and gray balance (gray tint) patches.
 	/// </summary>
 	public class DBTarTolsUploader
 	{
@@ -86,6 +86,26 @@ namespace ATSIICore.TargetTolerance
 				return TargetColor.CreateOverprint(ink1.ColorLibraryName,
 					SolidName(ink1, bIsFrontSide, signature.IInkWell1), ink1.ColorLibraryName, ink1.GetInkColor(),
 					SolidName(ink2, bIsFrontSide, signature.IInkWell2), ink2.ColorLibraryName, ink2.GetInkColor());
+			}
+			if (signature.PatchType == EPatchType.GRAYSOLID || signature.PatchType == EPatchType.GRAYTINT)
+			{
+				Ink ink2 = inkWells.GetInk(signature.IInkWell2);
+				Ink ink3 = inkWells.GetInk(signature.IInkWell3);
+				if (ink2 == null || ink3 == null)
+				{
+					return null;
+				}
+				if (signature.PatchType == EPatchType.GRAYSOLID)
+				{
+					return TargetColor.Create3ColorOverprint(ink1.ColorLibraryName,
+						SolidName(ink1, bIsFrontSide, signature.IInkWell1), ink1.ColorLibraryName, ink1.GetInkColor(),
+						SolidName(ink2, bIsFrontSide, signature.IInkWell2), ink2.ColorLibraryName, ink2.GetInkColor(),
+						SolidName(ink3, bIsFrontSide, signature.IInkWell3), ink3.ColorLibraryName, ink3.GetInkColor());
+				}
+				return TargetColor.CreateGrayBalance(ink1.ColorLibraryName, ink1.DensityResponse,
+					SolidName(ink1, bIsFrontSide, signature.IInkWell1), ink1.ColorLibraryName, ink1.GetInkColor(), signature.ITintPercent1, ink1.DensityResponse,
+					SolidName(ink2, bIsFrontSide, signature.IInkWell2), ink2.ColorLibraryName, ink2.GetInkColor(), signature.ITintPercent2, ink2.DensityResponse,
+					SolidName(ink3, bIsFrontSide, signature.IInkWell3), ink3.ColorLibraryName, ink3.GetInkColor(), signature.ITintPercent3, ink3.DensityResponse);
 			}
 			return null;
 		}
