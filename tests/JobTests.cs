@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Windows.Forms;
 using ATSIICore;
 using ATSIICore.JobList;
 using ATSIICore.Jobs;
@@ -36,7 +37,7 @@ namespace ATSIITests
     /// <summary>
     /// J11 to J14, the stored jobs: through the SQL Server stand-in to the procedures in db/jobs.sql.
     /// </summary>
-    [TestFixture]
+    [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public class JobTests
     {
         private SqlConnection m_connection;
@@ -229,8 +230,8 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J11, Job > New job: a job made from a template project is stored, opened with its ID, press and tolerances for
-        /// the tint, the three-colour overprint and the gray, and named in the title.
+        /// J11, Job > New job: a job made from a template project is stored, opened with its ID, press, inks, colour bar and
+        /// tolerances for the tint, the three-colour overprint and the gray, and named in the title.
         /// </summary>
         [Test]
         public void NewJobFromTemplateProjectIsStoredAndOpened()
@@ -244,6 +245,9 @@ namespace ATSIITests
                 Assert.AreEqual("job 1", job.GetJobName());
                 Assert.Greater(job.JobID, 0);
                 Assert.AreEqual(strName, job.Press.GetPressName());
+                Assert.AreEqual(new[] { "Magenta", "Yellow", "Cyan" }, new[] { 1, 2, 3 }.Select(i => TargetColorNamer.RemoveSheetSideInkWellStringFromColorName(
+                    job.GetInkWellsInterface().GetInk(i).InkUniqueName)));
+                Assert.AreEqual(BarPatches().Select(patch => patch.GetTPatchSignature()), job.GetColorBarDefinitions()[0].GetPatches().Select(patch => patch.GetTPatchSignature()));
                 string[] solids = { "Cyan", "Magenta", "Yellow" };
                 solids = solids.Select((strInk, i) => TargetColorNamer.CreateSheetSideInkWellSolidColorName(strInk, true, new[] { 3, 1, 2 }[i])).ToArray();
                 Assert.IsTrue(job.GetTarTolsWrapper().HasTarTol(TargetColorNamer.CreateCombinedColorName(
@@ -302,7 +306,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J12, Job > Open job: the stored job comes back locked, with its two sheets, each with its zones and the bar's
+        /// J12, Job > Open job: the job chosen in the chooser comes back locked, with its two sheets, each with its zones and the bar's
         /// patches, and with its tolerances.
         /// </summary>
         [Test]
@@ -314,7 +318,30 @@ namespace ATSIITests
                 string strName = CreateJobWithTwoSheets(main, out tracker);
                 main.Job = null;
 
-                main.OpenJob(new ErrorRecorder(), strName, "job 1");
+                // The user chooses the project and the job in the chooser; any other window that shows, or the chooser
+                // staying open, is a failure.
+                string strOtherWindow = null;
+                bool bChosen = false;
+                EventHandler onIdle = delegate
+                {
+                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != main);
+                    if (form is FrmJobChooser && !bChosen)
+                    {
+                        bChosen = true;
+                        ((FrmJobChooser)form).SelectProject(strName);
+                        ((FrmJobChooser)form).OpenJob("job 1");
+                    }
+                    else if (form != null)
+                    {
+                        strOtherWindow = form.Text;
+                        form.Close();
+                    }
+                };
+                Application.Idle += onIdle;
+                ToolStripMenuItem menu = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Job");
+                menu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Open job").PerformClick();
+                Application.Idle -= onIdle;
+                Assert.IsNull(strOtherWindow);
 
                 SheetsModel sheets = main.Job.GetSheetsModelVisitor();
                 Assert.AreEqual(2, sheets.GetNumOfElement());
