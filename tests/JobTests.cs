@@ -306,8 +306,8 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J12, Job > Open job: the job chosen in the chooser comes back locked, with its two sheets, each with its zones and the bar's
-        /// patches, and with its tolerances.
+        /// J12, Job > Open job: the job chosen in the chooser comes back with its two sheets, each with its zones and the bar's
+        /// patches, and with its tolerances; its sheets reload from the database.
         /// </summary>
         [Test]
         public void OpenedJobHasItsStoredSheetsZonesAndPatches()
@@ -351,6 +351,11 @@ namespace ATSIITests
                 }
                 Assert.IsTrue(main.Job.GetTarTolsWrapper().HasTarTol(TargetColorNamer.CreateSheetSideInkWellSolidColorName("Cyan", true, 3), EAttributeType.ATTRIBUTE_DENSITY));
                 StringAssert.EndsWith(" - job 1", main.Text);
+
+                // Reloading the sheets from the database brings both back.
+                sheets.RemoveAllSheets();
+                new JobLoaderFromDB(new JobValidator(new ErrorRecorder()), Program.PressToolOptions).ReLoadCurrentSheetFromDB(main.Job, true, false);
+                Assert.AreEqual(2, sheets.GetNumOfElement());
             }
         }
 
