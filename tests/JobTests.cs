@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
@@ -11,6 +12,7 @@ using ATSIICore;
 using ATSIICore.JobList;
 using ATSIICore.Jobs;
 using ATSIICore.UI;
+using LibraryUI;
 using ATSIICore.Sheets;
 using ATSII;
 using AlraLio.Utility.DB;
@@ -230,7 +232,56 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J11, Job > New job: a job made from a template project is stored, opened with its ID, press, inks, colour bar and
+        /// Clicks Job > strItem in the main window; the user answers each window that then shows with the next answer.
+        /// A window shown beyond the answers, or one that stays open after its answer, fails the test.
+        /// </summary>
+        private static void ClickJobMenu(FrmMain main, string strItem, params Action<Form>[] answers)
+        {
+            Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
+            Form answered = null;
+            string strUnexpected = null;
+            EventHandler onIdle = delegate
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != main);
+                if (form != null && form != answered && queue.Count > 0)
+                {
+                    answered = form;
+                    queue.Dequeue()(form);
+                }
+                else if (form != null)
+                {
+                    strUnexpected = form.Text;
+                    form.DialogResult = DialogResult.Cancel;
+                }
+            };
+            Application.Idle += onIdle;
+            ToolStripMenuItem menu = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Job");
+            menu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == strItem).PerformClick();
+            Application.Idle -= onIdle;
+            Assert.IsNull(strUnexpected);
+            CollectionAssert.IsEmpty(queue);
+        }
+
+        private static Action<Form> ChooseJob(string strProject, string strJob)
+        {
+            return form =>
+            {
+                ((FrmJobChooser)form).SelectProject(strProject);
+                ((FrmJobChooser)form).OpenJob(strJob);
+            };
+        }
+
+        private static Action<Form> NameJob(string strJob)
+        {
+            return form =>
+            {
+                ((DlgItemName)form).NameControl.ItemName = strJob;
+                form.DialogResult = DialogResult.OK;
+            };
+        }
+
+        /// <summary>
+        /// J11, Job > New job: a job made from the template project chosen and named "job 1" is stored, opened with its ID, press, inks, colour bar and
         /// tolerances for the tint, the three-colour overprint and the gray, and named in the title.
         /// </summary>
         [Test]
@@ -239,7 +290,11 @@ namespace ATSIITests
             string strName = StoreTemplateProject();
             using (FrmMain main = OpenMainWindow())
             {
-                main.CreateJob(new ErrorRecorder(), strName, "job 1");
+                ClickJobMenu(main, "&New job", form =>
+                {
+                    form.Controls.OfType<ListBox>().Single().SelectedItem = strName;
+                    form.DialogResult = DialogResult.OK;
+                }, NameJob("job 1"));
 
                 Job job = main.Job;
                 Assert.AreEqual("job 1", job.GetJobName());
@@ -318,30 +373,7 @@ namespace ATSIITests
                 string strName = CreateJobWithTwoSheets(main, out tracker);
                 main.Job = null;
 
-                // The user chooses the project and the job in the chooser; any other window that shows, or the chooser
-                // staying open, is a failure.
-                string strOtherWindow = null;
-                bool bChosen = false;
-                EventHandler onIdle = delegate
-                {
-                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != main);
-                    if (form is FrmJobChooser && !bChosen)
-                    {
-                        bChosen = true;
-                        ((FrmJobChooser)form).SelectProject(strName);
-                        ((FrmJobChooser)form).OpenJob("job 1");
-                    }
-                    else if (form != null)
-                    {
-                        strOtherWindow = form.Text;
-                        form.Close();
-                    }
-                };
-                Application.Idle += onIdle;
-                ToolStripMenuItem menu = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Job");
-                menu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Open job").PerformClick();
-                Application.Idle -= onIdle;
-                Assert.IsNull(strOtherWindow);
+                ClickJobMenu(main, "&Open job", ChooseJob(strName, "job 1"));
 
                 SheetsModel sheets = main.Job.GetSheetsModelVisitor();
                 Assert.AreEqual(2, sheets.GetNumOfElement());
@@ -372,7 +404,7 @@ namespace ATSIITests
                 string strName = CreateJobWithTwoSheets(main, out tracker);
                 tracker.SetSheetMode(ESheetState.EOKSheet, 2);
 
-                main.RunAgain(new ErrorRecorder(), strName, "job 1", "job 2");
+                ClickJobMenu(main, "&Run again", ChooseJob(strName, "job 1"), NameJob("job 2"));
 
                 SheetsModel sheets = main.Job.GetSheetsModelVisitor();
                 Assert.AreEqual("job 2", main.Job.GetJobName());
