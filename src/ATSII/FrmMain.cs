@@ -48,8 +48,8 @@ namespace ATSII
 
         public FrmMain()
         {
-            // The title names the edition that the program's ApplicationType attribute sets.
-            Text = "ATSII " + new ApplicationTypeModel().ApplicationType;
+            // No job is open yet: the title names only the edition.
+            Job = null;
             Width = 800;
             Height = 600;
             ToolStripMenuItem file = AddMenu("&File");
@@ -99,7 +99,8 @@ namespace ATSII
         }
 
         /// <summary>
-        /// The open job, or null when no job is open; the title names it.
+        /// The open job, or null when no job is open; the title names the edition that the program's ApplicationType
+        /// attribute sets and the open job.
         /// </summary>
         public Job Job
         {
