@@ -17,6 +17,7 @@ using ATSIICore.Sheets;
 using ATSII;
 using AlraLio.Utility.DB;
 using ATSIICore.ColorLibrary;
+using ATSIICore.DefaultSettings;
 using ATSIICore.Inks;
 using ATSIICore.JobLoading;
 using ATSIICore.Measurement.Capricorn;
@@ -311,6 +312,42 @@ namespace ATSIITests
                 Assert.IsTrue(job.GetTarTolsWrapper().HasTarTol(TargetColorNamer.CreateCombinedColorName(solids, new[] { 50, 40, 40 }), EAttributeType.ATTRIBUTE_GRAY_BALANCE));
                 StringAssert.EndsWith(" - job 1", main.Text);
             }
+        }
+
+        /// <summary>
+        /// J7, J6: the sample that db/sample.sql gives a new database is listed by Job > New job; the job made from it has
+        /// the four inks, the bar's 14 patches and targets and tolerances from the default settings (db/defaultsettings.sql),
+        /// which also give the default generator its cyan ink target.
+        /// </summary>
+        [Test]
+        public void SampleTemplateProjectMakesAJobWithDefaultTolerances()
+        {
+            using (FrmMain main = OpenMainWindow())
+            {
+                ClickJobMenu(main, "&New job", form =>
+                {
+                    ListBox templates = form.Controls.OfType<ListBox>().Single();
+                    CollectionAssert.Contains(templates.Items, "Sample");
+                    templates.SelectedItem = "Sample";
+                    form.DialogResult = DialogResult.OK;
+                }, NameJob("sample " + Guid.NewGuid().ToString("N")));
+
+                Job job = main.Job;
+                Assert.AreEqual(new[] { "Black", "Cyan", "Magenta", "Yellow" }, new[] { 1, 2, 3, 4 }.Select(i =>
+                    TargetColorNamer.RemoveSheetSideInkWellStringFromColorName(job.GetInkWellsInterface().GetInk(i).InkUniqueName)));
+                Assert.AreEqual(14, job.GetColorBarDefinitions()[0].GetPatches().Length);
+                TarTol cyan = job.GetTarTolsWrapper().GetTarTol(TargetColorNamer.CreateSheetSideInkWellSolidColorName("Cyan", true, 2),
+                    EAttributeType.ATTRIBUTE_DENSITY);
+                Assert.Greater(cyan.RunningToNumbersTarget, 1.0);
+                Assert.AreEqual(0.05, cyan.ActionToleranceMax);
+            }
+            TargetColor sampleCyan = new ColorDataSourceFactory().CreateDBTemplateColorDataSource(EIllumObs.D50, EDensityStatus.STATUS_T,
+                EApplicationType.EASYTRAX).LoadTargetColor("Cyan", "Sample");
+            TargetInk ink = new DefaultTargetGenerator(new DefaultTargetFactory(new DefaultSettingsDataSourceFactory().CreateDefaultSettingsDataSource(),
+                new ValidPrintContrast(75)), new TarTolTargetCalculator(0), false).GenerateDefaultTargetInkForTargetColor(sampleCyan);
+            Assert.Greater(ink.SolidDensityTarTol.Target, 1.0);
+            Assert.AreEqual(0.10, ink.SolidDensityTarTol.ControlTolerance);
+            CollectionAssert.AreEqual(new[] { 25, 50, 75 }, ink.TintPercentages);
         }
 
         /// <summary>
