@@ -120,12 +120,13 @@ $$ SELECT t.coname, tg.cogrname, t.copercent1 FROM tblcolors t JOIN tblcolorgrou
    WHERE g.cogrname = sp_templatecolorsselecttintsforsolid.cogrname AND g.jbid IS NULL AND c.coname = sp_templatecolorsselecttintsforsolid.coname
      AND t.cottype = sp_templatecolorsselecttintsforsolid.tintcottype AND t.cocolor1id = c.coid ORDER BY t.copercent1 $$;
 
+-- A stored target out of its library: the colour's targets and tolerances and, for an ink, its tints; the colour stays.
 CREATE OR REPLACE FUNCTION sp_templatetargetsremove(coname text, cogrname text, tintcottype integer) RETURNS void LANGUAGE sql AS
-$$ DELETE FROM tblcolors t WHERE t.coid IN (SELECT c.coid FROM tblcolors c JOIN tblcolorgroups g ON g.cogrid = c.cogrid
-       WHERE g.cogrname = sp_templatetargetsremove.cogrname AND g.jbid IS NULL AND c.coname = sp_templatetargetsremove.coname)
-     OR (t.cottype = sp_templatetargetsremove.tintcottype AND t.cocolor1id IN (SELECT c.coid FROM tblcolors c
+$$ DELETE FROM tbltartols t USING tblcolors c JOIN tblcolorgroups g ON g.cogrid = c.cogrid
+   WHERE t.coid = c.coid AND g.cogrname = sp_templatetargetsremove.cogrname AND g.jbid IS NULL AND c.coname = sp_templatetargetsremove.coname;
+   DELETE FROM tblcolors t WHERE t.cottype = sp_templatetargetsremove.tintcottype AND t.cocolor1id IN (SELECT c.coid FROM tblcolors c
        JOIN tblcolorgroups g ON g.cogrid = c.cogrid WHERE g.cogrname = sp_templatetargetsremove.cogrname AND g.jbid IS NULL
-       AND c.coname = sp_templatetargetsremove.coname)) $$;
+       AND c.coname = sp_templatetargetsremove.coname) $$;
 
 CREATE OR REPLACE FUNCTION sp_listtemplateinktargets(cogrname text, solidcotype integer) RETURNS TABLE ("coName" text) LANGUAGE sql AS
 $$ SELECT sp_templatecolorsselectnames(sp_listtemplateinktargets.cogrname, sp_listtemplateinktargets.solidcotype) $$;

@@ -2,7 +2,8 @@
 -- press "Sample press", with the colour group "Sample" (black, cyan, magenta and yellow inks in wells 1 to 4 and the
 -- paper "Paper", 31 reflectances in percent each, 400 to 700 nm, measured D50 with status T) and the colour bar
 -- "Sample bar" (each ink's solid and 50 % tint, the three two-colour overprints, the three-colour gray, a 50/40/40
--- gray balance patch and the paper). Loaded only while there is no template project "Sample": a second start, and
+-- gray balance patch and the paper). The colour group also holds those overprints and grays, so that the Targets menu
+-- lists a target of each kind for the group. Loaded only while there is no template project "Sample": a second start, and
 -- template projects stored by the program or the tests, are left alone.
 DO $$
 DECLARE
@@ -33,6 +34,17 @@ BEGIN
         15.0, 30.0, 45.0, 58.5, 72.0, 77.0, 82.0, 83.5, 85.0, 86.0, 87.0, 87.5, 88.0, 88.1, 88.2, 88.3, 88.4, 88.5, 88.6, 88.7, 88.8, 88.9, 89.0]),
     (grid, 'Paper', 5, 0, 0, -1, -1, -1, 0, 0, 0, 96.09, -0.13, 0.94, 4, 3, ARRAY[78.0, 82.0, 86.0, 87.5, 89.0, 89.2, 89.3,
         89.5, 89.7, 89.8, 90.0, 90.0, 90.1, 90.1, 90.2, 90.2, 90.2, 90.3, 90.3, 90.4, 90.4, 90.4, 90.5, 90.5, 90.5, 90.6, 90.6, 90.6, 90.6, 90.7, 90.7]);
+    -- The colours printed over each other, made of the inks (their ids): the three two-colour overprints (cottype 2),
+    -- the three-colour gray (3) and the 50/40/40 gray balance (6), with the density response the program determines.
+    INSERT INTO tblcolors (cogrid, coname, cottype, costandardtype, codensityresponse, copercent1, copercent2, copercent3,
+        cocolor1id, cocolor2id, cocolor3id, codillumobs, coddensitystatus)
+    SELECT grid, v.coname, v.cottype, 0, v.response, v.percent1, v.percent2, v.percent3, c1.coid, c2.coid, coalesce(c3.coid, 0), 4, 3
+    FROM (VALUES ('Cyan+Magenta', 2, 2, -1, -1, -1, 'Cyan', 'Magenta', NULL), ('Magenta+Yellow', 2, 3, -1, -1, -1, 'Magenta', 'Yellow', NULL),
+        ('Cyan+Yellow', 2, 1, -1, -1, -1, 'Cyan', 'Yellow', NULL), ('Cyan+Magenta+Yellow', 3, 2, -1, -1, -1, 'Cyan', 'Magenta', 'Yellow'),
+        ('Cyan 50%+Magenta 40%+Yellow 40%', 6, -1, 50, 40, 40, 'Cyan', 'Magenta', 'Yellow'))
+        v(coname, cottype, response, percent1, percent2, percent3, name1, name2, name3)
+    JOIN tblcolors c1 ON c1.cogrid = grid AND c1.coname = v.name1 JOIN tblcolors c2 ON c2.cogrid = grid AND c2.coname = v.name2
+    LEFT JOIN tblcolors c3 ON c3.cogrid = grid AND c3.coname = v.name3;
 
     -- A normal bar (cbtype 1), patches 6 mm wide and 5 mm high. patype 0 solid, 1 tint, 2 overprint, 3 three-colour
     -- gray, 6 gray balance, 5 paper; -1 where a patch has no second or third well or tint.

@@ -164,7 +164,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// Stores a template project (press, magenta, yellow and cyan in wells 1 to 3, paper and a bottom bar with the cyan's
+        /// Stores a template project (press, magenta, yellow and cyan in wells 1 to 3, paper, their overprint cyan+magenta, and a bottom bar with the cyan's
         /// solid, its 50% tint, the paper, the three solids over each other and a gray of their tints as patches 1 to 5),
         /// all named as the project, which it gives back.
         /// </summary>
@@ -190,6 +190,8 @@ namespace ATSIITests
             colors.StoreInkDefinition(inks);
             SqlTransaction trans = m_connection.BeginTransaction();
             colors.StoreTargetColor(TargetColor.CreatePaper("White", strName, new ColorData(dWhite, EIllumObs.D50, EDensityStatus.STATUS_T), EDensityResponse.DENSITY_RESPONSE_VISUAL), trans);
+            colors.StoreTargetColor(TargetColor.CreateOverprint(strName, "Cyan", strName, new ColorData(dCyan, EIllumObs.D50, EDensityStatus.STATUS_T),
+                "Magenta", strName, new ColorData(dMagenta, EIllumObs.D50, EDensityStatus.STATUS_T)), trans);
             trans.Commit();
             ColorBarDefinition bar = new ColorBarDefinition(strName, EColorbarType.NormalBar, "", 5, 6, new ColorBarSegment(), new TestableApplicationOptions());
             foreach (Patch patch in BarPatches())
@@ -232,22 +234,31 @@ namespace ATSIITests
             return new FrmMain();
         }
 
-        /// <summary>
-        /// Clicks Job > strItem in the main window; the user answers each window that then shows with the next answer.
-        /// A window shown beyond the answers, or one that stays open after its answer, fails the test.
-        /// </summary>
         private static void ClickJobMenu(FrmMain main, string strItem, params Action<Form>[] answers)
+        {
+            ClickMenu(main, "&Job", strItem, answers);
+        }
+
+        /// <summary>
+        /// Clicks strMenu > strItem in the main window; the user answers each window that then shows with the next answer
+        /// (a window that an answer opens is answered while that answer runs). A window shown beyond the answers, or one
+        /// that stays open after its answer, fails the test.
+        /// </summary>
+        private static void ClickMenu(FrmMain main, string strMenu, string strItem, params Action<Form>[] answers)
         {
             Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
             Form answered = null;
+            List<Form> answering = new List<Form>();
             string strUnexpected = null;
             EventHandler onIdle = delegate
             {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != main);
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f != main && !answering.Contains(f));
                 if (form != null && form != answered && queue.Count > 0)
                 {
                     answered = form;
+                    answering.Add(form);
                     queue.Dequeue()(form);
+                    answering.Remove(form);
                 }
                 else if (form != null)
                 {
@@ -256,7 +267,7 @@ namespace ATSIITests
                 }
             };
             Application.Idle += onIdle;
-            ToolStripMenuItem menu = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Job");
+            ToolStripMenuItem menu = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == strMenu);
             menu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == strItem).PerformClick();
             Application.Idle -= onIdle;
             Assert.IsNull(strUnexpected);
@@ -453,6 +464,76 @@ namespace ATSIITests
                 Assert.AreEqual(1.52, ((AverageCalculatedValue)zone2[new TColorKeyAndEAttribute(new ColorKey("Cyan", strName), EAttributeType.ATTRIBUTE_DENSITY)]).ActualValue.DValue1, 1e-9);
                 CollectionAssert.AreEquivalent(new[] { "job 1", "job 2" }, new JobListFactory().CreateJobListFromDB().GetJobNamesForProject(strName));
             }
+        }
+
+        /// <summary>
+        /// J9, J18: Targets > Ink and Overprint on the project's target library: a colour shows its default target until
+        /// one is stored; a value typed into the editor and saved is there when the dialog opens again and in a job made
+        /// afterwards; Remove brings the default back. Each Targets item opens twice in a row.
+        /// </summary>
+        [Test]
+        public void TargetsMenuStoresTemplateTargetsThatNewJobsTake()
+        {
+            string strName = StoreTemplateProject();
+            using (FrmMain main = OpenMainWindow())
+            {
+                double dDefault = ((TargetInk)ShowTarget(main, "&Ink", strName, "Cyan")).SolidDensityTarTol.Target;
+                Assert.Greater(dDefault, 0.5);
+                ShowTarget(main, "&Ink", strName, "Cyan", "m_btnModify", Type("1.40", "m_pnlTarTolDensity", "m_txtTarget"));
+                Assert.AreEqual(1.40, ((TargetInk)ShowTarget(main, "&Ink", strName, "Cyan")).SolidDensityTarTol.Target, 1e-9);
+                main.CreateJob(new ErrorRecorder(), strName, "job 1");
+                Assert.AreEqual(1.40, main.Job.GetTarTolsWrapper().GetTarTol(TargetColorNamer.CreateSheetSideInkWellSolidColorName("Cyan", true, 3),
+                    EAttributeType.ATTRIBUTE_DENSITY).RunningToNumbersTarget, 1e-9);
+                Assert.AreEqual(dDefault, ((TargetInk)ShowTarget(main, "&Ink", strName, "Cyan", "m_btnRemove")).SolidDensityTarTol.Target, 1e-9);
+
+                ShowTarget(main, "&Overprint", strName, "Cyan+Magenta", "m_btnModify", Type("0.12", "m_pnlTarTolDensity", "m_txtActionTolerance"));
+                Assert.AreEqual(0.12, ((TargetOverprint)ShowTarget(main, "&Overprint", strName, "Cyan+Magenta")).OverprintDensityTarTol.ActionTolerance, 1e-9);
+                Assert.AreEqual(0.05, ((TargetOverprint)ShowTarget(main, "&Overprint", strName, "Cyan+Magenta", "m_btnRemove"))
+                    .OverprintDensityTarTol.ActionTolerance, 1e-9);
+                foreach (string strItem in new[] { "&Ink", "&Paper", "&Overprint", "&3-colour overprint", "&Gray balance", "&Ink", "&Paper", "&Overprint", "&3-colour overprint", "&Gray balance" })
+                {
+                    Assert.IsNotNull(ShowTarget(main, strItem, "Sample", null));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Targets > strItem, the library chosen and the target of strColor (else the first) selected, then strButton of the
+        /// targets dialog clicked and the editor it may open answered. Gives back the target selected when the dialog closes.
+        /// </summary>
+        private static Target ShowTarget(FrmMain main, string strItem, string strLibrary, string strColor, string strButton = null, Action<Form> editor = null)
+        {
+            Target target = null;
+            Action<Form> chooseLibrary = form =>
+            {
+                form.Controls.OfType<ListBox>().Single().SelectedItem = strLibrary;
+                form.DialogResult = DialogResult.OK;
+            };
+            Action<Form> showTargets = form =>
+            {
+                ListBox targets = (ListBox)form.Controls.Find("m_lstTargets", true).Single();
+                targets.SelectedItem = targets.Items.Cast<Target>().FirstOrDefault(t => t.TargetColor.ColorName == strColor) ?? targets.SelectedItem;
+                if (strButton != null)
+                {
+                    ((Button)form.Controls.Find(strButton, true).Single()).PerformClick();
+                }
+                target = ((DlgTemplateTargets)form).SelectedTarget;
+                form.DialogResult = DialogResult.OK;
+            };
+            ClickMenu(main, "&Targets", strItem, editor == null ? new[] { chooseLibrary, showTargets } : new[] { chooseLibrary, showTargets, editor });
+            return target;
+        }
+
+        /// <summary>
+        /// Types strText into the editor's box on the path of control names and confirms the editor.
+        /// </summary>
+        private static Action<Form> Type(string strText, params string[] path)
+        {
+            return form =>
+            {
+                ((TextBox)path.Aggregate((Control)form, (c, strControl) => c.Controls.Find(strControl, true).Single())).Text = strText;
+                form.DialogResult = DialogResult.OK;
+            };
         }
 
         private class ErrorRecorder : ShowerWaitDialog

@@ -173,8 +173,10 @@ namespace ATSIITests
             Assert.AreEqual(ink.GetTintDotGainTarTol(50), loaded.GetTintDotGainTarTol(50));
             Assert.AreEqual(ink.GetTintPrintContrastTarTol(75), loaded.GetTintPrintContrastTarTol(75));
 
+            // The target goes, its colour stays in the library.
             targets.RemoveTarget("Cyan", m_strName);
-            CollectionAssert.IsEmpty(targets.ListTargetNames(m_strName));
+            Assert.Throws<ApplicationException>(() => targets.LoadTarget("Cyan", m_strName));
+            CollectionAssert.AreEqual(new[] { "Cyan" }, targets.ListTargetNames(m_strName));
         }
 
         [Test]

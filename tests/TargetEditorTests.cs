@@ -6,11 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using AlraLio.ColorEnumerations;
 using AlraLio.Utility.IniFile;
-using ATSII;
 using ATSIICore;
-using ATSIICore.Jobs;
-using ATSIICore.UI.TargetDetailPanels;
-using ColorBar;
 using ATSIICore.Targets;
 using ATSIICore.UI;
 using ATSIICore.Util;
@@ -178,36 +174,6 @@ namespace ATSIITests
             Assert.AreEqual(Math.Round(new ColorData(READING.Split(' ').Select(double.Parse).ToArray(), EIllumObs.D50, EDensityStatus.STATUS_T).GetLab().b, 2), ink.SolidBTarTol.Target, 1e-9);
         }
 
-        /// <summary>
-        /// The join: Targets > Paper of the main window lists the open job's paper with its detail
-        /// tab; Modify opens the paper editor, and what is typed there reaches the target.
-        /// </summary>
-        [Test]
-        public void TargetsMenuOpensTheJobsPaperInItsEditor()
-        {
-            Program.ReadSettings(new string[0]);
-            Dictionary<TPatchSignature, TargetColor> map = new Dictionary<TPatchSignature, TargetColor>();
-            map[new TPatchSignature(EPatchType.PAPER)] = TargetColor.CreatePaper("White", "Test", Color(85));
-            Job job = new Job(1, "Project 1", null, null, null, 700, EDensityStatus.STATUS_T, EIllumObs.D50, EDeltaECalculation.LABCH,
-                false, false, false, null, null, null, map.Values.First(), 1, 1, 1, 1, 1, 1, EVerbalColorType.LCH, 1, null, map, 1,
-                null, null, null, null, false, false, EStandardType.NONE, false, false, null);
-            TargetPaper paper = null;
-            WhenShown<DlgJobTargets>(dlg =>
-            {
-                paper = (TargetPaper)dlg.SelectedTarget;
-                PnlTarTolData tabs = (PnlTarTolData)dlg.Controls.Find("m_pnlTarTolData", true).Single();
-                Assert.IsInstanceOf<PnlTarTolDetailsPaper>(tabs.GetTabs()[0]);
-                WhenShown<DlgTargetEditor>(editor => Type(editor, "91.5", "m_pnlTarTolLAB", "m_txtL"));
-                ((Button)tabs.Controls.Find("m_btnModify", true).Single()).PerformClick();
-            });
-            using (FrmMain main = new FrmMain { Job = job })
-            {
-                ToolStripMenuItem targets = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Targets");
-                targets.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Paper").PerformClick();
-            }
-            ThrowFailure();
-            Assert.AreEqual(91.5, paper.PaperLTarTol.Target, 1e-9);
-        }
         /// <summary>
         /// Ctrl+T in the open paper editor replays a reflectance file, chosen in the file dialog,
         /// on the VIRTUAL port; the reading becomes the paper's colour, and its L* (targets keep two

@@ -8,6 +8,7 @@ using ATSIICore.Connection;
 using ATSIICore.Connection.Capricorn;
 using ATSIICore.Connection.Handheld;
 using ATSIICore.Density;
+using ATSIICore.DefaultSettings;
 using ATSIICore.JobList;
 using ATSIICore.JobLoading;
 using ATSIICore.Jobs;
@@ -222,19 +223,31 @@ namespace ATSII
         }
 
         /// <summary>
-        /// Targets > Ink, Paper, ...: the open job's targets of that kind, their details and editors.
+        /// Targets > Ink, Paper, ...: a template target library, chosen from the libraries there are, with its targets of
+        /// that kind, their details and editors.
         /// </summary>
         private void ShowTargets(ETargetType eTargetType)
         {
-            if (Job == null)
+            ShowerWaitDialog shower = new ShowerWaitDialog(this);
+            RunJobLoading(shower, delegate
             {
-                new Shower(this).PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString("There is no open job."));
-                return;
-            }
-            using (DlgJobTargets dlgJobTargets = new DlgJobTargets(Job, eTargetType, Program.InstrumentOptions, Program.ATS2IniFile))
-            {
-                dlgJobTargets.ShowDialog(this);
-            }
+                IDefaultSettingsDataSource defaultSettings = new DefaultSettingsDataSourceFactory().CreateDefaultSettingsDataSource();
+                ITargetDataSource targets = new TargetDataSourceFactory().CreateTemplateTargetDataSource(defaultSettings.DefaultDeltaECalculation,
+                    ATSIIConstants.ILLUMOBS, ATSIIConstants.EDENSITYSTATUS, new ValidPrintContrast(defaultSettings.GetDefaultPrintContrast()),
+                    ApplicationOptions.ApplicationType);
+                using (DlgChooseItem dlgLibrary = new DlgChooseItem("Target library", targets.ListTargetLibraryNames()))
+                {
+                    if (dlgLibrary.ShowDialog(this) != DialogResult.OK)
+                    {
+                        return;
+                    }
+                    using (DlgTemplateTargets dlgTargets = new DlgTemplateTargets(targets, dlgLibrary.ItemChosen, eTargetType, defaultSettings,
+                        Program.InstrumentOptions, Program.ATS2IniFile))
+                    {
+                        dlgTargets.ShowDialog(this);
+                    }
+                }
+            });
         }
 
         /// <summary>
