@@ -197,15 +197,23 @@ namespace ATSIITests
             Assert.AreEqual(2, m_shower.Questions);
         }
 
+        /// <summary>
+        /// Turns Capricorn mode on or off, the program's other modes kept.
+        /// </summary>
+        private static void SetCapricornMode(bool bCapricorn)
+        {
+            EApplicationMode mode = ApplicationOptions.IsDensityOnly() ? EApplicationMode.DENSITY_MODE : EApplicationMode.SPECTRAL_MODE;
+            ApplicationOptions.SetApplicationMode(mode, ApplicationOptions.IsBelrero(), ApplicationOptions.ApplicationType, bCapricorn);
+        }
+
         [Test]
         public void TheStationButtonTakesASpotMeasurementForTheHandheldListeners()
         {
             m_capricorn.MeasurePaper(new SampleJob(), new SampleJob());
             List<HandheldData> readings = new List<HandheldData>();
             HandheldDelegate listener = e => { lock (readings) { readings.Add(e.Data); } return true; };
-            EApplicationMode mode = ApplicationOptions.IsDensityOnly() ? EApplicationMode.DENSITY_MODE : EApplicationMode.SPECTRAL_MODE;
             bool bCapricorn = ApplicationOptions.IsCapricorn();
-            ApplicationOptions.SetApplicationMode(mode, ApplicationOptions.IsBelrero(), ApplicationOptions.ApplicationType, true);
+            SetCapricornMode(true);
             HandheldDeviceManager manager = HandheldDeviceManager.GetInstance();
             try
             {
@@ -221,11 +229,35 @@ namespace ATSIITests
             {
                 manager.RemoveHandheldListener(listener);
                 manager.RemoveDevice();
-                ApplicationOptions.SetApplicationMode(mode, ApplicationOptions.IsBelrero(), ApplicationOptions.ApplicationType, bCapricorn);
+                SetCapricornMode(bCapricorn);
             }
             Assert.AreEqual(Sample(), readings[0].GetReflectanceArray());
             Assert.AreEqual(1.25, readings[0].MeasuredDensity.v);
             Assert.AreEqual(1.5, readings[0].MeasuredDensity.y);
+        }
+
+        /// <summary>
+        /// Connecting in Capricorn mode, with the start's instrument settings in the handheld device manager, leaves the
+        /// handheld's stored port (VIRTUAL) as it was.
+        /// </summary>
+        [Test]
+        public void ConnectingInCapricornModeLeavesTheHandheldsStoredPort()
+        {
+            File.AppendAllLines(Path.Combine(m_strDirectory, "ATSIIInst.ini"), new[] { "[handhelddevice]", "enabled=1", "port=VIRTUAL" });
+            InstrumentOptions options = new InstrumentOptions(new INIFileFactory(m_strDirectory));
+            HandheldDeviceManager.GetInstance().SetInstrumentOptions(options);
+            bool bCapricorn = ApplicationOptions.IsCapricorn();
+            SetCapricornMode(true);
+            try
+            {
+                m_capricorn.Connect();
+            }
+            finally
+            {
+                HandheldDeviceManager.GetInstance().RemoveDevice();
+                SetCapricornMode(bCapricorn);
+            }
+            Assert.AreEqual("VIRTUAL", options.GetHandheldPort());
         }
 
         [Test]

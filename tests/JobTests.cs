@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
@@ -142,6 +143,29 @@ namespace ATSIITests
             StringAssert.Contains("PRESS2", shower.Error.Message);
         }
 
+        /// <summary>
+        /// J14, Job > Open job of a job another station holds: the error box tells the user so, once.
+        /// </summary>
+        [Test]
+        public void OpenJobHeldElsewhereIsToldOnce()
+        {
+            string strName = StoreTemplateProject();
+            using (FrmMain main = OpenMainWindow())
+            {
+                main.CreateJob(new ErrorRecorder(), strName, "job 1");
+                Psql("UPDATE tbljobs SET jblockedby = 'PRESS9' WHERE jbid = " + main.Job.JobID);
+                main.Job = null;
+                string strShown = null;
+                ClickJobMenu(main, "&Open job", ChooseJob(strName, "job 1"), form =>
+                {
+                    // Mono's message box keeps its text in msgbox_text.
+                    strShown = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    form.DialogResult = DialogResult.OK;
+                });
+                Assert.AreEqual("The job is open on PRESS9.", strShown);
+            }
+        }
+
         private class StoredJob : IJobInfo
         {
             private readonly int m_iJobID;
@@ -163,7 +187,8 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// Stores a template project (press, magenta, yellow and cyan in wells 1 to 3, paper and a bottom bar with the cyan's
+        /// Stores a template project (press, magenta, yellow and cyan in wells 1 to 3, a flat paper of 88 % at every wavelength,
+        /// a neutral colour whose a* and b* come out near 1e-14, and a bottom bar with the cyan's
         /// solid, its 50% tint, the paper, the three solids over each other and a gray of their tints as patches 1 to 5),
         /// all named as the project, which it gives back.
         /// </summary>
@@ -177,7 +202,7 @@ namespace ATSIITests
                 dCyan[i] = i < 15 ? 70 : 10;
                 dMagenta[i] = i < 8 || i > 20 ? 60 : 8;
                 dYellow[i] = i < 10 ? 6 : 75;
-                dWhite[i] = 80 + i * 0.3;
+                dWhite[i] = 88;
             }
             new PressDataSourceFactory().CreateTemplatePressDataSource().StorePress(
                 PressFactory.Create(strName, "", EPressType.PRESS_NONPERFECTED, 4, 32.5, 0, 28, true, true, 0));
@@ -281,8 +306,8 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J11, Job > New job: a job made from the template project chosen and named "job 1" is stored, opened with its ID, press, inks, colour bar and
-        /// tolerances for the tint, the three-colour overprint and the gray, and named in the title.
+        /// J11, Job > New job: a job made from the template project chosen (its paper a neutral colour) and named "job 1" is stored, opened with its
+        /// ID, press, inks, colour bar and tolerances for the tint, the three-colour overprint and the gray, and named in the title.
         /// </summary>
         [Test]
         public void NewJobFromTemplateProjectIsStoredAndOpened()
@@ -310,6 +335,25 @@ namespace ATSIITests
                 Assert.IsTrue(job.GetTarTolsWrapper().HasTarTol(TargetColorNamer.CreateCombinedColorName(solids), EAttributeType.ATTRIBUTE_L));
                 Assert.IsTrue(job.GetTarTolsWrapper().HasTarTol(TargetColorNamer.CreateCombinedColorName(solids, new[] { 50, 40, 40 }), EAttributeType.ATTRIBUTE_GRAY_BALANCE));
                 StringAssert.EndsWith(" - job 1", main.Text);
+            }
+        }
+
+        /// <summary>
+        /// Job > New job, OK with no template chosen: the template list stays open and no job name is asked for.
+        /// </summary>
+        [Test]
+        public void NewJobOKWithNoTemplateChosenLeavesTheListOpen()
+        {
+            using (FrmMain main = OpenMainWindow())
+            {
+                DialogResult result = DialogResult.OK;
+                ClickJobMenu(main, "&New job", form =>
+                {
+                    ((Button)form.AcceptButton).PerformClick();
+                    result = form.DialogResult;
+                    form.DialogResult = DialogResult.Cancel;
+                });
+                Assert.AreEqual(DialogResult.None, result);
             }
         }
 

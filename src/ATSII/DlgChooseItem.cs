@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Windows.Forms;
 using ATSIICore;
@@ -22,11 +23,13 @@ namespace ATSII
             {
                 m_lstItems.Items.Add(item);
             }
-            Button btnOK = new Button { Text = ResourceBundleATSIICore.GetResourceBundle().GetString("OK"), DialogResult = DialogResult.OK };
+            Button btnOK = new Button { Text = ResourceBundleATSIICore.GetResourceBundle().GetString("OK") };
             Button btnCancel = new Button { Text = ResourceBundleATSIICore.GetResourceBundle().GetString("Cancel"), DialogResult = DialogResult.Cancel };
             btnOK.SetBounds(120, 285, 80, 25);
             btnCancel.SetBounds(210, 285, 80, 25);
-            m_lstItems.DoubleClick += delegate { if (ItemChosen != null) { DialogResult = DialogResult.OK; } };
+            EventHandler onChosen = delegate { if (ItemChosen != null) { DialogResult = DialogResult.OK; } };
+            m_lstItems.DoubleClick += onChosen;
+            btnOK.Click += onChosen;
             AcceptButton = btnOK;
             CancelButton = btnCancel;
             Controls.AddRange(new Control[] { m_lstItems, btnOK, btnCancel });

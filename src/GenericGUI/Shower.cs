@@ -1,4 +1,6 @@
 using System;
+using System.Data.SqlClient;
+using System.Linq;
 using System.Windows.Forms;
 using ATSIICore;
 
@@ -61,9 +63,15 @@ namespace GenericGUI
 			MessageBox.Show(m_owner, message, Application.ProductName);
 		}
 
+		/// <summary>
+		/// Shows the exception's message; a database error's once, though Mono's SqlException.Message gives its errors'
+		/// text twice (the message made of them, then each again).
+		/// </summary>
 		public virtual void PopupErrorMessageBox(Exception ex)
 		{
-			PopupErrorMessageBox(ex.Message, ResourceBundleATSIICore.GetResourceBundle().GetString("Error"));
+			SqlException sqlEx = ex as SqlException;
+			string message = sqlEx == null ? ex.Message : string.Join(Environment.NewLine, sqlEx.Errors.Cast<SqlError>().Select(error => error.Message));
+			PopupErrorMessageBox(message, ResourceBundleATSIICore.GetResourceBundle().GetString("Error"));
 		}
 
 		public virtual void PopupErrorMessageBox(string message, string caption)

@@ -388,8 +388,15 @@ namespace SqlServer
                     catch (OverflowException)
                     {
                         // A numeric with more digits than a decimal holds (a float parameter stored as numeric, such
-                        // as 5.55e-15) goes rounded, as SQL Server's decimal columns keep a fixed scale.
-                        row[i] = (decimal)reader.GetDouble(i);
+                        // as a neutral colour's a* of 5.55e-14) goes rounded, as SQL Server's decimal columns keep a
+                        // fixed scale. Npgsql's GetDouble goes through a decimal too and throws the same, so the value
+                        // is read from its binary form: digit count, weight, sign, scale, then base-10000 digits.
+                        byte[] raw = new byte[reader.GetBytes(i, 0, null, 0, 0)];
+                        reader.GetBytes(i, 0, raw, 0, raw.Length);
+                        int iDigits = raw[0] << 8 | raw[1];
+                        string strDigits = string.Concat(Enumerable.Range(0, iDigits).Select(k => (raw[8 + 2 * k] << 8 | raw[9 + 2 * k]).ToString("D4")));
+                        int iExponent = 4 * ((short)(raw[2] << 8 | raw[3]) - iDigits + 1);
+                        row[i] = decimal.Parse((raw[4] == 0x40 ? "-" : "") + strDigits + "E" + iExponent, NumberStyles.Float, CultureInfo.InvariantCulture);
                     }
                 }
                 rows.Add(row);

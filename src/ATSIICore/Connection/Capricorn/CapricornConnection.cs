@@ -140,8 +140,12 @@ namespace ATSIICore.Connection.Capricorn
             }
             if (ApplicationOptions.IsCapricorn())
             {
-                // In Capricorn mode the handheld device manager's device is this instrument.
+                // In Capricorn mode the handheld device manager's device is this instrument; the handheld's own stored
+                // port and link, which the manager overwrites with the instrument's (none), stay as they were.
+                string strHandheldPort = m_instrumentOptions.GetHandheldPort();
+                bool bHandheldThroughPCSerial = m_instrumentOptions.GetIsHandheldThroughPCSerial();
                 HandheldDeviceManager.GetInstance().ConfigureDevice("", false);
+                HandheldDeviceManager.GetInstance().StoreLastConnectedPort(strHandheldPort, bHandheldThroughPCSerial);
             }
         }
 
