@@ -4,14 +4,11 @@
 CREATE OR REPLACE FUNCTION sp_testsheetjobinsert(jbname text, tttarget double precision, ttactiontolerance double precision,
     ttcontroltolerance double precision) RETURNS TABLE ("jbID" integer, "ssID" integer) LANGUAGE plpgsql AS $$
 DECLARE
-    pj integer;
     jb integer;
     gr integer;
     co integer;
 BEGIN
-    INSERT INTO tblprojects (pjname, pjdefaultdeltaecalc, pjldeltaecmc, pjcdeltaecmc, pjkldeltaecie94, pjkcdeltaecie94,
-        pjkldeltaecie2000, pjkcdeltaecie2000) VALUES ('Project ' || jbname, 2, 2, 1, 1, 1, 1, 1) RETURNING pjid INTO pj;
-    INSERT INTO tbljobs (jbname, pjid) VALUES (sp_testsheetjobinsert.jbname, pj) RETURNING jbid INTO jb;
+    INSERT INTO tbljobs (jbname) VALUES (sp_testsheetjobinsert.jbname) RETURNING jbid INTO jb;
     INSERT INTO tblcolorgroups (cogrname, jbid) VALUES ('Process', jb) RETURNING cogrid INTO gr;
     INSERT INTO tblcolors (cogrid, coname, cottype) VALUES (gr, 'Cyan', 0) RETURNING coid INTO co;
     INSERT INTO tbltartols VALUES (co, 0, sp_testsheetjobinsert.tttarget, sp_testsheetjobinsert.ttactiontolerance,

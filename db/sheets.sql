@@ -2,12 +2,12 @@
 -- measured patches of each zone with their colour data, and the zone averages per colour. A side's OK sheet is
 -- ssoksheetid (sp_SetOKSheet, sp_SetOKSheetNumber); an imported OK sheet (sp_SheetInsertImportedOK) belongs to no
 -- side by itself (ssid and snnumber NULL) and is reached through that column only.
--- tbljobs, tblprojects and tblsheetsides: the few job columns that the sheets and the sheet report use, until the
--- job upload (issue 13) writes the jobs.
-CREATE TABLE IF NOT EXISTS tblprojects (pjid serial PRIMARY KEY, pjname text, pjdefaultdeltaecalc integer,
+-- tbljobs, tblprojects and tblsheetsides: the few job columns that the sheets and the sheet report use. A job's project
+-- is the tblprojects row with the job's jbid, as the job upload (issue 13) stores it.
+CREATE TABLE IF NOT EXISTS tblprojects (pjid serial PRIMARY KEY, pjname text, jbid integer, pjdefaultdeltaecalc integer,
     pjldeltaecmc double precision, pjcdeltaecmc double precision, pjkldeltaecie94 double precision,
     pjkcdeltaecie94 double precision, pjkldeltaecie2000 double precision, pjkcdeltaecie2000 double precision);
-CREATE TABLE IF NOT EXISTS tbljobs (jbid serial PRIMARY KEY, jbname text, pjid integer REFERENCES tblprojects,
+CREATE TABLE IF NOT EXISTS tbljobs (jbid serial PRIMARY KEY, jbname text,
     jbispolarized boolean NOT NULL DEFAULT false, jbcurrentsheetnum integer);
 CREATE TABLE IF NOT EXISTS tblsheetsides (ssid serial PRIMARY KEY, jbid integer NOT NULL REFERENCES tbljobs ON DELETE CASCADE,
     pssisfront boolean NOT NULL, ssisinmakereadymode boolean NOT NULL DEFAULT true, ssoksheetid integer);
@@ -15,8 +15,7 @@ CREATE TABLE IF NOT EXISTS tblsheetsides (ssid serial PRIMARY KEY, jbid integer 
 ALTER TABLE tblprojects ADD COLUMN IF NOT EXISTS pjldeltaecmc double precision, ADD COLUMN IF NOT EXISTS pjcdeltaecmc double precision,
     ADD COLUMN IF NOT EXISTS pjkldeltaecie94 double precision, ADD COLUMN IF NOT EXISTS pjkcdeltaecie94 double precision,
     ADD COLUMN IF NOT EXISTS pjkldeltaecie2000 double precision, ADD COLUMN IF NOT EXISTS pjkcdeltaecie2000 double precision;
-ALTER TABLE tbljobs ADD COLUMN IF NOT EXISTS pjid integer REFERENCES tblprojects,
-    ADD COLUMN IF NOT EXISTS jbispolarized boolean NOT NULL DEFAULT false, ADD COLUMN IF NOT EXISTS jbcurrentsheetnum integer, ALTER COLUMN jbispolarized SET DEFAULT false;
+ALTER TABLE tbljobs ADD COLUMN IF NOT EXISTS jbispolarized boolean NOT NULL DEFAULT false, ADD COLUMN IF NOT EXISTS jbcurrentsheetnum integer, ALTER COLUMN jbispolarized SET DEFAULT false;
 ALTER TABLE tblsheetsides ADD COLUMN IF NOT EXISTS ssisinmakereadymode boolean NOT NULL DEFAULT true,
     ADD COLUMN IF NOT EXISTS ssoksheetid integer;
 CREATE TABLE IF NOT EXISTS tblsheets (shid serial PRIMARY KEY, ssid integer REFERENCES tblsheetsides ON DELETE CASCADE,
@@ -171,7 +170,7 @@ CREATE OR REPLACE FUNCTION sp_jobinformationselect(jbid integer, pssisfront bool
     "pjKCDeltaECIE2000" double precision) LANGUAGE sql AS
 $$ SELECT j.jbispolarized, p.pjdefaultdeltaecalc, p.pjldeltaecmc, p.pjcdeltaecmc, p.pjkldeltaecie94, p.pjkcdeltaecie94,
        p.pjkldeltaecie2000, p.pjkcdeltaecie2000
-   FROM tbljobs j JOIN tblprojects p ON p.pjid = j.pjid JOIN tblsheetsides d ON d.jbid = j.jbid
+   FROM tbljobs j JOIN tblprojects p ON p.jbid = j.jbid JOIN tblsheetsides d ON d.jbid = j.jbid
    WHERE j.jbid = $1 AND d.pssisfront = $2 $$;
 
 CREATE OR REPLACE FUNCTION sp_zoneselectminmax(jbid integer, pssisfront boolean, snnumber integer)
@@ -186,7 +185,7 @@ SELECT d.jbid, d.pssisfront, s.snnumber, j.jbname, p.pjname, s.shstate, s.shscan
        za.zadensity, za.zadotgain, za.zatrapping, za.zaprintcontrast, za.zahueerror, za.zagraybalance, za.zagrayness, za.zabrightness, za.zal, za.zaa, za.zab, za.zag7neutraldensity, za.zag7deltaeab, za.zag7neutraltintdensity,
        ok.zadensity AS oktargetdensity, ok.zadotgain AS oktargetdotgain, ok.zatrapping AS oktargettrapping, ok.zaprintcontrast AS oktargetprintcontrast, ok.zahueerror AS oktargethueerror, ok.zagraybalance AS oktargetgraybalance, ok.zagrayness AS oktargetgrayness, ok.zabrightness AS oktargetbrightness, ok.zal AS oktargetl, ok.zaa AS oktargeta, ok.zab AS oktargetb, ok.zag7neutraldensity AS oktargetg7neutraldensity, ok.zag7deltaeab AS oktargetg7deltaeab, ok.zag7neutraltintdensity AS oktargetg7neutraltintdensity,
        tt.*
-FROM tblsheetsides d JOIN tbljobs j ON j.jbid = d.jbid LEFT JOIN tblprojects p ON p.pjid = j.pjid
+FROM tblsheetsides d JOIN tbljobs j ON j.jbid = d.jbid LEFT JOIN tblprojects p ON p.jbid = j.jbid
     JOIN tblsheets s ON s.ssid = d.ssid JOIN tblzones z ON z.zoshid = s.shid JOIN tblzoneaverages za ON za.zazoid = z.zoid
     LEFT JOIN LATERAL (SELECT oza.* FROM tblzones oz JOIN tblzoneaverages oza ON oza.zazoid = oz.zoid
         WHERE oz.zoshid = d.ssoksheetid AND oz.zonumber = z.zonumber AND oza.coname = za.coname

@@ -47,11 +47,20 @@ namespace ATSIITests
         [SetUp]
         public void OpenConnection()
         {
-            m_connection = DataBaseConnectionSingleton.GetSqlConnection();
-            if (m_connection.State != System.Data.ConnectionState.Open)
+            m_connection = OpenDatabase();
+        }
+
+        /// <summary>
+        /// The program's one database connection, opened as the start opens it.
+        /// </summary>
+        private static SqlConnection OpenDatabase()
+        {
+            SqlConnection connection = DataBaseConnectionSingleton.GetSqlConnection();
+            if (connection.State != System.Data.ConnectionState.Open)
             {
-                m_connection.Open();
+                connection.Open();
             }
+            return connection;
         }
 
         /// <summary>
@@ -167,7 +176,7 @@ namespace ATSIITests
         /// solid, its 50% tint, the paper, the three solids over each other and a gray of their tints as patches 1 to 5),
         /// all named as the project, which it gives back.
         /// </summary>
-        private string StoreTemplateProject()
+        private static string StoreTemplateProject()
         {
             string strName = "P" + Guid.NewGuid().ToString("N");
             PressToolOptionsFromIniFile pressTool = new PressToolOptionsFromIniFile(new TestingINIFileFactory());
@@ -187,7 +196,7 @@ namespace ATSIITests
             inks.AddInk(new Ink("Magenta", strName, EDensityResponse.DENSITY_RESPONSE_M, new ColorData(dMagenta, EIllumObs.D50, EDensityStatus.STATUS_T), EStandardType.NONE));
             inks.AddInk(new Ink("Yellow", strName, EDensityResponse.DENSITY_RESPONSE_Y, new ColorData(dYellow, EIllumObs.D50, EDensityStatus.STATUS_T), EStandardType.NONE));
             colors.StoreInkDefinition(inks);
-            SqlTransaction trans = m_connection.BeginTransaction();
+            SqlTransaction trans = OpenDatabase().BeginTransaction();
             colors.StoreTargetColor(TargetColor.CreatePaper("White", strName, new ColorData(dWhite, EIllumObs.D50, EDensityStatus.STATUS_T), EDensityResponse.DENSITY_RESPONSE_VISUAL), trans);
             trans.Commit();
             ColorBarDefinition bar = new ColorBarDefinition(strName, EColorbarType.NormalBar, "", 5, 6, new ColorBarSegment(), new TestableApplicationOptions());
@@ -223,11 +232,12 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// The main window, with the settings the start reads.
+        /// The main window, with the settings the start reads and the database connection it opens.
         /// </summary>
-        private static FrmMain OpenMainWindow()
+        internal static FrmMain OpenMainWindow()
         {
             Program.ReadSettings(new string[0]);
+            OpenDatabase();
             return new FrmMain();
         }
 
@@ -235,7 +245,7 @@ namespace ATSIITests
         /// Clicks Job > strItem in the main window; the user answers each window that then shows with the next answer.
         /// A window shown beyond the answers, or one that stays open after its answer, fails the test.
         /// </summary>
-        private static void ClickJobMenu(FrmMain main, string strItem, params Action<Form>[] answers)
+        internal static void ClickJobMenu(FrmMain main, string strItem, params Action<Form>[] answers)
         {
             Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
             Form answered = null;
@@ -318,7 +328,7 @@ namespace ATSIITests
         /// patches in each, cyan densities per zone as calculated), as the program does after each measurement; the
         /// sheets' state controller and the tracker of their stored states are handed to the caller.
         /// </summary>
-        private string CreateJobWithTwoSheets(FrmMain main, out SheetsTracker tracker)
+        private static string CreateJobWithTwoSheets(FrmMain main, out SheetsTracker tracker)
         {
             string strName = StoreTemplateProject();
             main.CreateJob(new ErrorRecorder(), strName, "job 1");
@@ -329,7 +339,7 @@ namespace ATSIITests
             {
                 model.OnNewMeasurement();
                 controller.OnNewSheetEvent();
-                AveragedCalculationItem density = new AveragedCalculationItem(EAttributeType.ATTRIBUTE_DENSITY, new ColorKey("Cyan", strName));
+                AveragedCalculationItem density = new AveragedCalculationItem(EAttributeType.ATTRIBUTE_DENSITY, new ColorKey(TargetColorNamer.CreateSheetSideInkWellSolidColorName("Cyan", true, 3), strName));
                 density.NewCalculatedZoneEvent(1, new AverageCalculatedValue(dCyan));
                 density.NewCalculatedZoneEvent(2, new AverageCalculatedValue(dCyan + 0.1));
                 model.SetAveragedCalculationItems(new[] { density });
@@ -352,6 +362,19 @@ namespace ATSIITests
         }
 
         /// <summary>
+        /// Makes "job 1" with two stored sheets as CreateJobWithTwoSheets does and opens it with Job > Open job; gives back
+        /// its project's name.
+        /// </summary>
+        internal static string OpenJobWithTwoSheets(FrmMain main)
+        {
+            SheetsTracker tracker;
+            string strName = CreateJobWithTwoSheets(main, out tracker);
+            main.Job = null;
+            ClickJobMenu(main, "&Open job", ChooseJob(strName, "job 1"));
+            return strName;
+        }
+
+        /// <summary>
         /// "zone N: patch number and type, ..." for each zone of a sheet.
         /// </summary>
         private static string Zones(Sheet sheet)
@@ -369,11 +392,7 @@ namespace ATSIITests
         {
             using (FrmMain main = OpenMainWindow())
             {
-                SheetsTracker tracker;
-                string strName = CreateJobWithTwoSheets(main, out tracker);
-                main.Job = null;
-
-                ClickJobMenu(main, "&Open job", ChooseJob(strName, "job 1"));
+                OpenJobWithTwoSheets(main);
 
                 SheetsModel sheets = main.Job.GetSheetsModelVisitor();
                 Assert.AreEqual(2, sheets.GetNumOfElement());
@@ -413,7 +432,7 @@ namespace ATSIITests
                 StringAssert.StartsWith("zone 1: 1 SOLID, 2 TINT, 3 PAPER, 4 GRAYSOLID, 5 GRAYTINT", Zones(sheets.GetOKSheet(true)));
                 main.OpenJob(new ErrorRecorder(), strName, "job 2");
                 Hashtable zone2 = main.Job.GetSheetsModelVisitor().GetOKSheet(true).ZoneAverages.GetHashtableForZoneNumber(2);
-                Assert.AreEqual(1.52, ((AverageCalculatedValue)zone2[new TColorKeyAndEAttribute(new ColorKey("Cyan", strName), EAttributeType.ATTRIBUTE_DENSITY)]).ActualValue.DValue1, 1e-9);
+                Assert.AreEqual(1.52, ((AverageCalculatedValue)zone2[new TColorKeyAndEAttribute(new ColorKey(TargetColorNamer.CreateSheetSideInkWellSolidColorName("Cyan", true, 3), strName), EAttributeType.ATTRIBUTE_DENSITY)]).ActualValue.DValue1, 1e-9);
                 CollectionAssert.AreEquivalent(new[] { "job 1", "job 2" }, new JobListFactory().CreateJobListFromDB().GetJobNamesForProject(strName));
             }
         }

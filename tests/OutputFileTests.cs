@@ -23,7 +23,7 @@ namespace ATSIITests
     /// J17: the files written after a scan, for a job of our own with one measured sheet, and the
     /// closed-loop program started after the CLF file.
     /// </summary>
-    [TestFixture]
+    [TestFixture, Apartment(ApartmentState.STA)]
     public class OutputFileTests
     {
         private string m_directory;
@@ -102,12 +102,21 @@ namespace ATSIITests
         /// </summary>
         private List<string> WriteOutputFiles(Job job, string strKeys, string strExtension)
         {
-            File.WriteAllText(Path.Combine(m_directory, "ATSII.ini"), "[OutputFileGeneration]\n" + strKeys.Replace("DIR", m_directory) + "\n");
-            ATSII.Program.ReadSettings(new[] { m_directory });
+            ReadSettings(strKeys);
             ATSII.FrmMain.WriteOutputFiles(job);
             string[] astrFiles = Directory.GetFiles(m_directory, "*" + strExtension);
             Assert.AreEqual(1, astrFiles.Length, strExtension);
             return new List<string>(File.ReadAllLines(astrFiles[0]));
+        }
+
+        /// <summary>
+        /// The settings the program reads from the test folder, with ATSII.ini's OutputFileGeneration section set to the
+        /// given keys, DIR standing for the test folder.
+        /// </summary>
+        private void ReadSettings(string strKeys)
+        {
+            File.WriteAllText(Path.Combine(m_directory, "ATSII.ini"), "[OutputFileGeneration]\n" + strKeys.Replace("DIR", m_directory) + "\n");
+            ATSII.Program.ReadSettings(new[] { m_directory });
         }
 
         private static TargetColor Target(Job job, int iWell)
@@ -206,25 +215,41 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// The closed-loop program stand-in started as after a measurement reports the " /fb"
-        /// argument.
+        /// Job > Write output files for a job made by New job with two stored sheets and opened by Open job, with every
+        /// file and the closed-loop program on, in the Belrero edition, the one that starts the closed-loop program: the
+        /// SDF, SVF, CLF and TVF files are written and the closed-loop program stand-in is started with the " /fb" argument.
         /// </summary>
         [Test]
-        public void ClcProcess_StartsTheProgramAfterAMeasurement()
+        public void WriteOutputFiles_OfAnOpenedJob_WritesEveryFileAndStartsTheClosedLoopProgram()
         {
-            string strClc = Path.GetFullPath(Path.Combine(TestContext.CurrentContext.TestDirectory,
-                "../../../../stubs/Hosts/Clc/bin/Debug/net48/clc.exe"));
-            string strCopy = Path.Combine(m_directory, "clc.exe");
-            File.Copy(strClc, strCopy);
+            string strClc = Path.Combine(m_directory, "clc.exe");
+            File.Copy(Path.GetFullPath(Path.Combine(TestContext.CurrentContext.TestDirectory, "../../../../stubs/Hosts/Clc/bin/Debug/net48/clc.exe")), strClc);
+            using (ATSII.FrmMain main = JobTests.OpenMainWindow())
+            {
+                JobTests.OpenJobWithTwoSheets(main);
+                ReadSettings("IsSDFOnAfterScan=1\nSdfPath=DIR\nIsSVFOnAfterScan=1\nSVFFileName=DIR\nIsCLFOnAfterScan=1\nCLFFileName=DIR\n"
+                    + "IsTVFOnAfterScan=1\nTVFFileName=DIR\nProduceCLCFile=1\nCLCProgram=" + strClc);
+                ApplicationOptions.SetApplicationMode(EApplicationMode.DENSITY_MODE, true, EApplicationType.NOT_SET, false);
+                try
+                {
+                    JobTests.ClickJobMenu(main, "&Write output files");
+                }
+                finally
+                {
+                    ApplicationOptions.SetApplicationMode(EApplicationMode.DENSITY_MODE, false, EApplicationType.NOT_SET, false);
+                }
+            }
+
+            foreach (string strExtension in new[] { ".sdf", ".svf", ".clf", ".tvf" })
+            {
+                Assert.AreEqual(1, Directory.GetFiles(m_directory, "*" + strExtension).Length, strExtension);
+            }
             string strLog = Path.Combine(m_directory, "clc.log");
-
-            new CLCProcess(strCopy).Go();
-
             for (int i = 0; i < 100 && !File.Exists(strLog); i++)
             {
                 Thread.Sleep(100);
             }
-            StringAssert.EndsWith("\t" + strCopy + "\t/fb", File.ReadAllText(strLog).TrimEnd());
+            StringAssert.EndsWith("\t" + strClc + "\t/fb", File.ReadAllText(strLog).TrimEnd());
         }
     }
 }

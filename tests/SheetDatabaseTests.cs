@@ -2,11 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using AlraLio.Utility.DB;
 using ATSIICore;
 using ATSIICore.Jobs;
 using ATSIICore.Sheets;
+using ATSII;
 using ColorBar;
 using NUnit.Framework;
 
@@ -16,7 +20,7 @@ namespace ATSIITests
     /// J15 and J16 through the SQL Server stand-in: measured sheets stored and changed through
     /// DBSheetsDataSource and SheetsTracker, and the sheet report of a stored sheet.
     /// </summary>
-    [TestFixture]
+    [TestFixture, Apartment(ApartmentState.STA)]
     public class SheetDatabaseTests
     {
         private SqlConnection m_connection;
@@ -197,33 +201,35 @@ namespace ATSIITests
             CollectionAssert.IsEmpty(StoredSheets());
         }
 
+        /// <summary>
+        /// J16, Job > Sheet report of a job made by New job with two stored sheets and opened by Open job: the report of
+        /// its current sheet, sheet 2, saved to the file the user names, holds that sheet's cyan density per zone.
+        /// </summary>
         [Test]
-        public void SheetReport_HoldsTargetsActualsDifferencesAndToleranceFlags()
+        public void SheetReport_OfAnOpenedJob_HoldsItsCurrentSheetsValues()
         {
-            SheetStateController controller = new SheetStateController(m_job.GetSheetsModelVisitor(), true, m_job.GetSheetStateMode());
-            MeasureAndStore(controller, 1.30, double.NaN, 1.52);
-
-            // Job > Sheet report, as the main window writes it for its open job.
-            string strFile = System.IO.Path.GetTempFileName();
-            ATSII.FrmMain.WriteSheetReport(m_job, strFile);
+            string strFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            string strName;
+            using (FrmMain main = JobTests.OpenMainWindow())
+            {
+                strName = JobTests.OpenJobWithTwoSheets(main);
+                JobTests.ClickJobMenu(main, "&Sheet report", form =>
+                {
+                    // The file name box of the save dialog, then its Save button.
+                    form.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = strFile;
+                    form.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                });
+            }
             XmlDocument document = new XmlDocument();
             document.Load(strFile);
             System.IO.File.Delete(strFile);
             XmlElement root = document.DocumentElement;
-
-            Assert.AreEqual("1", root["MinPrintedZone"].InnerText);
-            Assert.AreEqual("3", root["MaxPrintedZone"].InnerText);
-            XmlNodeList colors = root.SelectNodes("Colors/Color");
-            Assert.AreEqual(1, colors.Count);
-            Assert.AreEqual("Cyan", colors[0]["Name"].InnerText);
-            List<string> zones = new List<string>();
-            foreach (XmlElement zone in colors[0].SelectNodes("Computation/Zone"))
-            {
-                zones.Add(string.Join(" ", Array.ConvertAll(new[] { "Number", "Target", "Actual", "Difference", "IsOutOfTolerance", "ControlTolerance" },
-                    delegate(string name) { return zone[name] == null ? "-" : zone[name].InnerText; })));
-            }
-            // Zone 2 has no density: it is written bare.
-            CollectionAssert.AreEqual(new[] { "1 1.4 1.30 -0.10 False 0.1", "2 - - - - -", "3 1.4 1.52 0.12 True 0.1" }, zones);
+            Assert.AreEqual(strName, root["Project"].InnerText);
+            Assert.AreEqual("2", root["SheetNumber"].InnerText);
+            // Per zone of the stored sheet: its number, the job's density target, the sheet's density, their difference and
+            // whether it is out of the job's tolerance.
+            CollectionAssert.AreEqual(new[] { "1 1 1.42 0.42 True", "2 1 1.52 0.52 True" }, root.SelectNodes("Colors/Color[Name='Cyan[F3]']/Computation/Zone")
+                .Cast<XmlElement>().Select(zone => string.Join(" ", new[] { "Number", "Target", "Actual", "Difference", "IsOutOfTolerance" }.Select(name => zone[name].InnerText))));
         }
     }
 }

@@ -89,7 +89,7 @@ namespace ATSII
                     new Shower(this).PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString("There is no open job."));
                     return;
                 }
-                WriteOutputFiles(Job);
+                RunJobLoading(new ShowerWaitDialog(this), delegate { WriteOutputFiles(Job); });
             });
             AddItem(job, "Ink &colours", delegate { ShowInkColorChanger(); });
             ToolStripMenuItem help = AddMenu("&Help");
@@ -209,6 +209,9 @@ namespace ATSII
             return bNamed;
         }
 
+        /// <summary>
+        /// Runs the work of a menu item; an error in it is shown and the program goes on.
+        /// </summary>
         private void RunJobLoading(ShowerWaitDialog shower, MethodInvoker loading)
         {
             try
@@ -240,7 +243,7 @@ namespace ATSII
         /// <summary>
         /// Job > Write output files: the files ATSII.ini's OutputFileGeneration section asks for
         /// after a scan (SDF, SVF, CLF, then the closed-loop program named by its CLCProgram key when
-        /// ProduceCLCFile is on), from the densities of the job's latest sheet, and the TVF file of
+        /// ProduceCLCFile is on in the Belrero edition), from the densities of the job's latest sheet, and the TVF file of
         /// the current side (target mode when IsTVFTargetMode is on, else setup).
         /// </summary>
         public static void WriteOutputFiles(Job job)
@@ -277,7 +280,7 @@ namespace ATSII
                 dlgSave.Filter = "XML (*.xml)|*.xml";
                 if (dlgSave.ShowDialog(this) == DialogResult.OK)
                 {
-                    WriteSheetReport(Job, dlgSave.FileName);
+                    RunJobLoading(new ShowerWaitDialog(this), delegate { WriteSheetReport(Job, dlgSave.FileName); });
                 }
             }
         }

@@ -96,7 +96,8 @@ namespace ATSIICore.OutputGenerator
 
                     CIELABCOORD lab = new CIELABCOORD();
                     PatchMeasured patch = ink != null ? FindPatch(sheet.GetZone(iKey), tps) : null;
-                    if (patch != null)
+                    // A sheet measured or stored for density only has no Lab (DBSheetsDataSource stores none then).
+                    if (patch != null && patch.MeasuredColorData.IsLabAvailable())
                     {
                         lab = patch.MeasuredColorData.GetLab();
                         bLabMeasured = true;
