@@ -531,8 +531,8 @@ namespace ATSIITests
 
         /// <summary>
         /// J9, J18: Targets > Ink and Overprint on the project's target library: a colour shows its default target until
-        /// one is stored; a value typed into the editor and saved is there when the dialog opens again and in a job made
-        /// afterwards; Remove brings the default back. Each Targets item opens twice in a row.
+        /// one is stored; a value typed into the editor and saved is there when the dialog opens again (one cancelled is not)
+        /// and in a job made afterwards; Remove brings the default back. Each Targets item opens twice in a row.
         /// </summary>
         [Test]
         public void TargetsMenuStoresTemplateTargetsThatNewJobsTake()
@@ -543,6 +543,11 @@ namespace ATSIITests
                 double dDefault = ((TargetInk)ShowTarget(main, "&Ink", strName, "Cyan")).SolidDensityTarTol.Target;
                 Assert.Greater(dDefault, 0.5);
                 ShowTarget(main, "&Ink", strName, "Cyan", "m_btnModify", Type("1.40", "m_pnlTarTolDensity", "m_txtTarget"));
+                ShowTarget(main, "&Ink", strName, "Cyan", "m_btnModify", form =>
+                {
+                    Type("1.55", "m_pnlTarTolDensity", "m_txtTarget")(form);
+                    form.DialogResult = DialogResult.Cancel;
+                });
                 Assert.AreEqual(1.40, ((TargetInk)ShowTarget(main, "&Ink", strName, "Cyan")).SolidDensityTarTol.Target, 1e-9);
                 main.CreateJob(new ErrorRecorder(), strName, "job 1");
                 Assert.AreEqual(1.40, main.Job.GetTarTolsWrapper().GetTarTol(TargetColorNamer.CreateSheetSideInkWellSolidColorName("Cyan", true, 3),
