@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ATSIICore;
@@ -33,8 +32,11 @@ namespace ATSII
 		private readonly IValidPrintContrast m_validPrintContrast;
 		private readonly string m_strLibrary;
 
+		/// <summary>
+		/// validPrintContrast is the one targets was made with, from the same default settings.
+		/// </summary>
 		public DlgTemplateTargets(ITargetDataSource targets, string strLibrary, ETargetType eTargetType, IDefaultSettingsDataSource defaultSettings,
-			InstrumentOptions instrumentOptions, ATS2IniFile ats2IniFile)
+			IValidPrintContrast validPrintContrast, InstrumentOptions instrumentOptions, ATS2IniFile ats2IniFile)
 		{
 			Text = strLibrary + " - " + eTargetType;
 			Width = 800;
@@ -48,7 +50,7 @@ namespace ATSII
 			m_strLibrary = strLibrary;
 			m_colors = new ColorDataSourceFactory().CreateDBTemplateColorDataSource(ATSIIConstants.ILLUMOBS, ATSIIConstants.EDENSITYSTATUS,
 				ApplicationOptions.ApplicationType);
-			m_validPrintContrast = new ValidPrintContrast(defaultSettings.GetDefaultPrintContrast());
+			m_validPrintContrast = validPrintContrast;
 			m_defaultTargetGenerator = new DefaultTargetGenerator(new DefaultTargetFactory(defaultSettings, m_validPrintContrast),
 				new TarTolTargetCalculator(Program.PressToolOptions.GetCompensationFactorForDotGain()), instrumentOptions.GetIsHandheldSpectroEye());
 			m_targetShower = new TargetShower(this, true, new DlgTargetInkEditorFactory(), new DlgTargetPaperEditorFactory(),

@@ -235,9 +235,9 @@ namespace ATSII
             RunJobLoading(shower, delegate
             {
                 IDefaultSettingsDataSource defaultSettings = new DefaultSettingsDataSourceFactory().CreateDefaultSettingsDataSource();
+                IValidPrintContrast validPrintContrast = new ValidPrintContrast(defaultSettings.GetDefaultPrintContrast());
                 ITargetDataSource targets = new TargetDataSourceFactory().CreateTemplateTargetDataSource(defaultSettings.DefaultDeltaECalculation,
-                    ATSIIConstants.ILLUMOBS, ATSIIConstants.EDENSITYSTATUS, new ValidPrintContrast(defaultSettings.GetDefaultPrintContrast()),
-                    ApplicationOptions.ApplicationType);
+                    ATSIIConstants.ILLUMOBS, ATSIIConstants.EDENSITYSTATUS, validPrintContrast, ApplicationOptions.ApplicationType);
                 using (DlgChooseItem dlgLibrary = new DlgChooseItem("Target library", targets.ListTargetLibraryNames()))
                 {
                     if (dlgLibrary.ShowDialog(this) != DialogResult.OK)
@@ -245,7 +245,7 @@ namespace ATSII
                         return;
                     }
                     using (DlgTemplateTargets dlgTargets = new DlgTemplateTargets(targets, dlgLibrary.ItemChosen, eTargetType, defaultSettings,
-                        Program.InstrumentOptions, Program.ATS2IniFile))
+                        validPrintContrast, Program.InstrumentOptions, Program.ATS2IniFile))
                     {
                         dlgTargets.ShowDialog(this);
                     }
