@@ -6,13 +6,15 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using AlraLio.Utility.IniFile;
+using ATSII;
 using ATSIICore;
 using ATSIICore.CapricornPaperInfo;
 using ATSIICore.Connection.Capricorn;
-using ATSIICore.Jobs;
 using ATSIICore.Util;
 using GenericGUI;
 using Handheld;
@@ -33,6 +35,7 @@ namespace ATSIITests
         private const string DENSITIES = "1.25 0.5 0.75 1.5";
 
         private string m_strDirectory;
+        private string m_strReadings;
         private Process m_standIn;
         private readonly List<string> m_standInSaid = new List<string>();
         private RecordingShower m_shower;
@@ -79,35 +82,14 @@ namespace ATSIITests
             }
         }
 
-        /// <summary>
-        /// A job whose paper is the stand-in's sample.
-        /// </summary>
-        private class SampleJob : IPaperRefls, IJobColorSettings
-        {
-            public ColorData GetPaperColorData()
-            {
-                return new ColorData(Sample(), ATSIIConstants.ILLUMOBS, ATSIIConstants.EDENSITYSTATUS);
-            }
-
-            public AlraLio.ColorEnumerations.EIllumObs GetIllumOBS()
-            {
-                return ATSIIConstants.ILLUMOBS;
-            }
-        }
-
-        private static double[] Sample()
-        {
-            return SAMPLE.Split(' ').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-        }
-
         [SetUp]
         public void SetUp()
         {
             m_strDirectory = Path.Combine(Path.GetTempPath(), "CapricornTests" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(m_strDirectory);
             m_standInSaid.Clear();
-            string readings = Path.Combine(m_strDirectory, "readings.txt");
-            File.WriteAllLines(readings, new[] { SAMPLE, DENSITIES });
+            m_strReadings = Path.Combine(m_strDirectory, "readings.txt");
+            File.WriteAllLines(m_strReadings, new[] { SAMPLE, DENSITIES });
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
@@ -117,7 +99,7 @@ namespace ATSIITests
             File.WriteAllLines(Path.Combine(m_strDirectory, "PressTool.ini"), new[] { "[Calibration]", "CalibrationInterval=1440", "CalibrationSnooze=0" });
             string exe = Path.GetFullPath(Path.Combine(TestContext.CurrentContext.TestDirectory,
                 "../../../../stubs/Hosts/Capricorn/bin/Debug/net48/CapricornInstrument.exe"));
-            m_standIn = Process.Start(new ProcessStartInfo("mono", String.Format("\"{0}\" {1} \"{2}\"", exe, port, readings))
+            m_standIn = Process.Start(new ProcessStartInfo("mono", String.Format("\"{0}\" {1} \"{2}\"", exe, port, m_strReadings))
             {
                 UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
             });
@@ -206,10 +188,15 @@ namespace ATSIITests
             ApplicationOptions.SetApplicationMode(mode, ApplicationOptions.IsBelrero(), ApplicationOptions.ApplicationType, bCapricorn);
         }
 
+        /// <summary>
+        /// With no paper measured, a push opens the paper measurement dialog; a push while it is open measures the paper
+        /// (against the default paper: no job is open) and closes it; the next push takes the spot measurement.
+        /// </summary>
         [Test]
-        public void TheStationButtonTakesASpotMeasurementForTheHandheldListeners()
+        public void TheStationButtonMeasuresThePaperInTheDialogThenTakesASpotMeasurement()
         {
-            m_capricorn.MeasurePaper(new SampleJob(), new SampleJob());
+            double[] paper = ATSIIConstants.GetDefaultPaperColorData(ATSIIConstants.ILLUMOBS, ATSIIConstants.EDENSITYSTATUS).GetRefls();
+            File.WriteAllLines(m_strReadings, new[] { String.Join(" ", paper.Select(r => r.ToString("R", System.Globalization.CultureInfo.InvariantCulture))), DENSITIES });
             List<HandheldData> readings = new List<HandheldData>();
             HandheldDelegate listener = e => { lock (readings) { readings.Add(e.Data); } return true; };
             bool bCapricorn = ApplicationOptions.IsCapricorn();
@@ -221,8 +208,14 @@ namespace ATSIITests
                 m_capricorn.Connect();
                 manager.AddHandheldListener(listener);
                 WaitFor(() => StandInSaid("SE"));
-                m_standIn.StandardInput.WriteLine();
-                m_standIn.StandardInput.Flush();
+                PushStationButton();
+                // The dialog, on the push's thread, enables the station button (SE) once a push reaches it.
+                WaitFor(() => { lock (m_standInSaid) { return m_standInSaid.Count(line => line == "SE") == 2; } });
+                PushStationButton();
+                WaitFor(() => m_capricorn.MeasurementMode.StationButtonMode == EStationButtonMode.SPOT);
+                Assert.IsTrue(m_capricorn.PaperInfo.IsCapricornPaperInfoAvailable());
+                CollectionAssert.IsEmpty(readings);
+                PushStationButton();
                 WaitFor(() => { lock (readings) { return readings.Count == 1; } });
             }
             finally
@@ -231,9 +224,15 @@ namespace ATSIITests
                 manager.RemoveDevice();
                 SetCapricornMode(bCapricorn);
             }
-            Assert.AreEqual(Sample(), readings[0].GetReflectanceArray());
+            Assert.AreEqual(paper, readings[0].GetReflectanceArray());
             Assert.AreEqual(1.25, readings[0].MeasuredDensity.v);
             Assert.AreEqual(1.5, readings[0].MeasuredDensity.y);
+        }
+
+        private void PushStationButton()
+        {
+            m_standIn.StandardInput.WriteLine();
+            m_standIn.StandardInput.Flush();
         }
 
         /// <summary>
@@ -260,18 +259,123 @@ namespace ATSIITests
             Assert.AreEqual("VIRTUAL", options.GetHandheldPort());
         }
 
+        /// <summary>
+        /// Instrument > Measure paper with a job open: Measure on a paper far from the job's flat 88 % paper is refused with
+        /// the model's reason and the dialog stays open; Measure on the job's paper keeps it and closes the dialog.
+        /// </summary>
         [Test]
-        public void APaperMeasurementIsKeptOnlyWhenItIsTheJobsPaper()
+        public void MeasurePaperFromTheMenuKeepsOnlyTheJobsPaper()
         {
-            // The default paper (L* 95) is not the sample.
-            ApplicationException ex = Assert.Throws<ApplicationException>(() => m_capricorn.MeasurePaper(m_capricorn, m_capricorn));
-            StringAssert.StartsWith("Measured paper was inconsistent with the job's defined paper.", ex.Message);
-            Assert.IsFalse(m_capricorn.PaperInfo.IsCapricornPaperInfoAvailable());
+            // A calibration now: the reminder does not ask.
+            m_capricorn.Calibrator.Calibrate();
+            InConnectedMainWindow(main =>
+            {
+                main.CreateJob(new ShowerWaitDialog(), JobTests.StoreTemplateProject(), "job 1");
+                string strRefusal = null, strReason = null;
+                JobTests.ClickMenu(main, "&Instrument", "Measure &paper", dialog =>
+                {
+                    using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+                    {
+                        // The refusal shows while Pump runs the dialog's messages, where the menu's answers don't reach.
+                        timer.Tick += delegate
+                        {
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && form != dialog);
+                            if (box != null)
+                            {
+                                strReason = box.Text;
+                                strRefusal = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                                box.DialogResult = DialogResult.OK;
+                            }
+                        };
+                        timer.Start();
+                        Press(dialog, "Measure");
+                        Pump(() => strRefusal != null);
+                    }
+                    Assert.IsTrue(dialog.Visible);
+                    File.WriteAllLines(m_strReadings, new[] { String.Join(" ", Enumerable.Repeat("88", 31)), DENSITIES });
+                    Press(dialog, "Measure");
+                    Pump(() => !dialog.Visible);
+                });
+                Assert.AreEqual("Paper measurement failed.", strRefusal);
+                StringAssert.StartsWith("Measured paper was inconsistent with the job's defined paper.", strReason);
+                lock (m_standInSaid)
+                {
+                    Assert.AreEqual(2, m_standInSaid.Count(line => line == "MP"));
+                }
+            });
+        }
 
-            TCapricornPaperMeasurement measurement = m_capricorn.MeasurePaper(new SampleJob(), new SampleJob());
-            Assert.AreEqual(Sample(), measurement.PaperUVIncludedRefls);
-            Assert.IsTrue(m_capricorn.PaperInfo.IsCapricornPaperInfoAvailable());
-            Assert.AreEqual(measurement.PaperInfo, m_capricorn.PaperInfo.GetCapricornPaperInfo());
+        /// <summary>
+        /// Instrument > Calibrate asks each time, due or not: OK calibrates and tells so, and it asks again at once.
+        /// </summary>
+        [Test]
+        public void CalibrateFromTheMenuAsksEachTime()
+        {
+            InConnectedMainWindow(main =>
+            {
+                string strTold = null;
+                Action<Form> calibrate = form =>
+                {
+                    Assert.AreEqual("Instrument Calibration", form.Text);
+                    Press(form, "OK");
+                };
+                JobTests.ClickMenu(main, "&Instrument", "Ca&librate", calibrate, wait => Pump(() => wait.DialogResult != DialogResult.None), box =>
+                {
+                    strTold = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                    box.DialogResult = DialogResult.OK;
+                });
+                StringAssert.StartsWith("Calibration was successfully completed.", strTold);
+                Assert.IsTrue(StandInSaid("CA"));
+                JobTests.ClickMenu(main, "&Instrument", "Ca&librate", calibrate, wait => Pump(() => wait.DialogResult != DialogResult.None),
+                    box => box.DialogResult = DialogResult.OK);
+            });
+        }
+
+        /// <summary>
+        /// The main window in Capricorn mode with this stand-in's instrument settings, the instrument connected through
+        /// Instrument > Handheld connection for the steps (the stand-in serves one link at a time), and disconnected there
+        /// after them.
+        /// </summary>
+        private void InConnectedMainWindow(Action<FrmMain> steps)
+        {
+            m_capricorn.Disconnect();
+            File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "../../../../settings/ATSII.ini"), Path.Combine(m_strDirectory, "ATSII.ini"));
+            bool bCapricorn = ApplicationOptions.IsCapricorn();
+            SetCapricornMode(true);
+            try
+            {
+                using (FrmMain main = JobTests.OpenMainWindow(m_strDirectory))
+                {
+                    JobTests.ClickMenu(main, "&Instrument", "&Handheld connection", form => { Press(form, "Connect"); form.DialogResult = DialogResult.OK; });
+                    steps(main);
+                    JobTests.ClickMenu(main, "&Instrument", "&Handheld connection", form => { Press(form, "Disconnect"); form.DialogResult = DialogResult.OK; });
+                }
+            }
+            finally
+            {
+                HandheldDeviceManager.GetInstance().RemoveDevice();
+                SetCapricornMode(bCapricorn);
+            }
+        }
+
+        private static void Press(Control parent, string strButton)
+        {
+            Func<Control, IEnumerable<Control>> all = null;
+            all = control => control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+            all(parent).OfType<Button>().Single(button => button.Text == strButton).PerformClick();
+        }
+
+        /// <summary>
+        /// Runs the window's messages until the condition holds.
+        /// </summary>
+        private static void Pump(Func<bool> condition)
+        {
+            for (int i = 0; i < 500 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.IsTrue(condition());
         }
 
         [Test]

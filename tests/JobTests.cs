@@ -202,7 +202,7 @@ namespace ATSIITests
         /// solid, its 50% tint, the paper, the three solids over each other and a gray of their tints as patches 1 to 5),
         /// all named as the project, which it gives back.
         /// </summary>
-        private static string StoreTemplateProject()
+        internal static string StoreTemplateProject()
         {
             string strName = "P" + Guid.NewGuid().ToString("N");
             PressToolOptionsFromIniFile pressTool = new PressToolOptionsFromIniFile(new TestingINIFileFactory());
@@ -260,11 +260,11 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// The main window, with the settings the start reads and the database connection it opens.
+        /// The main window, with the settings the start reads (from the start's arguments) and the database connection it opens.
         /// </summary>
-        internal static FrmMain OpenMainWindow()
+        internal static FrmMain OpenMainWindow(params string[] args)
         {
-            Program.ReadSettings(new string[0]);
+            Program.ReadSettings(args);
             OpenDatabase();
             return new FrmMain();
         }
@@ -279,7 +279,7 @@ namespace ATSIITests
         /// (a window that an answer opens is answered while that answer runs). A window shown beyond the answers, or one
         /// that stays open after its answer, fails the test.
         /// </summary>
-        private static void ClickMenu(FrmMain main, string strMenu, string strItem, params Action<Form>[] answers)
+        internal static void ClickMenu(FrmMain main, string strMenu, string strItem, params Action<Form>[] answers)
         {
             Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
             Form answered = null;

@@ -7,6 +7,7 @@ using ATSIICore.ColorLibrary;
 using ATSIICore.Connection;
 using ATSIICore.Connection.Capricorn;
 using ATSIICore.Connection.Handheld;
+using ATSIICore.Connection.Instrument;
 using ATSIICore.Density;
 using ATSIICore.DefaultSettings;
 using ATSIICore.JobList;
@@ -109,6 +110,10 @@ namespace ATSII
             set
             {
                 m_job = value;
+                if (m_capricorn != null)
+                {
+                    m_capricorn.Job = value;
+                }
                 Text = "ATSII " + new ApplicationTypeModel().ApplicationType + (value == null ? "" : " - " + value.GetJobName());
             }
         }
@@ -350,16 +355,19 @@ namespace ATSII
         }
 
         /// <summary>
-        /// Instrument > Capricorn: calibrate when the reminder says so, measure the paper (checked
-        /// against the default paper while no job is open), and write the calibration-check report.
+        /// Instrument > Capricorn: calibrate, measure the paper in the paper measurement dialog (checked against the open
+        /// job's paper, the default paper while no job is open), and write the calibration-check report.
         /// Instrument > Handheld connection connects it; a station-button push then takes a spot
         /// measurement for the handheld listeners.
         /// </summary>
         private void AddCapricornItems(ToolStripMenuItem instrument)
         {
             ShowerWaitDialog shower = new ShowerWaitDialog(this);
-            AddItem(instrument, "Ca&librate", delegate { RunOnCapricorn(shower, delegate { GetCapricorn().CalibrationMonitor.CheckForCalibration(); }); });
-            AddItem(instrument, "Measure &paper", delegate { RunOnCapricorn(shower, delegate { m_capricorn.MeasurePaper(m_capricorn, m_capricorn); shower.PopupMessageBox("Paper measured."); }); });
+            AddItem(instrument, "Ca&librate", delegate
+            {
+                RunOnCapricorn(shower, delegate { IntelliTraxConnectionController.Calibrate(m_capricorn.Calibrator, shower, true, m_capricorn, m_capricorn.MeasurementMode); });
+            });
+            AddItem(instrument, "Measure &paper", delegate { RunOnCapricorn(shower, delegate { m_capricorn.Launch(); }); });
             AddItem(instrument, "Calibration check &report", delegate
             {
                 RunOnCapricorn(shower, delegate
@@ -385,6 +393,7 @@ namespace ATSII
             {
                 ShowerWaitDialog shower = new ShowerWaitDialog(this);
                 m_capricorn = new CapricornConnection(Program.InstrumentOptions, Program.ConfigurationSettings, Program.PressToolOptions, shower, this);
+                m_capricorn.Job = m_job;
                 m_capricorn.InstrumentDisconnectEvent += delegate
                 {
                     BeginInvoke((MethodInvoker)delegate { shower.PopupMessageBox("The instrument stopped answering and was disconnected."); });

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Threading;
 using AlraLio.Utility;
 using ATSIICore.Jobs;
@@ -24,6 +25,11 @@ namespace ATSIICore.CapricornPaperInfo
         public event PaperMeasurementErrorHandler MeasurePaperErrorEvent;
         public event GenericEventHandler MeasureRequestFromModelEvent;
         public event PaperMeasurementCompletedHandler PaperMeasurementCompleted;
+
+        /// <summary>
+        /// Where the outcome's events run (the dialog's thread); null: on the measuring thread.
+        /// </summary>
+        public ISynchronizeInvoke SynchronizingObject { get; set; }
 
         public MeasureCapricornPaperInfoModel(ICapricornPaperInfoContainer paperInfoContainer, ICapricornPaperMeasurer paperMeasurer,
             IMeasureCapricornPaperInfoVerifier verifier, IPaperRefls jobPaper, IJobColorSettings jobColorSettings)
@@ -79,12 +85,15 @@ namespace ATSIICore.CapricornPaperInfo
                 FireError(ex.Message);
                 return;
             }
-            GenericEventHandlerHelper.FireEvent(MeasurePaperCompletedEvent);
-            PaperMeasurementCompletedHandler completed = PaperMeasurementCompleted;
-            if (completed != null)
+            SynchronizedInvokeHelper.ExecuteOnCreateThread(SynchronizingObject, delegate
             {
-                completed(measurement);
-            }
+                GenericEventHandlerHelper.FireEvent(MeasurePaperCompletedEvent);
+                PaperMeasurementCompletedHandler completed = PaperMeasurementCompleted;
+                if (completed != null)
+                {
+                    completed(measurement);
+                }
+            });
         }
 
         private void FireError(string message)
@@ -92,7 +101,7 @@ namespace ATSIICore.CapricornPaperInfo
             PaperMeasurementErrorHandler handler = MeasurePaperErrorEvent;
             if (handler != null)
             {
-                handler(message);
+                SynchronizedInvokeHelper.ExecuteOnCreateThread(SynchronizingObject, delegate { handler(message); });
             }
         }
     }

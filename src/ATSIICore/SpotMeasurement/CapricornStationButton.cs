@@ -7,8 +7,8 @@ namespace ATSIICore.SpotMeasurement
     /// <summary>
     /// The instrument's station button. The instrument reports a push as the event message
     /// STATION_BUTTON_EVENT; a push reaches the listeners only while measuring from the button is
-    /// enabled and the button is in spot mode, on a pool thread: the measurement it starts needs the
-    /// link's reader, which reported the push.
+    /// enabled and the button is in spot mode (the paper listener in paper mode), on a pool thread: the
+    /// measurement it starts needs the link's reader, which reported the push.
     /// </summary>
     public class CapricornStationButton : IReceiverSpotMeasurementStationButtonPushed, ICapricornMeasurementMode
     {
@@ -18,6 +18,7 @@ namespace ATSIICore.SpotMeasurement
         public static readonly byte[] STATION_BUTTON_EVENT = { 0xFF, (byte)'S', (byte)'B' };
 
         private GenericEventHandler m_stationButtonListeners;
+        private GenericEventHandler m_paperButtonListener;
         private bool m_bEnabled;
         private EStationButtonMode m_eMode = EStationButtonMode.SPOT;
 
@@ -32,6 +33,22 @@ namespace ATSIICore.SpotMeasurement
         {
             get { return m_eMode; }
             set { m_eMode = value; }
+        }
+
+        /// <summary>
+        /// Whether measuring from the button is enabled.
+        /// </summary>
+        public bool Enabled
+        {
+            get { return m_bEnabled; }
+        }
+
+        /// <summary>
+        /// What a push in paper mode starts (the open paper measurement dialog's); null for nothing.
+        /// </summary>
+        public GenericEventHandler PaperButtonListener
+        {
+            set { m_paperButtonListener = value; }
         }
 
         public void AddStationButtonListener(GenericEventHandler listener)
@@ -52,9 +69,11 @@ namespace ATSIICore.SpotMeasurement
             {
                 return;
             }
-            if (m_bEnabled && m_eMode == EStationButtonMode.SPOT)
+            GenericEventHandler listeners = m_eMode == EStationButtonMode.SPOT ? m_stationButtonListeners
+                : m_eMode == EStationButtonMode.PAPER ? m_paperButtonListener : null;
+            if (m_bEnabled)
             {
-                ThreadPool.QueueUserWorkItem(delegate { GenericEventHandlerHelper.FireEvent(m_stationButtonListeners); });
+                ThreadPool.QueueUserWorkItem(delegate { GenericEventHandlerHelper.FireEvent(listeners); });
             }
         }
     }

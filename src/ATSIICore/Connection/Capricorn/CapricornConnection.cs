@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using System.Threading;
+using System.Windows.Forms;
 using AlraLio.ColorEnumerations;
 using AlraLio.Timers;
 using AlraLio.Utility;
@@ -24,13 +24,11 @@ namespace ATSIICore.Connection.Capricorn
     /// The Capricorn instrument as the program uses it: one Ethernet link (ThreadSafeInstrument at
     /// the instrument settings' name and port) kept alive by the keep-alive timer; the connection
     /// checks, white calibration with its reminder, spot measurements from the station button to the
-    /// handheld listeners, the paper measurement and the calibration-check report.
+    /// handheld listeners, the paper measurement dialog and the calibration-check report.
     /// </summary>
     public class CapricornConnection : IShowerHolder, IDensityStatusContainer, ILEDController, IMeasureCapricornPaperInfoLauncher,
         IPaperRefls, IJobColorSettings, IIntelliTraxConnectionModel, IDisposable
     {
-        private const int PAPER_MEASUREMENT_WAIT = 30000;
-
         private readonly InstrumentOptions m_instrumentOptions;
         private readonly ShowerWaitDialog m_shower;
         private readonly ISynchronizeInvoke m_synchronizeInvoke;
@@ -47,6 +45,7 @@ namespace ATSIICore.Connection.Capricorn
         private readonly CalibrationCheckReportGenerator m_reportGenerator;
         private bool m_bSpotMeasurementConfigured;
         private readonly CapricornPaperInfoHolder m_paperInfo = new CapricornPaperInfoHolder();
+        private Job m_job;
 
         public CapricornConnection(InstrumentOptions instrumentOptions, IConfigurationSettings configurationSettings,
             PressToolOptionsFromIniFile pressToolOptions, ShowerWaitDialog shower, ISynchronizeInvoke synchronizeInvoke)
@@ -112,6 +111,14 @@ namespace ATSIICore.Connection.Capricorn
             get { return m_shower; }
         }
 
+        /// <summary>
+        /// The open job, whose paper a measured paper is checked against; null while no job is open.
+        /// </summary>
+        public Job Job
+        {
+            set { m_job = value; }
+        }
+
         public bool IsConnected()
         {
             return m_connectionCreator.IsConnected();
@@ -150,33 +157,6 @@ namespace ATSIICore.Connection.Capricorn
         }
 
         /// <summary>
-        /// Measures the paper under the read head, checks it against the job's paper and keeps its
-        /// paper information for the spot measurements. Throws when the instrument fails or the
-        /// paper is not the job's.
-        /// </summary>
-        public TCapricornPaperMeasurement MeasurePaper(IPaperRefls jobPaper, IJobColorSettings jobColorSettings)
-        {
-            MeasureCapricornPaperInfoModel model = new MeasureCapricornPaperInfoModel(m_paperInfo,
-                new CapricornPaperMeasurer(m_commandFactory, m_connection, m_errorChecker), new MeasureCapricornPaperInfoVerifier(),
-                jobPaper, jobColorSettings);
-            TCapricornPaperMeasurement measurement = new TCapricornPaperMeasurement();
-            string error = null;
-            ManualResetEvent done = new ManualResetEvent(false);
-            model.PaperMeasurementCompleted += delegate(TCapricornPaperMeasurement measured) { measurement = measured; done.Set(); };
-            model.MeasurePaperErrorEvent += delegate(string message) { error = message; done.Set(); };
-            model.PerformMeasurePaperCommand();
-            if (!done.WaitOne(PAPER_MEASUREMENT_WAIT))
-            {
-                error = "The instrument did not measure the paper.";
-            }
-            if (error != null)
-            {
-                throw new ApplicationException(error);
-            }
-            return measurement;
-        }
-
-        /// <summary>
         /// With no job open, the paper is checked against the default paper.
         /// </summary>
         public ColorData GetPaperColorData()
@@ -195,12 +175,33 @@ namespace ATSIICore.Connection.Capricorn
         }
 
         /// <summary>
-        /// A spot measurement asked for with no paper information: the user measures the paper
-        /// first.
+        /// The paper measurement dialog, modal, with the station button in paper mode while it is open: Measure or a
+        /// push measures the paper under the read head once no calibration is due, checks it against the open job's
+        /// paper (the default paper while no job is open) and keeps its paper information for the spot measurements.
         /// </summary>
         public void Launch()
         {
-            m_shower.PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString("Measure the paper first (Instrument > Measure paper)."));
+            EStationButtonMode savedMode = m_stationButton.StationButtonMode;
+            bool bSavedEnabled = m_stationButton.Enabled;
+            using (DlgMeasureCapricornPaperInfo dialog = new DlgMeasureCapricornPaperInfo())
+            {
+                MeasureCapricornPaperInfoModel model = new MeasureCapricornPaperInfoModel(m_paperInfo,
+                    new CapricornPaperMeasurer(m_commandFactory, m_connection, m_errorChecker), new MeasureCapricornPaperInfoVerifier(),
+                    (IPaperRefls)m_job ?? this, (IJobColorSettings)m_job ?? this) { SynchronizingObject = dialog };
+                m_stationButton.StationButtonMode = EStationButtonMode.PAPER;
+                m_stationButton.PaperButtonListener = delegate { SynchronizedInvokeHelper.ExecuteOnCreateThread(dialog, model.OnMeasurePaperRequestedFromInstrument); };
+                new MeasureCapricornPaperInfoPresenter(m_calibrationMonitor, model, m_stationButton, dialog, m_shower);
+                try
+                {
+                    dialog.ShowDialog(m_synchronizeInvoke as IWin32Window);
+                }
+                finally
+                {
+                    m_stationButton.PaperButtonListener = null;
+                    m_stationButton.StationButtonMode = savedMode;
+                    m_stationButton.SetEnableStationButtonPushedForMeasurement(bSavedEnabled);
+                }
+            }
         }
 
         public EDensityStatus GetCurrentDensityStatus()

@@ -76,33 +76,42 @@ namespace ATSIICore.Connection.Instrument
 
         private void OnCalibrate()
         {
-            EStationButtonMode savedMode = m_measurementMode.StationButtonMode;
+            Calibrate(m_model.Calibrator, m_shower, m_applicationOptions.IsCapricorn, m_ledController, m_measurementMode);
+        }
+
+        /// <summary>
+        /// Calibrates after the user's go-ahead, with the station button in calibrate mode, and tells how it went; the
+        /// connection dialog's Calibrate and Instrument > Calibrate.
+        /// </summary>
+        public static void Calibrate(ICalibrate calibrator, ShowerWaitDialog shower, bool bCapricorn, ILEDController ledController,
+            ICapricornMeasurementMode measurementMode)
+        {
+            EStationButtonMode savedMode = measurementMode.StationButtonMode;
             try
             {
-                m_measurementMode.StationButtonMode = EStationButtonMode.CALIBRATE;
-                ICalibrate calibrator = m_model.Calibrator;
+                measurementMode.StationButtonMode = EStationButtonMode.CALIBRATE;
                 if (!calibrator.SetupCalibration())
                 {
                     return;
                 }
                 CalibrationTask task = new CalibrationTask();
-                m_shower.ShowWaitDialog(task, calibrator, ResourceBundleATSIICore.GetResourceBundle().GetString("Calibrating"));
+                shower.ShowWaitDialog(task, calibrator, ResourceBundleATSIICore.GetResourceBundle().GetString("Calibrating"));
                 if (task.Success)
                 {
-                    m_shower.PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString(m_applicationOptions.IsCapricorn
+                    shower.PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString(bCapricorn
                         ? "Calibration was successfully completed. To protect the calibration plaque, please position the calibration plaque protective cover back in place."
                         : "Calibration Success."));
                 }
                 else
                 {
-                    m_ledController.SetCalibrationErrorState();
-                    m_shower.PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString("Calibration Failed.  Please verify calibration plaque is clean and try again."));
-                    m_ledController.SetDefaultState();
+                    ledController.SetCalibrationErrorState();
+                    shower.PopupMessageBox(ResourceBundleATSIICore.GetResourceBundle().GetString("Calibration Failed.  Please verify calibration plaque is clean and try again."));
+                    ledController.SetDefaultState();
                 }
             }
             finally
             {
-                m_measurementMode.StationButtonMode = savedMode;
+                measurementMode.StationButtonMode = savedMode;
             }
         }
 
