@@ -40,6 +40,7 @@ namespace ATSIITests
         private readonly List<string> m_standInSaid = new List<string>();
         private RecordingShower m_shower;
         private CapricornConnection m_capricorn;
+        private Form m_window;
 
         /// <summary>
         /// Answers the message boxes in place of the user and runs the long tasks at once.
@@ -109,8 +110,11 @@ namespace ATSIITests
 
             INIFileFactory iniFileFactory = new INIFileFactory(m_strDirectory);
             m_shower = new RecordingShower();
+            // The main window, on whose thread the spot measurements run (Invoke needs its handle).
+            m_window = new Form();
+            IntPtr handle = m_window.Handle;
             m_capricorn = new CapricornConnection(new InstrumentOptions(iniFileFactory),
-                ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX), new PressToolOptionsFromIniFile(iniFileFactory), m_shower, null);
+                ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX), new PressToolOptionsFromIniFile(iniFileFactory), m_shower, m_window);
             m_capricorn.Connect();
         }
 
@@ -118,6 +122,7 @@ namespace ATSIITests
         public void TearDown()
         {
             m_capricorn.Dispose();
+            m_window.Dispose();
             Process.Start("kill", "-CONT " + m_standIn.Id).WaitForExit();
             m_standIn.StandardInput.Close();
             if (!m_standIn.WaitForExit(5000))
@@ -136,10 +141,22 @@ namespace ATSIITests
             }
         }
 
+        private int TimesStandInSaid(string line)
+        {
+            lock (m_standInSaid)
+            {
+                return m_standInSaid.Count(said => said == line);
+            }
+        }
+
+        /// <summary>
+        /// Runs the window's messages until the condition holds.
+        /// </summary>
         private static void WaitFor(Func<bool> condition)
         {
             for (int i = 0; i < 100 && !condition(); i++)
             {
+                Application.DoEvents();
                 Thread.Sleep(100);
             }
             Assert.IsTrue(condition());
@@ -189,7 +206,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// With no paper measured, a push opens the paper measurement dialog; a push while it is open measures the paper
+        /// With no paper measured, a push opens the paper measurement dialog over the main window; a push while it is open measures the paper
         /// (against the default paper: no job is open) and closes it; the next push takes the spot measurement.
         /// </summary>
         [Test]
@@ -208,15 +225,24 @@ namespace ATSIITests
                 m_capricorn.Connect();
                 manager.AddHandheldListener(listener);
                 WaitFor(() => StandInSaid("SE"));
-                PushStationButton();
-                // The dialog, on the push's thread, enables the station button (SE) once a push reaches it.
-                WaitFor(() => { lock (m_standInSaid) { return m_standInSaid.Count(line => line == "SE") == 2; } });
-                PushStationButton();
-                WaitFor(() => m_capricorn.MeasurementMode.StationButtonMode == EStationButtonMode.SPOT);
+                // The user pushes the button while the main window runs, as Application.Run runs it in the program: the first
+                // push opens the dialog (it enables the button: SE), the second measures the paper and closes it (the button
+                // enabled again for the spot measurements: SE), the third takes the spot measurement.
+                Thread user = new Thread(() =>
+                {
+                    PushStationButton();
+                    SpinWait.SpinUntil(() => TimesStandInSaid("SE") == 2, 10000);
+                    PushStationButton();
+                    SpinWait.SpinUntil(() => TimesStandInSaid("SE") == 3 && m_capricorn.MeasurementMode.StationButtonMode == EStationButtonMode.SPOT, 10000);
+                    PushStationButton();
+                    SpinWait.SpinUntil(() => { lock (readings) { return readings.Count == 1; } }, 10000);
+                    m_window.BeginInvoke((MethodInvoker)m_window.Close);
+                });
+                user.Start();
+                m_window.ShowDialog();
+                user.Join();
                 Assert.IsTrue(m_capricorn.PaperInfo.IsCapricornPaperInfoAvailable());
-                CollectionAssert.IsEmpty(readings);
-                PushStationButton();
-                WaitFor(() => { lock (readings) { return readings.Count == 1; } });
+                Assert.AreEqual(1, readings.Count);
             }
             finally
             {
@@ -276,7 +302,7 @@ namespace ATSIITests
                 {
                     using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
                     {
-                        // The refusal shows while Pump runs the dialog's messages, where the menu's answers don't reach.
+                        // The refusal shows while WaitFor runs the dialog's messages, where the menu's answers don't reach.
                         timer.Tick += delegate
                         {
                             Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && form != dialog);
@@ -289,19 +315,16 @@ namespace ATSIITests
                         };
                         timer.Start();
                         Press(dialog, "Measure");
-                        Pump(() => strRefusal != null);
+                        WaitFor(() => strRefusal != null);
                     }
                     Assert.IsTrue(dialog.Visible);
                     File.WriteAllLines(m_strReadings, new[] { String.Join(" ", Enumerable.Repeat("88", 31)), DENSITIES });
                     Press(dialog, "Measure");
-                    Pump(() => !dialog.Visible);
+                    WaitFor(() => dialog.DialogResult == DialogResult.OK);
                 });
                 Assert.AreEqual("Paper measurement failed.", strRefusal);
                 StringAssert.StartsWith("Measured paper was inconsistent with the job's defined paper.", strReason);
-                lock (m_standInSaid)
-                {
-                    Assert.AreEqual(2, m_standInSaid.Count(line => line == "MP"));
-                }
+                Assert.AreEqual(2, TimesStandInSaid("MP"));
             });
         }
 
@@ -319,14 +342,14 @@ namespace ATSIITests
                     Assert.AreEqual("Instrument Calibration", form.Text);
                     Press(form, "OK");
                 };
-                JobTests.ClickMenu(main, "&Instrument", "Ca&librate", calibrate, wait => Pump(() => wait.DialogResult != DialogResult.None), box =>
+                JobTests.ClickMenu(main, "&Instrument", "Ca&librate", calibrate, wait => WaitFor(() => wait.DialogResult != DialogResult.None), box =>
                 {
                     strTold = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                     box.DialogResult = DialogResult.OK;
                 });
                 StringAssert.StartsWith("Calibration was successfully completed.", strTold);
                 Assert.IsTrue(StandInSaid("CA"));
-                JobTests.ClickMenu(main, "&Instrument", "Ca&librate", calibrate, wait => Pump(() => wait.DialogResult != DialogResult.None),
+                JobTests.ClickMenu(main, "&Instrument", "Ca&librate", calibrate, wait => WaitFor(() => wait.DialogResult != DialogResult.None),
                     box => box.DialogResult = DialogResult.OK);
             });
         }
@@ -363,19 +386,6 @@ namespace ATSIITests
             Func<Control, IEnumerable<Control>> all = null;
             all = control => control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
             all(parent).OfType<Button>().Single(button => button.Text == strButton).PerformClick();
-        }
-
-        /// <summary>
-        /// Runs the window's messages until the condition holds.
-        /// </summary>
-        private static void Pump(Func<bool> condition)
-        {
-            for (int i = 0; i < 500 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.IsTrue(condition());
         }
 
         [Test]

@@ -5,7 +5,9 @@ namespace ATSIICore.CapricornPaperInfo
 {
     /// <summary>
     /// The paper measurement dialog: Measure, and a busy sign while the paper is measured, when the
-    /// dialog can't be closed. Closing it otherwise than by CloseDialog is the user's CloseDialogEvent.
+    /// dialog can't be closed. Closing it otherwise than by CloseDialog is the user's CloseDialogEvent. CloseDialog
+    /// sets the DialogResult, which ends ShowDialog: under Mono, Close left the dialog open when a station-button push had
+    /// opened it over the ink editor.
     /// </summary>
     public class DlgMeasureCapricornPaperInfo : Form, IMeasureCapricornPaperInfoView
     {
@@ -49,7 +51,7 @@ namespace ATSIICore.CapricornPaperInfo
         public void CloseDialog()
         {
             m_bClosedByPresenter = true;
-            Close();
+            DialogResult = DialogResult.OK;
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

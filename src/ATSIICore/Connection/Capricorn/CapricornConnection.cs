@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Windows.Forms;
 using AlraLio.ColorEnumerations;
 using AlraLio.Timers;
 using AlraLio.Utility;
@@ -193,7 +192,7 @@ namespace ATSIICore.Connection.Capricorn
                 new MeasureCapricornPaperInfoPresenter(m_calibrationMonitor, model, m_stationButton, dialog, m_shower);
                 try
                 {
-                    dialog.ShowDialog(m_synchronizeInvoke as IWin32Window);
+                    dialog.ShowDialog();
                 }
                 finally
                 {
