@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -309,7 +308,7 @@ namespace ATSIITests
                             if (box != null)
                             {
                                 strReason = box.Text;
-                                strRefusal = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                                strRefusal = JobTests.MessageBoxText(box);
                                 box.DialogResult = DialogResult.OK;
                             }
                         };
@@ -336,21 +335,21 @@ namespace ATSIITests
         {
             InConnectedMainWindow(main =>
             {
-                string strTold = null;
-                Action<Form> calibrate = form =>
+                for (int iCalibration = 1; iCalibration <= 2; iCalibration++)
                 {
-                    Assert.AreEqual("Instrument Calibration", form.Text);
-                    Press(form, "OK");
-                };
-                JobTests.ClickMenu(main, "&Instrument", "Ca&librate", calibrate, wait => WaitFor(() => wait.DialogResult != DialogResult.None), box =>
-                {
-                    strTold = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                    box.DialogResult = DialogResult.OK;
-                });
-                StringAssert.StartsWith("Calibration was successfully completed.", strTold);
-                Assert.IsTrue(StandInSaid("CA"));
-                JobTests.ClickMenu(main, "&Instrument", "Ca&librate", calibrate, wait => WaitFor(() => wait.DialogResult != DialogResult.None),
-                    box => box.DialogResult = DialogResult.OK);
+                    string strTold = null;
+                    JobTests.ClickMenu(main, "&Instrument", "Ca&librate", form =>
+                    {
+                        Assert.AreEqual("Instrument Calibration", form.Text);
+                        Press(form, "OK");
+                    }, wait => WaitFor(() => wait.DialogResult != DialogResult.None), box =>
+                    {
+                        strTold = JobTests.MessageBoxText(box);
+                        box.DialogResult = DialogResult.OK;
+                    });
+                    StringAssert.StartsWith("Calibration was successfully completed.", strTold);
+                    Assert.AreEqual(iCalibration, TimesStandInSaid("CA"));
+                }
             });
         }
 

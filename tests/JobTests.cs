@@ -168,8 +168,7 @@ namespace ATSIITests
                 string strShown = null;
                 ClickJobMenu(main, "&Open job", ChooseJob(strName, "job 1"), form =>
                 {
-                    // Mono's message box keeps its text in msgbox_text.
-                    strShown = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    strShown = MessageBoxText(form);
                     form.DialogResult = DialogResult.OK;
                 });
                 Assert.AreEqual("The job is open on PRESS9.", strShown);
@@ -307,6 +306,14 @@ namespace ATSIITests
             Application.Idle -= onIdle;
             Assert.IsNull(strUnexpected);
             CollectionAssert.IsEmpty(queue);
+        }
+
+        /// <summary>
+        /// The text of a message box: Mono's keeps it in msgbox_text.
+        /// </summary>
+        internal static string MessageBoxText(Form box)
+        {
+            return (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
         }
 
         private static Action<Form> ChooseJob(string strProject, string strJob)
