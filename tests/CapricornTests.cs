@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -205,8 +206,9 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// With no paper measured, a push opens the paper measurement dialog over the main window; a push while it is open measures the paper
-        /// (against the default paper: no job is open) and closes it; the next push takes the spot measurement.
+        /// With no paper measured, a push opens the paper measurement dialog over the main window, and the window system's close ends it
+        /// without measuring; the next push opens it again, a push while it is open measures the paper (against the default paper: no job
+        /// is open) and closes it; the next push takes the spot measurement.
         /// </summary>
         [Test]
         public void TheStationButtonMeasuresThePaperInTheDialogThenTakesASpotMeasurement()
@@ -224,15 +226,25 @@ namespace ATSIITests
                 m_capricorn.Connect();
                 manager.AddHandheldListener(listener);
                 WaitFor(() => StandInSaid("SE"));
+                // Calibrated now, so that no calibration reminder comes between the pushes.
+                Assert.IsTrue(m_capricorn.CalibrationMonitor.Calibrate());
                 // The user pushes the button while the main window runs, as Application.Run runs it in the program: the first
-                // push opens the dialog (it enables the button: SE), the second measures the paper and closes it (the button
-                // enabled again for the spot measurements: SE), the third takes the spot measurement.
+                // push opens the dialog, which the user closes as the window system closes it: it goes without measuring. The
+                // second push opens it again, the third measures the paper and closes it, the fourth takes the spot measurement.
+                bool bClosedWithoutMeasuring = false;
                 Thread user = new Thread(() =>
                 {
                     PushStationButton();
-                    SpinWait.SpinUntil(() => TimesStandInSaid("SE") == 2, 10000);
+                    Form closed = null;
+                    SpinWait.SpinUntil(() => (closed = PaperDialog()) != null, 10000);
+                    CloseAsTheWindowSystemDoes(closed, m_window);
+                    SpinWait.SpinUntil(() => closed.IsDisposed && m_capricorn.MeasurementMode.StationButtonMode == EStationButtonMode.SPOT, 10000);
+                    bClosedWithoutMeasuring = closed.IsDisposed && !StandInSaid("MP");
                     PushStationButton();
-                    SpinWait.SpinUntil(() => TimesStandInSaid("SE") == 3 && m_capricorn.MeasurementMode.StationButtonMode == EStationButtonMode.SPOT, 10000);
+                    Form dialog = null;
+                    SpinWait.SpinUntil(() => (dialog = PaperDialog()) != null, 10000);
+                    PushStationButton();
+                    SpinWait.SpinUntil(() => dialog.IsDisposed && m_capricorn.MeasurementMode.StationButtonMode == EStationButtonMode.SPOT, 10000);
                     PushStationButton();
                     SpinWait.SpinUntil(() => { lock (readings) { return readings.Count == 1; } }, 10000);
                     m_window.BeginInvoke((MethodInvoker)m_window.Close);
@@ -240,6 +252,7 @@ namespace ATSIITests
                 user.Start();
                 m_window.ShowDialog();
                 user.Join();
+                Assert.IsTrue(bClosedWithoutMeasuring);
                 Assert.IsTrue(m_capricorn.PaperInfo.IsCapricornPaperInfoAvailable());
                 Assert.AreEqual(1, readings.Count);
             }
@@ -252,6 +265,62 @@ namespace ATSIITests
             Assert.AreEqual(paper, readings[0].GetReflectanceArray());
             Assert.AreEqual(1.25, readings[0].MeasuredDensity.v);
             Assert.AreEqual(1.5, readings[0].MeasuredDensity.y);
+        }
+
+        /// <summary>
+        /// The open paper measurement dialog, or null, asked from another thread than the main window's.
+        /// </summary>
+        private Form PaperDialog()
+        {
+            return (Form)m_window.Invoke((Func<Form>)(() => Application.OpenForms.OfType<DlgMeasureCapricornPaperInfo>().FirstOrDefault()));
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct XClientMessageEvent
+        {
+            public int type;
+            public IntPtr serial;
+            public int send_event;
+            public IntPtr display;
+            public IntPtr window;
+            public IntPtr message_type;
+            public int format;
+            public IntPtr data0, data1, data2, data3, data4;
+        }
+
+        [DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11")]
+        private static extern IntPtr XInternAtom(IntPtr display, string name, bool bOnlyIfExists);
+
+        [DllImport("libX11")]
+        private static extern int XSendEvent(IntPtr display, IntPtr window, bool bPropagate, IntPtr mask, ref XClientMessageEvent e);
+
+        [DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        [DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>
+        /// Closes the form as the window manager closes a window, with the keyboard focus still on the window under it (where
+        /// the pointer was): a WM_DELETE_WINDOW ClientMessage to its X window.
+        /// </summary>
+        private static void CloseAsTheWindowSystemDoes(Form form, Form focused)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, (IntPtr)focused.Invoke((Func<IntPtr>)(() => focused.Handle)), 2, IntPtr.Zero);
+            XClientMessageEvent close = new XClientMessageEvent
+            {
+                type = 33, // ClientMessage
+                window = (IntPtr)form.Invoke((Func<IntPtr>)(() => form.Handle)),
+                message_type = XInternAtom(display, "WM_PROTOCOLS", false),
+                format = 32,
+                data0 = XInternAtom(display, "WM_DELETE_WINDOW", false)
+            };
+            XSendEvent(display, close.window, false, IntPtr.Zero, ref close);
+            XCloseDisplay(display);
         }
 
         private void PushStationButton()

@@ -5,9 +5,10 @@ namespace ATSIICore.CapricornPaperInfo
 {
     /// <summary>
     /// The paper measurement dialog: Measure, and a busy sign while the paper is measured, when the
-    /// dialog can't be closed. Closing it otherwise than by CloseDialog is the user's CloseDialogEvent. CloseDialog
-    /// sets the DialogResult, which ends ShowDialog: under Mono, Close left the dialog open when a station-button push had
-    /// opened it over the ink editor.
+    /// dialog can't be closed. Closing it otherwise than by CloseDialog is the user's CloseDialogEvent. CloseDialog and
+    /// the window's close (WM_CLOSE) set the DialogResult, which ends ShowDialog: Mono's Form leaves a WM_CLOSE unhandled
+    /// while another modal form is the active one, as the ink editor stays when a station-button push opens the dialog
+    /// over it.
     /// </summary>
     public class DlgMeasureCapricornPaperInfo : Form, IMeasureCapricornPaperInfoView
     {
@@ -52,6 +53,17 @@ namespace ATSIICore.CapricornPaperInfo
         {
             m_bClosedByPresenter = true;
             DialogResult = DialogResult.OK;
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            const int WM_CLOSE = 0x10;
+            if (m.Msg == WM_CLOSE && !m_busy.Visible)
+            {
+                DialogResult = DialogResult.Cancel;
+                return;
+            }
+            base.WndProc(ref m);
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
