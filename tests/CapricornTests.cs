@@ -254,7 +254,8 @@ namespace ATSIITests
                 user.Join();
                 Assert.IsTrue(bClosedWithoutMeasuring);
                 Assert.IsTrue(m_capricorn.PaperInfo.IsCapricornPaperInfoAvailable());
-                Assert.AreEqual(1, readings.Count);
+                // What the program showed and what the stand-in was told, should the spot reading not come.
+                Assert.AreEqual(1, readings.Count, String.Join("; ", m_shower.Messages) + " | " + String.Join(",", m_standInSaid));
             }
             finally
             {
