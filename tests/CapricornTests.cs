@@ -254,8 +254,14 @@ namespace ATSIITests
                 user.Join();
                 Assert.IsTrue(bClosedWithoutMeasuring);
                 Assert.IsTrue(m_capricorn.PaperInfo.IsCapricornPaperInfoAvailable());
-                // What the program showed and what the stand-in was told, should the spot reading not come.
-                Assert.AreEqual(1, readings.Count, String.Join("; ", m_shower.Messages) + " | " + String.Join(",", m_standInSaid));
+                // What the program showed and what the stand-in was told, should the spot reading not come. The stand-in's output
+                // is still read on another thread.
+                string strSaid;
+                lock (m_standInSaid)
+                {
+                    strSaid = String.Join(",", m_standInSaid);
+                }
+                Assert.AreEqual(1, readings.Count, String.Join("; ", m_shower.Messages) + " | " + strSaid);
             }
             finally
             {
