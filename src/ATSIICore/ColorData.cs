@@ -516,17 +516,10 @@ namespace ATSIICore
         public override int GetHashCode()
         {
             // Each field is folded in by multiplying the running value by 397 and XORing the next
-            // field's hash. The arrays contribute their reference hash, not their contents.
-            return ((((((((((m_darrRefls != null ? m_darrRefls.GetHashCode() : 0)
-                * 397 ^ (m_darrPolarizedRefls != null ? m_darrPolarizedRefls.GetHashCode() : 0))
-                * 397 ^ (m_darrD65Refls != null ? m_darrD65Refls.GetHashCode() : 0))
-                * 397 ^ m_labCoord.GetHashCode())
-                * 397 ^ m_eIllObsUsed.GetHashCode())
+            // field's hash. Only the fields that Equals compares exactly are used; the arrays, Lab
+            // and density are compared by content or with a tolerance, so they are left out.
+            return ((m_eIllObsUsed.GetHashCode())
                 * 397 ^ m_eDensityStatusUsed.GetHashCode())
-                * 397 ^ m_densityV.GetHashCode())
-                * 397 ^ m_densityC.GetHashCode())
-                * 397 ^ m_densityM.GetHashCode())
-                * 397 ^ m_densityY.GetHashCode())
                 * 397 ^ m_bIsDensityPolarized.GetHashCode();
         }
 
