@@ -32,8 +32,8 @@ namespace ATSIICore.OutputGenerator
         {
             try
             {
-                // Output is redirected but never read; the started process is not waited on or
-                // kept.
+                // Output is redirected and drained without being kept; the started process is not
+                // waited on or kept.
                 var psi = new ProcessStartInfo(m_strExecutable)
                 {
                     RedirectStandardOutput = true,
@@ -43,7 +43,8 @@ namespace ATSIICore.OutputGenerator
                     WindowStyle = ProcessWindowStyle.Hidden,
                 };
 
-                Process.Start(psi);
+                Process process = Process.Start(psi);
+                process.BeginOutputReadLine();
             }
             catch (Exception exc)
             {
