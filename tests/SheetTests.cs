@@ -197,6 +197,8 @@ namespace ATSIITests
 
             controller.SetSheetAsOKSheet(0, false);
             controller.SetSheetAsOKSheet(2, false);
+            // Marked again, it stays the OK sheet.
+            Assert.IsTrue(controller.SetSheetAsOKSheet(2, false));
             CollectionAssert.AreEqual(new[] { ESheetState.EProduction, ESheetState.EProduction, ESheetState.EOKSheet },
                 new[] { model.GetSheet(0).GetState(), model.GetSheet(1).GetState(), model.GetSheet(2).GetState() });
             Assert.AreEqual(2, controller.GetOKSheetIndex());

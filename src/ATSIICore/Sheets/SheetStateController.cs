@@ -88,7 +88,7 @@ namespace ATSIICore.Sheets
             else
             {
                // Only one sheet to fix, OK sheet + current production
-               if (t == iOldOKSheetIndex && !SetSheetState(t, ESheetState.EProduction))
+               if (t == iOldOKSheetIndex && t != iSheetIndex && !SetSheetState(t, ESheetState.EProduction))
                {
                   return false;
                }
