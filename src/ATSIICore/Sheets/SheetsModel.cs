@@ -378,7 +378,8 @@ namespace ATSIICore.Sheets
          }
          for (int i = m_Sheets.GetNumberElements() - 1; i >= 0; i--)
          {
-            if (((Sheet)m_Sheets.Get(i, m_JobSheetSide.IsSheetFront())).IsEmpty() == false)
+            var sheet = (Sheet)m_Sheets.Get(i, m_JobSheetSide.IsSheetFront());
+            if (sheet != null && sheet.IsEmpty() == false)
             {
                return m_Sheets.Get(i, m_JobSheetSide.IsSheetFront());
             }
