@@ -155,16 +155,34 @@ namespace ATSIICore.SpotMeasurement
         }
 
         /// <summary>
-        /// The hash uses the array references and not their contents, so two equal measurements
-        /// with separate arrays may hash differently.
+        /// The hash uses the array contents, so two equal measurements with separate arrays
+        /// hash the same.
         /// </summary>
         public override int GetHashCode()
         {
             unchecked
             {
-                return ((MeasuredRefls != null ? MeasuredRefls.GetHashCode() : 0)*397 ^
-                       (MeasuredPolarizedRefls != null ? MeasuredPolarizedRefls.GetHashCode() : 0))*397 ^
+                return (GetArrayHashCode(MeasuredRefls)*397 ^
+                       GetArrayHashCode(MeasuredPolarizedRefls))*397 ^
                        XPosMM.GetHashCode();
+            }
+        }
+
+        private static int GetArrayHashCode(double[] values)
+        {
+            if (null == values)
+            {
+                return 0;
+            }
+
+            unchecked
+            {
+                int hash = 17;
+                for (int ii = 0; ii < values.Length; ++ii)
+                {
+                    hash = hash * 31 + (values[ii] == 0d ? 0 : values[ii].GetHashCode());
+                }
+                return hash;
             }
         }
     }   
