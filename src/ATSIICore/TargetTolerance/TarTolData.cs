@@ -80,11 +80,11 @@ namespace ATSIICore.TargetTolerance
 		// so that we don't copy if data are the same.
 		public override bool Equals(object obj)
 		{
-			// Comparing with null or any other type throws instead of returning false.
+			// Comparing with null or any other type returns false.
 			TarTolData oComparee = obj as TarTolData;
 			if (oComparee == null)
 			{
-				throw new ArgumentException("Object is not a TarTolData.");
+				return false;
 			}
 			
 			//If all property values are the same, return true
