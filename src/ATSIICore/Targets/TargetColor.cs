@@ -1576,7 +1576,11 @@ namespace ATSIICore.Targets
 		{
 			bool bEqual = true;
 
-			TargetColor tc = (TargetColor)obj;
+			TargetColor tc = obj as TargetColor;
+			if (tc == null)
+			{
+				return false;
+			}
 
 			// All fields are compared with non-short-circuit &, so every comparison runs even
 			// after a mismatch. The name and group fields must therefore be non-null on both
