@@ -475,13 +475,15 @@ namespace ATSIICore.UI
         /// </summary>
         protected virtual ArrayList GetLinesFromFile(string strPathName)
         {
-            // Reads every line into the list; the reader is not closed here.
-            System.IO.StreamReader sr = new System.IO.StreamReader(strPathName);
-            string readline;
-            ArrayList fileLineList = new ArrayList();
-            while ((readline = sr.ReadLine()) != null)
-                fileLineList.Add(readline);
-            return fileLineList;
+            // Reads every line into the list; the reader is closed when done.
+            using (System.IO.StreamReader sr = new System.IO.StreamReader(strPathName))
+            {
+                string readline;
+                ArrayList fileLineList = new ArrayList();
+                while ((readline = sr.ReadLine()) != null)
+                    fileLineList.Add(readline);
+                return fileLineList;
+            }
         }
     }
 }
