@@ -171,14 +171,28 @@ namespace Handheld
 		}
 
 		/// <summary>
-		/// Array fields go through object.Equals, which for arrays compares references, not
-		/// contents. Density and the polarized flag are included here.
+		/// Same comparison as Equals(object): the three reflectance arrays, element by element.
+		/// Density and the polarized flag are not part of this comparison.
 		/// </summary>
 		public bool Equals(HandheldData other)
 		{
             if (other == null) return false;
             if (ReferenceEquals(this, other)) return true;
-		    return Equals(other.m_darrRefls, m_darrRefls) && Equals(other.m_darrPolarizedRefls, m_darrPolarizedRefls) && Equals(other.m_darrD65Refls, m_darrD65Refls) && other.measuredDensity.Equals(measuredDensity) && other.m_isPolarizedDensity == m_isPolarizedDensity;
+		    return Equals((object)other);
+		}
+
+		private static int ArrayHash(double[] values)
+		{
+			if (values == null) return 0;
+			unchecked
+			{
+				int hash = values.Length;
+				foreach (double d in values)
+				{
+					hash = (hash*397) ^ (d == 0d ? 0 : d.GetHashCode());
+				}
+				return hash;
+			}
 		}
 
 		public override int GetHashCode()
@@ -187,11 +201,9 @@ namespace Handheld
 			// under a checked build.
 			unchecked
 			{
-				int result = (m_darrRefls != null ? m_darrRefls.GetHashCode() : 0);
-				result = (result*397) ^ (m_darrPolarizedRefls != null ? m_darrPolarizedRefls.GetHashCode() : 0);
-				result = (result*397) ^ (m_darrD65Refls != null ? m_darrD65Refls.GetHashCode() : 0);
-			    result = (result*397) ^ measuredDensity.GetHashCode();
-                result = (result*397) ^ m_isPolarizedDensity.GetHashCode();
+				int result = ArrayHash(m_darrRefls);
+				result = (result*397) ^ ArrayHash(m_darrPolarizedRefls);
+				result = (result*397) ^ ArrayHash(m_darrD65Refls);
 				return result;
 			}
 		}
