@@ -712,7 +712,7 @@ namespace Handheld
             }
 
             //Now if it's not the DT Type that we expect, we're connected to something else.
-            if (!TARGET_TECH_TYPE_SPECTROEYE.Equals(response[response.Length - 4]))
+            if (response.Length <= 4 || !TARGET_TECH_TYPE_SPECTROEYE.Equals(response[4]))
             {
                 throw new ApplicationException(
                     ResourceBundleATSIICore.GetResourceBundle().GetString(
