@@ -251,6 +251,12 @@ namespace ATSIITests
             Assert.AreEqual(m_strName, loaded.Name);
             Assert.AreEqual(bar.GetPatches()[0].GetTPatchSignature(), loaded.GetPatches()[0].GetTPatchSignature());
             Assert.IsNull(bars.LoadColorBarDefinition(null, EColorBarTier.BOTTOM, false));
+
+            // A side with no bottom bar stores none.
+            project.StrColorBarFrontBottom = null;
+            trans = connection.BeginTransaction();
+            current.StoreProject(project, trans);
+            trans.Rollback();
         }
 
         /// <summary>

@@ -149,7 +149,7 @@ namespace ProjectLibrary
             if (strColorName != null && strColorGroupName != null)
             {
                 ColorKey colorKey = new ColorKey(strColorName, strColorGroupName);
-                cmd.Parameters.Add(new SqlParameter("@iwcoID", m_htCoIDs[colorKey]));
+                cmd.Parameters.Add(new SqlParameter("@iwcoID", m_htCoIDs[colorKey] ?? System.DBNull.Value));
             }
             else
             {
@@ -164,8 +164,8 @@ namespace ProjectLibrary
 
         /// <summary>
         /// Color bar and paper IDs come from tables built in the constructor. An unknown bottom bar
-        /// or paper key passes a null value, and with AddWithValue the command then fails at
-        /// execution.
+        /// key stores NULL. An unknown paper key passes a null value, and with AddWithValue the
+        /// command then fails at execution.
         /// </summary>
         protected override void AddParamsForStoreSheetSide(SqlCommand cmd, string strPaperColorGroup, string strPaperColorName, string strColorBarNameTop, string strColorBarNameBottom, EColorbarLocation colorBarLocation, EAlignment alignment, double dWideTolFactor, bool bIsFront)
         {
@@ -177,7 +177,7 @@ namespace ProjectLibrary
             {
                 cmd.Parameters.AddWithValue("@sscbIDTop", System.DBNull.Value);
             }
-            cmd.Parameters.Add(new SqlParameter("@sscbIDBottom", m_htCbIDs[new TColorBarIdentifier(strColorBarNameBottom, EColorBarTier.BOTTOM, bIsFront)]));
+            cmd.Parameters.Add(new SqlParameter("@sscbIDBottom", m_htCbIDs[new TColorBarIdentifier(strColorBarNameBottom, EColorBarTier.BOTTOM, bIsFront)] ?? System.DBNull.Value));
             cmd.Parameters.AddWithValue("@sscoPaperID", m_htCoIDs[new ColorKey(strPaperColorName, strPaperColorGroup)]);
             cmd.Parameters.AddWithValue("@jbID", m_iJobID);
 
