@@ -319,12 +319,15 @@ CREATE OR REPLACE FUNCTION sp_templateinkwellsinsert(iwssid integer, iwnumber in
     RETURNS void LANGUAGE sql AS
 $$ INSERT INTO tblinkwells (iwssid, iwnumber, iwison, coname, cogrname) VALUES (iwssid, iwnumber, iwison, coname, cogrname) $$;
 
+-- Dropped first: a database made before the alignment offset became a double holds them with an integer offset.
+DROP FUNCTION IF EXISTS sp_templateprojectsinsert, sp_projectsinsert;
+
 CREATE OR REPLACE FUNCTION sp_templateprojectsinsert(pjname text, pjuseminuspaper boolean, pjtrackinginfo text, pjdensitystatus integer,
     pjillumobs integer, pjrestateallsheetonok boolean, pjdefaultdeltaecalc integer, pjusedensityonlyduringmakeready boolean,
     pjassumepaperbeforefirstpatch boolean, pjssidfront integer, pjssidback integer, pjjbtgid integer, pjldeltaecmc double precision,
     pjcdeltaecmc double precision, pjkldeltaecie94 double precision, pjkcdeltaecie94 double precision, pjkldeltaecie2000 double precision,
     pjkcdeltaecie2000 double precision, pjcompensationfactorfordotgain double precision, pjverbalcolortype integer,
-    pjsheetlength double precision, pjpaperalignmentoffset integer, pjpaperalignmentonpress integer, prname text,
+    pjsheetlength double precision, pjpaperalignmentoffset double precision, pjpaperalignmentonpress integer, prname text,
     pjprofilingtargetid integer) RETURNS integer LANGUAGE sql AS
 $$ INSERT INTO tblprojects (pjname, prname, pjuseminuspaper, pjtrackinginfo, pjdensitystatus, pjillumobs, pjrestateallsheetonok,
        pjdefaultdeltaecalc, pjusedensityonlyduringmakeready, pjassumepaperbeforefirstpatch, pjssidfront, pjssidback, pjjbtgid,
@@ -428,7 +431,7 @@ CREATE OR REPLACE FUNCTION sp_projectsinsert(pjname text, pjuseminuspaper boolea
     pjassumepaperbeforefirstpatch boolean, pjssidfront integer, pjssidback integer, pjjbtgid integer, pjldeltaecmc double precision,
     pjcdeltaecmc double precision, pjkldeltaecie94 double precision, pjkcdeltaecie94 double precision, pjkldeltaecie2000 double precision,
     pjkcdeltaecie2000 double precision, pjcompensationfactorfordotgain double precision, pjverbalcolortype integer,
-    pjsheetlength double precision, pjpaperalignmentoffset integer, pjpaperalignmentonpress integer, jbid integer, pjprid integer, pjprofilingtargetid integer)
+    pjsheetlength double precision, pjpaperalignmentoffset double precision, pjpaperalignmentonpress integer, jbid integer, pjprid integer, pjprofilingtargetid integer)
     RETURNS integer LANGUAGE sql AS
 $$ INSERT INTO tblprojects (pjname, pjuseminuspaper, pjtrackinginfo, pjdensitystatus, pjillumobs, pjrestateallsheetonok, pjdefaultdeltaecalc, pjusedensityonlyduringmakeready, pjassumepaperbeforefirstpatch, pjssidfront, pjssidback, pjjbtgid, pjldeltaecmc, pjcdeltaecmc, pjkldeltaecie94, pjkcdeltaecie94, pjkldeltaecie2000, pjkcdeltaecie2000, pjcompensationfactorfordotgain, pjverbalcolortype, pjsheetlength, pjpaperalignmentoffset, pjpaperalignmentonpress, jbid, pjprid, pjprofilingtargetid)
    VALUES (pjname, pjuseminuspaper, pjtrackinginfo, pjdensitystatus, pjillumobs, pjrestateallsheetonok, pjdefaultdeltaecalc, pjusedensityonlyduringmakeready, pjassumepaperbeforefirstpatch, pjssidfront, pjssidback, pjjbtgid, pjldeltaecmc, pjcdeltaecmc, pjkldeltaecie94, pjkcdeltaecie94, pjkldeltaecie2000, pjkcdeltaecie2000, pjcompensationfactorfordotgain, pjverbalcolortype, pjsheetlength, pjpaperalignmentoffset, pjpaperalignmentonpress, jbid, pjprid, pjprofilingtargetid) RETURNING pjid $$;

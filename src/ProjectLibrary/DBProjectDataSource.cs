@@ -167,9 +167,9 @@ namespace ProjectLibrary
                 project.dCompensationFactorForDotGain               = (double)reader.GetValue(reader.GetOrdinal("pjCompensationFactorForDotGain"));
                 // target profiling
                 project.iProfilingTargetID = (int)reader.GetValue(reader.GetOrdinal("pjProfilingTargetID"));
-				// Read to check the column exists and has the int type, but the value is not put
-				// on the project.
+				// Read as an int and put on the project as its verbal colour type.
 				int iVerbalColorType                                = (int)reader.GetValue(reader.GetOrdinal("pjVerbalColorType"));
+				project.eVerbalColor = (EVerbalColorType)iVerbalColorType;
                 if (!reader.IsDBNull(reader.GetOrdinal("pjSheetLength")))
                 {
                     project.DSheetLength = (double)reader.GetValue(reader.GetOrdinal("pjSheetLength"));
@@ -450,9 +450,8 @@ namespace ProjectLibrary
             cmdRemainingInfo.Parameters.Add(new SqlParameter("@pjCompensationFactorForDotGain", project.dCompensationFactorForDotGain));
             cmdRemainingInfo.Parameters.Add(new SqlParameter("@pjVerbalColorType", (int)project.eVerbalColor));
             cmdRemainingInfo.Parameters.Add(new SqlParameter("@pjSheetLength", project.DSheetLength));
-            // The offset is truncated to whole millimetres on save, e.g. 2.7 is stored as 2, while
-            // loading reads it as a double.
-            cmdRemainingInfo.Parameters.Add(new SqlParameter("@pjPaperAlignmentOffset", (int)project.dAlignmentOffsetMM));
+            // The offset is stored as a double, matching how loading reads it.
+            cmdRemainingInfo.Parameters.Add(new SqlParameter("@pjPaperAlignmentOffset", project.dAlignmentOffsetMM));
             cmdRemainingInfo.Parameters.Add(new SqlParameter("@pjPaperAlignmentOnPress", (int)project.eSheetAlignment));
         }
 
