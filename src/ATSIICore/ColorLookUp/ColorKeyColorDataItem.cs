@@ -41,12 +41,11 @@ namespace ATSIICore.ColorLookUp
 		}
 
 		/// <summary>
-		/// Equals is overridden but the hash stays based on identity, so equal items can land in
-		/// different hash buckets.
+		/// The colour data's hash: equal items hold equal colour data.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			return m_cd.GetHashCode();
 		}
 
 		public override bool Equals(object obj)
