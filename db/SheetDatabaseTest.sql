@@ -1,5 +1,5 @@
 -- For tests/SheetDatabaseTests.cs: a job with a front side whose colour Cyan (Process) has a density target, as the
--- job upload (issue 13) would store it, and a look at the stored sheets of a side. plpgsql, so that this file may
+-- job upload would store it, and a look at the stored sheets of a side. plpgsql, so that this file may
 -- load before db/sheets.sql.
 CREATE OR REPLACE FUNCTION sp_testsheetjobinsert(jbname text, tttarget double precision, ttactiontolerance double precision,
     ttcontroltolerance double precision) RETURNS TABLE ("jbID" integer, "ssID" integer) LANGUAGE plpgsql AS $$

@@ -1,9 +1,9 @@
--- The measured sheets of a job (DBSheetsDataSource, issue 14): per sheet side its sheets, their zones, the
+-- The measured sheets of a job (DBSheetsDataSource): per sheet side its sheets, their zones, the
 -- measured patches of each zone with their colour data, and the zone averages per colour. A side's OK sheet is
 -- ssoksheetid (sp_SetOKSheet, sp_SetOKSheetNumber); an imported OK sheet (sp_SheetInsertImportedOK) belongs to no
 -- side by itself (ssid and snnumber NULL) and is reached through that column only.
 -- tbljobs, tblprojects and tblsheetsides: the few job columns that the sheets and the sheet report use. A job's project
--- is the tblprojects row with the job's jbid, as the job upload (issue 13) stores it.
+-- is the tblprojects row with the job's jbid, as the job upload stores it.
 CREATE TABLE IF NOT EXISTS tblprojects (pjid serial PRIMARY KEY, pjname text, jbid integer, pjdefaultdeltaecalc integer,
     pjldeltaecmc double precision, pjcdeltaecmc double precision, pjkldeltaecie94 double precision,
     pjkcdeltaecie94 double precision, pjkldeltaecie2000 double precision, pjkcdeltaecie2000 double precision);
@@ -151,11 +151,11 @@ $$ UPDATE tblcolordata c SET codrefls = NULL FROM tblmeasuredpatches p, tblsheet
    WHERE p.mpchcodid = c.codid AND p.shid = d.ssoksheetid AND d.ssid = $1 $$;
 
 -- The sheet report
--- The sheet report (DBSheetReportDataSource, issue 14) over the sheets of db/sheets.sql: per zone and colour of a
+-- The sheet report (DBSheetReportDataSource) over the sheets of db/sheets.sql: per zone and colour of a
 -- stored sheet its zone averages (za...), the side's OK sheet's averages of the same colour and zone (okTarget...),
 -- and the job colour's targets and tolerances (tt..., from tbltartols by attribute type; the L, a and b targets
 -- fall back on the colour's own L*a*b*). The job's colours (tblcolorgroups with the job's id, tblcolors, tbltartols)
--- are those of db/library.sql (issue 12), declared here the same way for a database without that file.
+-- are those of db/library.sql, declared here the same way for a database without that file.
 CREATE TABLE IF NOT EXISTS tblcolorgroups (cogrid serial PRIMARY KEY, cogrname text NOT NULL, jbid integer);
 CREATE TABLE IF NOT EXISTS tblcolors (coid serial PRIMARY KEY, cogrid integer NOT NULL REFERENCES tblcolorgroups ON DELETE CASCADE,
     coname text NOT NULL, cottype integer NOT NULL, costandardtype integer, codensityresponse integer,

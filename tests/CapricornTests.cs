@@ -23,7 +23,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J21 and J22, the Capricorn instrument, through the program's CapricornConnection to the
+    /// The Capricorn instrument, through the program's CapricornConnection to the
     /// instrument stand-in (stubs/Hosts/Capricorn) on 127.0.0.1: connect and keep-alive,
     /// calibration reminder, spot measurement from the station button, paper measurement,
     /// calibration-check report.

@@ -7,7 +7,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J4, colour data and colour maths: ColorData works out Lab and densities from a spectrum,
+    /// Colour data and colour maths: ColorData works out Lab and densities from a spectrum,
     /// and the colour look-up finds the nearest colour by each delta-E formula.
     /// </summary>
     [TestFixture]

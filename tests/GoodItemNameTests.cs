@@ -10,7 +10,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J23: the name dialog comes back until the user gives a name that is neither blank nor
+    /// The name dialog comes back until the user gives a name that is neither blank nor
     /// already in the library, or cancels.
     /// </summary>
     [TestFixture]

@@ -20,7 +20,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J20, handheld instruments: Instrument > Handheld connection lists the serial ports, connects
+    /// Handheld instruments: Instrument > Handheld connection lists the serial ports, connects
     /// to the device stand-ins on their pseudo-terminals (stubs/Hosts/Handheld), calibrates and
     /// disconnects, and readings reach the handheld listeners; the VIRTUAL device replays bytes.
     /// </summary>
@@ -316,7 +316,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J18's live readings: a target editor takes the handheld's readings through the
+        /// Live readings: a target editor takes the handheld's readings through the
         /// HandheldEventHelper while it is open; at the first use the helper connects the handheld
         /// the settings name, here the VIRTUAL replay device, whose bytes Ctrl+T broadcasts.
         /// </summary>

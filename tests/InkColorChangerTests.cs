@@ -20,7 +20,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J19: Job > Ink colours of the main window sets the open job's inks from a colour group of the
+    /// Job > Ink colours of the main window sets the open job's inks from a colour group of the
     /// template library, through the SQL Server stand-in.
     /// </summary>
     [TestFixture, Apartment(ApartmentState.STA)]

@@ -50,7 +50,7 @@ namespace ATSIITests
 
         /// <summary>
         /// A D50/2 status T job made from a project of our own through ProjectDataSource's
-        /// CreateJobFromProject (the in-memory half of J11), on the first commit's data source
+        /// CreateJobFromProject (the in-memory half of making a job), on the first commit's data source
         /// mocks: cyan in well 1, magenta (measured under magentaIllumObs) in well 2, two colour bar
         /// tiers.
         /// </summary>
@@ -94,7 +94,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J11: a job whose magenta was measured under another illuminant is validated; the user
+        /// A job whose magenta was measured under another illuminant is validated; the user
         /// answers Yes, so that colour takes the job's settings, and the job turns back into the
         /// project it was made from.
         /// </summary>

@@ -39,7 +39,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J11 to J14, the stored jobs: through the SQL Server stand-in to the procedures in db/jobs.sql.
+    /// The stored jobs: through the SQL Server stand-in to the procedures in db/jobs.sql.
     /// </summary>
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public class JobTests
@@ -106,7 +106,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J12: the job chooser lists the projects that have jobs and the chosen project's jobs, and raises the job
+        /// The job chooser lists the projects that have jobs and the chosen project's jobs, and raises the job
         /// chosen with its ID found.
         /// </summary>
         [Test]
@@ -133,7 +133,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J14: opening a job locks it for this station, again as often as it opens it; a job another station holds
+        /// Opening a job locks it for this station, again as often as it opens it; a job another station holds
         /// is not locked and the user is told why.
         /// </summary>
         [Test]
@@ -154,7 +154,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J14, Job > Open job of a job another station holds: the error box tells the user so, once.
+        /// Job > Open job of a job another station holds: the error box tells the user so, once.
         /// </summary>
         [Test]
         public void OpenJobHeldElsewhereIsToldOnce()
@@ -335,7 +335,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J11, Job > New job: a job made from the template project chosen (its paper a neutral colour) and named "job 1" is stored, opened with its
+        /// Job > New job: a job made from the template project chosen (its paper a neutral colour) and named "job 1" is stored, opened with its
         /// ID, press, inks, colour bar and tolerances for the tint, the three-colour overprint and the gray, and named in the title.
         /// </summary>
         [Test]
@@ -368,7 +368,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J7, J6: the sample that db/sample.sql gives a new database is listed by Job > New job; the job made from it has
+        /// The sample that db/sample.sql gives a new database is listed by Job > New job; the job made from it has
         /// the four inks, the bar's 14 patches and targets and tolerances from the default settings (db/defaultsettings.sql),
         /// which also give the default generator its cyan ink target.
         /// </summary>
@@ -483,7 +483,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J12, Job > Open job: the job chosen in the chooser comes back with its two sheets, each with its zones and the bar's
+        /// Job > Open job: the job chosen in the chooser comes back with its two sheets, each with its zones and the bar's
         /// patches, and with its tolerances; its sheets reload from the database.
         /// </summary>
         [Test]
@@ -510,7 +510,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J13, Job > Run again: the job's OK sheet (sheet 2) is carried into the new job as its only sheet, with its
+        /// Job > Run again: the job's OK sheet (sheet 2) is carried into the new job as its only sheet, with its
         /// zones and patches, kept beside the job's sheets, of which it has none; opened again, it has its zone averages.
         /// </summary>
         [Test]
@@ -537,7 +537,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J9, J18: Targets > Ink and Overprint on the project's target library: a colour shows its default target until
+        /// Targets > Ink and Overprint on the project's target library: a colour shows its default target until
         /// one is stored; a value typed into the editor and saved is there when the dialog opens again (one cancelled is not)
         /// and in a job made afterwards; Remove brings the default back. Each Targets item opens twice in a row.
         /// </summary>

@@ -27,7 +27,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J7 to J10, the template libraries in the database: through the SQL Server stand-in to the procedures
+    /// The template libraries in the database: through the SQL Server stand-in to the procedures
     /// in db/library.sql, on the program's connection.
     /// </summary>
     [TestFixture]

@@ -5,7 +5,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J3: an installation without a licence gets the lowest level from
+    /// An installation without a licence gets the lowest level from
     /// ConfigurationSettingsFactory, and the About view shows the maker's
     /// copyright.
     /// </summary>

@@ -20,7 +20,7 @@ using PressInterface;
 namespace ATSIITests
 {
     /// <summary>
-    /// J17: the files written after a scan, for a job of our own with one measured sheet, and the
+    /// The files written after a scan, for a job of our own with one measured sheet, and the
     /// closed-loop program started after the CLF file.
     /// </summary>
     [TestFixture, Apartment(ApartmentState.STA)]

@@ -11,7 +11,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J2: ATSII.ini, PressTool.ini and ATSIIInst.ini, read at the start, and read and written back
+    /// ATSII.ini, PressTool.ini and ATSIIInst.ini, read at the start, and read and written back
     /// by the settings classes through the program's INIFileFactory.
     /// </summary>
     [TestFixture]

@@ -17,7 +17,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J15 and J16 through the SQL Server stand-in: measured sheets stored and changed through
+    /// Through the SQL Server stand-in: measured sheets stored and changed through
     /// DBSheetsDataSource and SheetsTracker, and the sheet report of a stored sheet.
     /// </summary>
     [TestFixture, Apartment(ApartmentState.STA)]
@@ -202,7 +202,7 @@ namespace ATSIITests
         }
 
         /// <summary>
-        /// J16, Job > Sheet report of a job made by New job with two stored sheets and opened by Open job: the report of
+        /// Job > Sheet report of a job made by New job with two stored sheets and opened by Open job: the report of
         /// its current sheet, sheet 2, saved to the file the user names, holds that sheet's cyan density per zone.
         /// </summary>
         [Test]

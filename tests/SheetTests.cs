@@ -17,7 +17,7 @@ using PressInterface;
 namespace ATSIITests
 {
     /// <summary>
-    /// J15 in memory and J16's statistics: the measured sheets of a job, their zones, ink keys,
+    /// The measured sheets of a job in memory, their zones, ink keys,
     /// states, navigation and averages, and a job's colour results pooled over its sheets.
     /// </summary>
     [TestFixture]

@@ -6,7 +6,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J1: the program starts and shows its main window, titled with the edition that its
+    /// The program starts and shows its main window, titled with the edition that its
     /// ApplicationType attribute sets.
     /// </summary>
     [TestFixture]

@@ -16,7 +16,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J18: each target editor, opened through TargetShower with everything editable, takes a
+    /// Each target editor, opened through TargetShower with everything editable, takes a
     /// value typed into it into the target; a reading of the VIRTUAL handheld updates the open
     /// paper editor.
     /// </summary>

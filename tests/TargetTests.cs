@@ -14,7 +14,7 @@ using NUnit.Framework;
 namespace ATSIITests
 {
     /// <summary>
-    /// J5 and J6, targets and tolerances: a default ink target built from a measured solid, the
+    /// Targets and tolerances: a default ink target built from a measured solid, the
     /// run-time tolerance of a patch, and the attributes each standard lets a user edit.
     /// </summary>
     [TestFixture]
