@@ -135,10 +135,7 @@ namespace ATSIITests
 
         private bool StandInSaid(string line)
         {
-            lock (m_standInSaid)
-            {
-                return m_standInSaid.Contains(line);
-            }
+            return TimesStandInSaid(line) > 0;
         }
 
         private int TimesStandInSaid(string line)

@@ -606,7 +606,7 @@ namespace ATSIITests
         {
             return form =>
             {
-                ((TextBox)path.Aggregate((Control)form, (c, strControl) => c.Controls.Find(strControl, true).Single())).Text = strText;
+                TargetEditorTests.Type(form, strText, path);
                 form.DialogResult = DialogResult.OK;
             };
         }

@@ -72,7 +72,7 @@ namespace ATSIITests
             ThrowFailure();
         }
 
-        private static void Type(Control dlg, string text, params string[] path)
+        internal static void Type(Control dlg, string text, params string[] path)
         {
             ((TextBox)path.Aggregate(dlg, (c, name) => c.Controls.Find(name, true).Single())).Text = text;
         }
