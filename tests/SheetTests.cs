@@ -108,6 +108,24 @@ namespace ATSIITests
             Assert.AreEqual(3, sheet.GetAllZones()[0].Count);
         }
 
+        /// <summary>
+        /// Perfecting in continuous measurement: a front measured after a row that holds only a
+        /// back sheet joins that row.
+        /// </summary>
+        [Test]
+        public void ContinuousPerfecting_AFrontJoinsTheBackOnlyRowBeforeIt()
+        {
+            ATS2IniFile ats2IniFile = new ATS2IniFile(new TestingINIFileFactory());
+            ats2IniFile.SetContinuousMeasurementModeOn(true);
+            TargetTests.PerfectingSide side = new TargetTests.PerfectingSide { Front = false };
+            SheetsModel model = new SheetsModel(side, ats2IniFile);
+            Measure(model, 1);
+            side.ToggleSheetFrontBack();
+            Measure(model, 1);
+            Assert.AreEqual(1, model.GetNumOfElement());
+            Assert.AreEqual(1, model.GetSheet(0).GetMinPrintedZone());
+        }
+
         [Test]
         public void SwitchingInkKeysOff_DropsTheirPatchesAndZonesLeftEmpty()
         {

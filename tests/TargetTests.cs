@@ -177,7 +177,7 @@ namespace ATSIITests
             }
         }
 
-        private class PerfectingSide : IJobSheetSide
+        internal class PerfectingSide : IJobSheetSide
         {
             public bool Front = true;
             public bool IsSheetFront() { return Front; }

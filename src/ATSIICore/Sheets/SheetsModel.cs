@@ -497,12 +497,12 @@ namespace ATSIICore.Sheets
       {
          var bIsFront = m_JobSheetSide.IsSheetFront();
          // In perfecting with continuous measurement, a front measurement that follows a back-only
-         // row is added at the current count. This places it in the last row next to that back
+         // row is added at the last row's index. This places it in the last row next to that back
          // sheet instead of opening a new row.
          if (m_JobSheetSide.IsPerfecting() && bIsFront && _cmModeState.CMModeEnabled &&
                   m_Sheets.HasValidLastObject(true) == false && m_Sheets.HasValidLastObject(false))
          {
-            m_Sheets.Add(new Sheet(), bIsFront, m_Sheets.GetNumberElements());
+            m_Sheets.Add(new Sheet(), bIsFront, m_Sheets.GetNumberElements() - 1);
             return;
          }
          m_Sheets.Add(new Sheet(), bIsFront);
