@@ -92,13 +92,15 @@ BEGIN
         JOIN tblcolorgroups g ON g.cogrid = c.cogrid WHERE i.iwssid = p.pjssidback ORDER BY i.iwnumber;
     RETURN NEXT backinks;
     OPEN frontside FOR SELECT g.cogrname AS "cogrName", c.coname AS "coName", top.cbname AS "cbNameTop",
-        bottom.cbname AS "cbNameBottom", s.ssisgripper AS "ssIsGripper", s.sswidetolfactor AS "ssWideTolFactor", s.ssid AS "ssID"
+        bottom.cbname AS "cbNameBottom", s.ssisgripper AS "ssIsGripper", s.sswidetolfactor AS "ssWideTolFactor",
+        s.sscbalignment AS "ssCBAlignment", s.ssid AS "ssID"
         FROM tblsheetsides s LEFT JOIN tblcolors c ON c.coid = s.sscopaperid LEFT JOIN tblcolorgroups g ON g.cogrid = c.cogrid
         LEFT JOIN tblcolorbars top ON top.cbid = s.sscbidtop LEFT JOIN tblcolorbars bottom ON bottom.cbid = s.sscbidbottom
         WHERE s.ssid = p.pjssidfront;
     RETURN NEXT frontside;
     OPEN backside FOR SELECT g.cogrname AS "cogrName", c.coname AS "coName", top.cbname AS "cbNameTop",
-        bottom.cbname AS "cbNameBottom", s.ssisgripper AS "ssIsGripper", s.sswidetolfactor AS "ssWideTolFactor", s.ssid AS "ssID"
+        bottom.cbname AS "cbNameBottom", s.ssisgripper AS "ssIsGripper", s.sswidetolfactor AS "ssWideTolFactor",
+        s.sscbalignment AS "ssCBAlignment", s.ssid AS "ssID"
         FROM tblsheetsides s LEFT JOIN tblcolors c ON c.coid = s.sscopaperid LEFT JOIN tblcolorgroups g ON g.cogrid = c.cogrid
         LEFT JOIN tblcolorbars top ON top.cbid = s.sscbidtop LEFT JOIN tblcolorbars bottom ON bottom.cbid = s.sscbidbottom
         WHERE s.ssid = p.pjssidback;

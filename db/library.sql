@@ -358,11 +358,13 @@ BEGIN
         WHERE i.iwssid = p.pjssidback ORDER BY i.iwnumber;
     RETURN NEXT backinks;
     OPEN frontside FOR SELECT s.cogrpapername AS "cogrName", s.copapername AS "coName", s.cbnametop AS "cbNameTop",
-        s.cbnamebottom AS "cbNameBottom", s.ssisgripper AS "ssIsGripper", s.sswidetolfactor AS "ssWideTolFactor", s.ssid AS "ssID"
+        s.cbnamebottom AS "cbNameBottom", s.ssisgripper AS "ssIsGripper", s.sswidetolfactor AS "ssWideTolFactor",
+        s.sscbalignment AS "ssCBAlignment", s.ssid AS "ssID"
         FROM tblsheetsides s WHERE s.ssid = p.pjssidfront;
     RETURN NEXT frontside;
     OPEN backside FOR SELECT s.cogrpapername AS "cogrName", s.copapername AS "coName", s.cbnametop AS "cbNameTop",
-        s.cbnamebottom AS "cbNameBottom", s.ssisgripper AS "ssIsGripper", s.sswidetolfactor AS "ssWideTolFactor", s.ssid AS "ssID"
+        s.cbnamebottom AS "cbNameBottom", s.ssisgripper AS "ssIsGripper", s.sswidetolfactor AS "ssWideTolFactor",
+        s.sscbalignment AS "ssCBAlignment", s.ssid AS "ssID"
         FROM tblsheetsides s WHERE s.ssid = p.pjssidback;
     RETURN NEXT backside;
     OPEN project FOR SELECT t.prname AS "prName", t.pjuseminuspaper AS "pjUseMinusPaper", t.pjdensitystatus AS "pjDensityStatus",

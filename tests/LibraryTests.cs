@@ -72,6 +72,7 @@ namespace ATSIITests
             ProjectDataSource projects = new ProjectDataSourceFactory().CreateTemplateProjectDataSource(
                 ConfigurationSettingsFactory.GetConfigurationSettings(EApplicationType.EASYTRAX), pressTool, new ATS2IniFile(new TestingINIFileFactory()));
             Project project = NewProject(pressTool);
+            project.EColorBarAlignmentFront = EAlignment.RightAlignment;
             projects.StoreProject(project);
 
             CollectionAssert.Contains(projects.ListProjectNames(), m_strName);
@@ -81,6 +82,7 @@ namespace ATSIITests
             Assert.AreEqual("Bar", loaded.StrColorBarFrontBottom);
             Assert.IsNull(loaded.StrColorBarFrontTop);
             Assert.AreEqual(EColorbarLocation.COLORBAR_GRIPPER, loaded.EColorBarLocationFront);
+            Assert.AreEqual(EAlignment.RightAlignment, loaded.EColorBarAlignmentFront);
             Assert.AreEqual(1.5, loaded.dWideToleranceFactorFront);
             CollectionAssert.AreEqual(project.ArrStrFrontInkColorNames, loaded.ArrStrFrontInkColorNames);
             CollectionAssert.AreEqual(project.ArrStrFrontColorLibraryNames, loaded.ArrStrFrontColorLibraryNames);

@@ -260,8 +260,7 @@ namespace ProjectLibrary
                 // string.
                 strColorBarNameTop = (objValue is System.DBNull) ? null : objValue.ToString().Trim();
                 strColorBarNameBottom = reader.GetValue(reader.GetOrdinal("cbNameBottom")).ToString().Trim();
-                // A false gripper flag means the colour bar is at the tail. The stored alignment
-                // column is never read back, so eAlignment stays at AutoAlignment.
+                // A false gripper flag means the colour bar is at the tail.
                 if ((bool)reader.GetValue(reader.GetOrdinal("ssIsGripper")) == false)
                 {
                     eColorBarLocation = Jobs.EColorbarLocation.COLORBAR_TAIL;
@@ -271,6 +270,7 @@ namespace ProjectLibrary
                     eColorBarLocation = Jobs.EColorbarLocation.COLORBAR_GRIPPER;
                 }
                 dWideTolFactor = (double)reader.GetValue(reader.GetOrdinal("ssWideTolFactor"));
+                eAlignment = (ColorBar.EAlignment)reader.GetInt32(reader.GetOrdinal("ssCBAlignment"));
                 iSheetSideID = reader.GetInt32(reader.GetOrdinal("ssID"));
             }
         }
