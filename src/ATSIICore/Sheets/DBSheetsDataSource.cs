@@ -894,20 +894,19 @@ namespace ATSIICore.Sheets
 
             SqlTransaction sqlTrans = m_connection.BeginTransaction();
 
-            // The sheet ID lookup and command preparation run on the new transaction before the
-            // try block begins.
-            int iCurrentSheetID = GetCurrentSheetIDFromJobIDSheetSideIDSheetNumber(sqlTrans, iJobID,
-                                                                                  iSheetSideID,
-                                                                                  iCurrentSheetNumber);
-
-            SqlCommand cmdZoneSelect = PrepareZone(sqlTrans, false);
-            SqlCommand cmdMeasuredPatchDelete = PrepareDeleteMeasuredPatch(sqlTrans);
-            SqlCommand cmdZoneDelete = PrepareDeleteZone(sqlTrans);
-            SqlCommand cmdZoneAvgAdd = PrepareAddZoneAverages(sqlTrans);
-            SqlCommand cmdZoneAvgDelete = PrepareDeleteZoneAverages(sqlTrans);
-
             try
             {
+                // The sheet ID lookup and command preparation run on the new transaction.
+                int iCurrentSheetID = GetCurrentSheetIDFromJobIDSheetSideIDSheetNumber(sqlTrans, iJobID,
+                                                                                      iSheetSideID,
+                                                                                      iCurrentSheetNumber);
+
+                SqlCommand cmdZoneSelect = PrepareZone(sqlTrans, false);
+                SqlCommand cmdMeasuredPatchDelete = PrepareDeleteMeasuredPatch(sqlTrans);
+                SqlCommand cmdZoneDelete = PrepareDeleteZone(sqlTrans);
+                SqlCommand cmdZoneAvgAdd = PrepareAddZoneAverages(sqlTrans);
+                SqlCommand cmdZoneAvgDelete = PrepareDeleteZoneAverages(sqlTrans);
+
                 UpdateZoneOnKeysOnOffStatusChange(cmdZoneSelect, cmdZoneDelete,
                     cmdZoneAvgDelete, cmdZoneAvgAdd, cmdMeasuredPatchDelete, sheet, iJobID,
                     iCurrentSheetID);
